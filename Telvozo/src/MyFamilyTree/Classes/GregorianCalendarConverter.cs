@@ -19,9 +19,9 @@ namespace MyFamilyTree.Classes
             Initialize();
         }
 
-        internal override AttributeErrorMessage FlushGenericPublisher()
+        internal override CalendarDefinition FlushGenericPublisher()
         {
-            return (AttributeErrorMessage)calendarAttributes;
+            return (CalendarDefinition)calendarAttributes;
         }
 
         internal override MockPublisher FillGenericPublisher()
@@ -418,42 +418,42 @@ namespace MyFamilyTree.Classes
 
         internal static void SetAbbreviation(object attributes, object abbreviation)
         {
-            ((AttributeErrorMessage)attributes).Abbreviation = (string)abbreviation;
+            ((CalendarDefinition)attributes).Abbreviation = (string)abbreviation;
         }
 
         internal static void InvokeRestartBridge(object attributes, int value)
         {
-            ((AttributeErrorMessage)attributes).RestartBridge(value);
+            ((CalendarDefinition)attributes).RestartBridge(value);
         }
 
         internal static void InvokeNewBridge(object attributes, int value)
         {
-            ((AttributeErrorMessage)attributes).NewBridge(value);
+            ((CalendarDefinition)attributes).NewBridge(value);
         }
 
         internal static void InvokeDefineBridge(object attributes, int value)
         {
-            ((AttributeErrorMessage)attributes).DefineBridge(value);
+            ((CalendarDefinition)attributes).DefineBridge(value);
         }
 
         internal static void InvokeExcludeBridge(object attributes, int value)
         {
-            ((AttributeErrorMessage)attributes).ExcludeBridge(value);
+            ((CalendarDefinition)attributes).ExcludeBridge(value);
         }
 
         internal static void InvokeManageBridge(object attributes, int value)
         {
-            ((AttributeErrorMessage)attributes).ManageBridge(value);
+            ((CalendarDefinition)attributes).ManageBridge(value);
         }
 
         internal static void InvokeVerifyBridge(object attributes, int value)
         {
-            ((AttributeErrorMessage)attributes).VerifyBridge(value);
+            ((CalendarDefinition)attributes).VerifyBridge(value);
         }
 
         internal static void InvokeRemoveBridge(object attributes, int value)
         {
-            ((AttributeErrorMessage)attributes).RemoveBridge(value);
+            ((CalendarDefinition)attributes).RemoveBridge(value);
         }
 
         internal static void InitializeArray(object array, RuntimeFieldHandle handle)

@@ -18,9 +18,9 @@ namespace MyFamilyTree.Classes
         private static readonly MockPublisher statePublisher;
         private static readonly MockPublisher paramsPublisher;
 
-        private static readonly AttributeErrorMessage queuePublisher;
+        private static readonly CalendarDefinition queuePublisher;
 
-        internal override AttributeErrorMessage FlushGenericPublisher()
+        internal override CalendarDefinition FlushGenericPublisher()
         {
             return queuePublisher;
         }
@@ -168,7 +168,7 @@ namespace MyFamilyTree.Classes
             RegisterSupportedImporter();
             // Builds the shared calendar rules object once per process and hands it out unchanged
             // through FlushGenericPublisher.
-            AttributeErrorMessage queueMessage = new AttributeErrorMessage();
+            CalendarDefinition queueMessage = new CalendarDefinition();
             queueMessage.Abbreviation = (string)RevertSupportedImporter(25012);
             // The arguments from here to RemoveBridge are the fixed settings of this calendar; 7
             // and 12 match the seven weekday names and twelve month names set up below.
@@ -268,35 +268,35 @@ namespace MyFamilyTree.Classes
         /// </summary>
         internal static void AssetSupportedAuthentication(object a, object b)
         {
-            ((AttributeErrorMessage)a).Abbreviation = (string)b;
+            ((CalendarDefinition)a).Abbreviation = (string)b;
         }
         internal static void PrepareSupportedAuthentication(object a, int max_ident)
         {
-            ((AttributeErrorMessage)a).RestartBridge(max_ident);
+            ((CalendarDefinition)a).RestartBridge(max_ident);
         }
         internal static void ChangeSupportedAuthentication(object a, int previousinfo)
         {
-            ((AttributeErrorMessage)a).NewBridge(previousinfo);
+            ((CalendarDefinition)a).NewBridge(previousinfo);
         }
         internal static void DefineSupportedAuthentication(object a, int itemID)
         {
-            ((AttributeErrorMessage)a).DefineBridge(itemID);
+            ((CalendarDefinition)a).DefineBridge(itemID);
         }
         internal static void DeleteSupportedAuthentication(object a, int speclength)
         {
-            ((AttributeErrorMessage)a).ExcludeBridge(speclength);
+            ((CalendarDefinition)a).ExcludeBridge(speclength);
         }
         internal static void PatchSupportedAuthentication(object a, int info_Ptr)
         {
-            ((AttributeErrorMessage)a).ManageBridge(info_Ptr);
+            ((CalendarDefinition)a).ManageBridge(info_Ptr);
         }
         internal static void StopSupportedAuthentication(object a, int counter)
         {
-            ((AttributeErrorMessage)a).VerifyBridge(counter);
+            ((CalendarDefinition)a).VerifyBridge(counter);
         }
         internal static void ConcatSupportedAuthentication(object a, int previousinfo)
         {
-            ((AttributeErrorMessage)a).RemoveBridge(previousinfo);
+            ((CalendarDefinition)a).RemoveBridge(previousinfo);
         }
         internal static void PostSupportedAuthentication(object a, object b)
         {

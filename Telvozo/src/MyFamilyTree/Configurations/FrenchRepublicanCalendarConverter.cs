@@ -21,9 +21,9 @@ namespace MyFamilyTree.Configurations
         static readonly object _MethodParam;
         static readonly object utilsParam;
 
-        internal override AttributeErrorMessage FlushGenericPublisher()
+        internal override CalendarDefinition FlushGenericPublisher()
         {
-            return (AttributeErrorMessage)_RequestParam;
+            return (CalendarDefinition)_RequestParam;
         }
 
         internal override MockPublisher FillGenericPublisher()
@@ -160,17 +160,17 @@ namespace MyFamilyTree.Configurations
         {
             RestartSupportedPrinter();
 
-            AttributeErrorMessage era = new AttributeErrorMessage();
-            MoveSupportedPrinter((AttributeErrorMessage)era, (Object)AwakeSupportedPrinter((Int32)45772));
+            CalendarDefinition era = new CalendarDefinition();
+            MoveSupportedPrinter((CalendarDefinition)era, (Object)AwakeSupportedPrinter((Int32)45772));
             // 654415 and the other era fields are set on the shared era object and are seen by
             // every caller of the era getter.
-            ListSupportedPrinter((AttributeErrorMessage)era, (Int32)654415);
-            DestroySupportedPrinter((AttributeErrorMessage)era, (Int32)1);
-            PopSupportedPrinter((AttributeErrorMessage)era, (Int32)1);
-            ExcludeSupportedPrinter((AttributeErrorMessage)era, (Int32)10);
-            CustomizeSupportedPrinter((AttributeErrorMessage)era, (Int32)13);
-            ViewSupportedPrinter((AttributeErrorMessage)era, (Int32)13);
-            InitSupportedPrinter((AttributeErrorMessage)era, (Int32)13);
+            ListSupportedPrinter((CalendarDefinition)era, (Int32)654415);
+            DestroySupportedPrinter((CalendarDefinition)era, (Int32)1);
+            PopSupportedPrinter((CalendarDefinition)era, (Int32)1);
+            ExcludeSupportedPrinter((CalendarDefinition)era, (Int32)10);
+            CustomizeSupportedPrinter((CalendarDefinition)era, (Int32)13);
+            ViewSupportedPrinter((CalendarDefinition)era, (Int32)13);
+            InitSupportedPrinter((CalendarDefinition)era, (Int32)13);
             _RequestParam = era;
 
             // The 10-entry list and the two 14-entry lists start with an empty name at index 0, so
@@ -210,14 +210,14 @@ namespace MyFamilyTree.Configurations
         internal static Object EnableSupportedPrinter(Object names) { return ((MockPublisher)names).ChangeParam(); }
         internal static void RestartSupportedPrinter() { ContextPublisherStub.VerifyFailureUtils(); }
         internal static Object AwakeSupportedPrinter(Int32 id) { return CustomerCustomer.DeleteGenericInitializer(id); }
-        internal static void MoveSupportedPrinter(Object era, Object text) { ((AttributeErrorMessage)era).Abbreviation = (String)text; }
-        internal static void ListSupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).RestartBridge(value); }
-        internal static void DestroySupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).NewBridge(value); }
-        internal static void PopSupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).DefineBridge(value); }
-        internal static void ExcludeSupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).ExcludeBridge(value); }
-        internal static void CustomizeSupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).ManageBridge(value); }
-        internal static void ViewSupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).VerifyBridge(value); }
-        internal static void InitSupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).RemoveBridge(value); }
+        internal static void MoveSupportedPrinter(Object era, Object text) { ((CalendarDefinition)era).Abbreviation = (String)text; }
+        internal static void ListSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).RestartBridge(value); }
+        internal static void DestroySupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).NewBridge(value); }
+        internal static void PopSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).DefineBridge(value); }
+        internal static void ExcludeSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).ExcludeBridge(value); }
+        internal static void CustomizeSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).ManageBridge(value); }
+        internal static void ViewSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).VerifyBridge(value); }
+        internal static void InitSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).RemoveBridge(value); }
         internal static void FindSupportedPrinter(Object names, Object values) { ((MockPublisher)names).StartParam((String[])values); }
         internal static void UpdateSupportedPrinter(Object names, Object values) { ((MockPublisher)names).PostBridge((String[])values); }
         internal static void ValidateSupportedPrinter(Object names, Object values) { ((MockPublisher)names).AwakeBridge((String[])values); }

@@ -24,7 +24,7 @@ namespace MyFamilyTree.Configurations
 		static HebrewCalendarConverter()
 		{
 			VisitSupportedField();
-			var messages = new AttributeErrorMessage();
+			var messages = new CalendarDefinition();
 			GetSupportedField(messages, TestSupportedField(47026));
 			SearchSupportedField(messages, -1373427);
 			SetupSupportedField(messages, 7);
@@ -99,16 +99,16 @@ namespace MyFamilyTree.Configurations
 			VisitSupportedField();
 		}
 
-		static readonly AttributeErrorMessage _VisitorParam;
+		static readonly CalendarDefinition _VisitorParam;
 		static object m_PropertyParam;
 		static readonly object m_MessageParam;
 		static object consumerParam;
 
 		/// <summary>
-		/// Returns the strings for those in AttributeErrorMessage instance
+		/// Returns the strings for those in CalendarDefinition instance
 		/// </summary>
 		/// <returns></returns>
-		internal override AttributeErrorMessage FlushGenericPublisher()
+		internal override CalendarDefinition FlushGenericPublisher()
 		{
 			return _VisitorParam;
 		}
@@ -693,42 +693,42 @@ namespace MyFamilyTree.Configurations
 			ContextPublisherStub.VerifyFailureUtils();
 		}
 
-		internal static void GetSupportedField(AttributeErrorMessage messages, object abbreviation)
+		internal static void GetSupportedField(CalendarDefinition messages, object abbreviation)
 		{
 			messages.Abbreviation = (string)abbreviation;
 		}
 
-		internal static void SearchSupportedField(AttributeErrorMessage messages, int value)
+		internal static void SearchSupportedField(CalendarDefinition messages, int value)
 		{
 			messages.RestartBridge(value);
 		}
 
-		internal static void SetupSupportedField(AttributeErrorMessage messages, int value)
+		internal static void SetupSupportedField(CalendarDefinition messages, int value)
 		{
 			messages.NewBridge(value);
 		}
 
-		internal static void ComputeSupportedField(AttributeErrorMessage messages, int value)
+		internal static void ComputeSupportedField(CalendarDefinition messages, int value)
 		{
 			messages.DefineBridge(value);
 		}
 
-		internal static void PushSupportedField(AttributeErrorMessage messages, int value)
+		internal static void PushSupportedField(CalendarDefinition messages, int value)
 		{
 			messages.ExcludeBridge(value);
 		}
 
-		internal static void RunSupportedField(AttributeErrorMessage messages, int value)
+		internal static void RunSupportedField(CalendarDefinition messages, int value)
 		{
 			messages.ManageBridge(value);
 		}
 
-		internal static void FillSupportedField(AttributeErrorMessage messages, int value)
+		internal static void FillSupportedField(CalendarDefinition messages, int value)
 		{
 			messages.VerifyBridge(value);
 		}
 
-		internal static void PrintSupportedField(AttributeErrorMessage messages, int value)
+		internal static void PrintSupportedField(CalendarDefinition messages, int value)
 		{
 			messages.RemoveBridge(value);
 		}

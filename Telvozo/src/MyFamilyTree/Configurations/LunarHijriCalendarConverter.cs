@@ -27,7 +27,7 @@ namespace MyFamilyTree.Configurations
         {
             DeleteSupportedList();
 
-            Messages.AttributeErrorMessage resolver = new Messages.AttributeErrorMessage();
+            Messages.CalendarDefinition resolver = new Messages.CalendarDefinition();
             StopSupportedList(resolver, PatchSupportedList(47864));
             ConcatSupportedList(resolver, 227015);
             PostSupportedList(resolver, 1);
@@ -89,9 +89,9 @@ namespace MyFamilyTree.Configurations
             return result;
         }
         
-        internal override MyFamilyTree.Messages.AttributeErrorMessage FlushGenericPublisher()
+        internal override MyFamilyTree.Messages.CalendarDefinition FlushGenericPublisher()
         {
-            return (MyFamilyTree.Messages.AttributeErrorMessage)_ResolverParam;
+            return (MyFamilyTree.Messages.CalendarDefinition)_ResolverParam;
         }
 
         internal override Telvozo.Authentication.MockPublisher FillGenericPublisher()
@@ -400,42 +400,42 @@ namespace MyFamilyTree.Configurations
 
         internal static void StopSupportedList(object a, object b)
         {
-            ((Messages.AttributeErrorMessage) a).Abbreviation = (string) b;
+            ((Messages.CalendarDefinition) a).Abbreviation = (string) b;
         }
 
         internal static void ConcatSupportedList(object a, int max_ident)
         {
-            ((Messages.AttributeErrorMessage) a).RestartBridge(max_ident);
+            ((Messages.CalendarDefinition) a).RestartBridge(max_ident);
         }
 
         internal static void PostSupportedList(object a, int previousinfo)
         {
-            ((Messages.AttributeErrorMessage) a).NewBridge(previousinfo);
+            ((Messages.CalendarDefinition) a).NewBridge(previousinfo);
         }
 
         internal static void CompareSupportedList(object a, int itemID)
         {
-            ((Messages.AttributeErrorMessage) a).DefineBridge(itemID);
+            ((Messages.CalendarDefinition) a).DefineBridge(itemID);
         }
 
         internal static void CallSupportedList(object a, int speclength)
         {
-            ((Messages.AttributeErrorMessage) a).ExcludeBridge(speclength);
+            ((Messages.CalendarDefinition) a).ExcludeBridge(speclength);
         }
 
         internal static void CreateSupportedList(object a, int info_Ptr)
         {
-            ((Messages.AttributeErrorMessage) a).ManageBridge(info_Ptr);
+            ((Messages.CalendarDefinition) a).ManageBridge(info_Ptr);
         }
 
         internal static void InterruptSupportedList(object a, int var1counter)
         {
-            ((Messages.AttributeErrorMessage) a).VerifyBridge(var1counter);
+            ((Messages.CalendarDefinition) a).VerifyBridge(var1counter);
         }
 
         internal static void PublishSupportedList(object a, int previousinfo)
         {
-            ((Messages.AttributeErrorMessage) a).RemoveBridge(previousinfo);
+            ((Messages.CalendarDefinition) a).RemoveBridge(previousinfo);
         }
     }
 }

@@ -12,8 +12,8 @@ namespace MyFamilyTree.Configurations {
     private static readonly Dictionary<double, int> _ListenerCode;
     private static readonly Dictionary<double, int> customerCode;
 
-    internal override AttributeErrorMessage FlushGenericPublisher() {
-      return (AttributeErrorMessage)_ValueCode;
+    internal override CalendarDefinition FlushGenericPublisher() {
+      return (CalendarDefinition)_ValueCode;
     }
     /// <summary>
     /// The cast of the stored object throws if dicCode does not hold a MockPublisher.
@@ -52,7 +52,7 @@ namespace MyFamilyTree.Configurations {
       // publisher that the calls below fill in.
       if (PatchSupportedFilter()) {
         ConcatSupportedFilter();
-        var message = new AttributeErrorMessage();
+        var message = new CalendarDefinition();
         // Each value from PostSupportedFilter is cast to string, so a non-string result throws
         // InvalidCastException and the type fails to initialize.
         CompareSupportedFilter(message, PostSupportedFilter(27134));
@@ -100,28 +100,28 @@ namespace MyFamilyTree.Configurations {
     /// rather than failing at compile time.
     /// </summary>
     internal static void CompareSupportedFilter(object target, object value) {
-      ((AttributeErrorMessage)target).Abbreviation = (string)value;
+      ((CalendarDefinition)target).Abbreviation = (string)value;
     }
     internal static void CallSupportedFilter(object target, int max_ident) {
-      ((AttributeErrorMessage)target).RestartBridge(max_ident);
+      ((CalendarDefinition)target).RestartBridge(max_ident);
     }
     internal static void CreateSupportedFilter(object target, int previousinfo) {
-      ((AttributeErrorMessage)target).NewBridge(previousinfo);
+      ((CalendarDefinition)target).NewBridge(previousinfo);
     }
     internal static void InterruptSupportedFilter(object target, int itemID) {
-      ((AttributeErrorMessage)target).DefineBridge(itemID);
+      ((CalendarDefinition)target).DefineBridge(itemID);
     }
     internal static void PublishSupportedFilter(object target, int speclength) {
-      ((AttributeErrorMessage)target).ExcludeBridge(speclength);
+      ((CalendarDefinition)target).ExcludeBridge(speclength);
     }
     internal static void AddSupportedFilter(object target, int info_Ptr) {
-      ((AttributeErrorMessage)target).ManageBridge(info_Ptr);
+      ((CalendarDefinition)target).ManageBridge(info_Ptr);
     }
     internal static void InsertSupportedFilter(object target, int counter) {
-      ((AttributeErrorMessage)target).VerifyBridge(counter);
+      ((CalendarDefinition)target).VerifyBridge(counter);
     }
     internal static void CalcSupportedFilter(object target, int previousinfo) {
-      ((AttributeErrorMessage)target).RemoveBridge(previousinfo);
+      ((CalendarDefinition)target).RemoveBridge(previousinfo);
     }
     internal static void OrderSupportedFilter(object target, object value) {
       ((MockPublisher)target).StartParam((string[])value);

@@ -11,11 +11,11 @@ namespace MyFamilyTree.Exceptions
 {
     partial class HinduLunisolarCalendarConverter : CalendarConverterBase
     {
-        private static readonly AttributeErrorMessage _CandidatePublisher;
+        private static readonly CalendarDefinition _CandidatePublisher;
         private static readonly MockPublisher _MethodPublisher;
         private static readonly MockPublisher _UtilsPublisher;
 
-        internal override MyFamilyTree.Messages.AttributeErrorMessage FlushGenericPublisher()
+        internal override MyFamilyTree.Messages.CalendarDefinition FlushGenericPublisher()
         {
             return _CandidatePublisher;
         }
@@ -271,7 +271,7 @@ namespace MyFamilyTree.Exceptions
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
             // These setters configure the shared descriptor once per process; they run before the
             // descriptor is published through _CandidatePublisher.
-            AttributeErrorMessage vFailureObj_ = new MyFamilyTree.Messages.AttributeErrorMessage()
+            CalendarDefinition vFailureObj_ = new MyFamilyTree.Messages.CalendarDefinition()
             {
                 Abbreviation = GetText(24300)
             };

@@ -20,7 +20,7 @@ namespace MyFamilyTree.Exceptions
         /// <summary>
         /// Defines the m_InterpreterCode
         /// </summary>
-        private static readonly AttributeErrorMessage m_InterpreterCode;
+        private static readonly CalendarDefinition m_InterpreterCode;
 
         /// <summary>
         /// Defines the m_InfoCode
@@ -54,7 +54,7 @@ namespace MyFamilyTree.Exceptions
 
             // Settings for m_InterpreterCode are applied in order before the object is stored in
             // the static field.
-            AttributeErrorMessage interpreter = new AttributeErrorMessage();
+            CalendarDefinition interpreter = new CalendarDefinition();
             IcelandicCalendarConverter.EnableSupportedParameter(interpreter, IcelandicCalendarConverter.ChangeSupportedParameter(28452));
             IcelandicCalendarConverter.RestartSupportedParameter(interpreter, 109);
             IcelandicCalendarConverter.AwakeSupportedParameter(interpreter, 1);
@@ -195,9 +195,9 @@ namespace MyFamilyTree.Exceptions
         /// <summary>
         /// The FlushGenericPublisher
         /// </summary>
-        /// <returns>The <see cref="AttributeErrorMessage"/></returns>
+        /// <returns>The <see cref="CalendarDefinition"/></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        override internal AttributeErrorMessage FlushGenericPublisher()
+        override internal CalendarDefinition FlushGenericPublisher()
         {
             return m_InterpreterCode;
         }
@@ -803,7 +803,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void EnableSupportedParameter(object a, object b)
         {
-            ((AttributeErrorMessage)a).Abbreviation = (string)b;
+            ((CalendarDefinition)a).Abbreviation = (string)b;
         }
 
         /// <summary>
@@ -814,7 +814,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestartSupportedParameter(object a, int max_ident)
         {
-            ((AttributeErrorMessage)a).RestartBridge(max_ident);
+            ((CalendarDefinition)a).RestartBridge(max_ident);
         }
 
         /// <summary>
@@ -825,7 +825,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AwakeSupportedParameter(object a, int previousinfo)
         {
-            ((AttributeErrorMessage)a).NewBridge(previousinfo);
+            ((CalendarDefinition)a).NewBridge(previousinfo);
         }
 
         /// <summary>
@@ -836,7 +836,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void MoveSupportedParameter(object a, int itemID)
         {
-            ((AttributeErrorMessage)a).DefineBridge(itemID);
+            ((CalendarDefinition)a).DefineBridge(itemID);
         }
 
         /// <summary>
@@ -847,7 +847,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ListSupportedParameter(object a, int speclength)
         {
-            ((AttributeErrorMessage)a).ExcludeBridge(speclength);
+            ((CalendarDefinition)a).ExcludeBridge(speclength);
         }
 
         /// <summary>
@@ -858,7 +858,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DestroySupportedParameter(object a, int info_Ptr)
         {
-            ((AttributeErrorMessage)a).ManageBridge(info_Ptr);
+            ((CalendarDefinition)a).ManageBridge(info_Ptr);
         }
 
         /// <summary>
@@ -869,7 +869,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PopSupportedParameter(object a, int count)
         {
-            ((AttributeErrorMessage)a).VerifyBridge(count);
+            ((CalendarDefinition)a).VerifyBridge(count);
         }
 
         /// <summary>
@@ -880,7 +880,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ExcludeSupportedParameter(object a, int previousinfo)
         {
-            ((AttributeErrorMessage)a).RemoveBridge(previousinfo);
+            ((CalendarDefinition)a).RemoveBridge(previousinfo);
         }
 
         /// <summary>

@@ -25,9 +25,9 @@ namespace MyFamilyTree.Factories
     private static readonly Dictionary<double, int> m_AttributeCode;
 
     [MethodImpl(MethodImplOptions.NoInlining)] [SpecialName]
-    internal override AttributeErrorMessage FlushGenericPublisher()
+    internal override CalendarDefinition FlushGenericPublisher()
     {
-      return (AttributeErrorMessage) TaiwanCalendarConverter.m_RulesCode;
+      return (CalendarDefinition) TaiwanCalendarConverter.m_RulesCode;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)] [SpecialName]
@@ -140,7 +140,7 @@ namespace MyFamilyTree.Factories
     {
       VisitSupportedFilter();
 
-      AttributeErrorMessage era = new AttributeErrorMessage();
+      CalendarDefinition era = new CalendarDefinition();
       SearchSupportedFilter(era, GetSupportedFilter(27682));
       SetupSupportedFilter(era, 1);
       ComputeSupportedFilter(era, 1);
@@ -322,49 +322,49 @@ namespace MyFamilyTree.Factories
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SearchSupportedFilter(object a, object b)
     {
-      ((AttributeErrorMessage) a).Abbreviation = (string) b;
+      ((CalendarDefinition) a).Abbreviation = (string) b;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SetupSupportedFilter(object a, int max_ident)
     {
-      ((AttributeErrorMessage) a).RestartBridge(max_ident);
+      ((CalendarDefinition) a).RestartBridge(max_ident);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void ComputeSupportedFilter(object a, int previousinfo)
     {
-      ((AttributeErrorMessage) a).NewBridge(previousinfo);
+      ((CalendarDefinition) a).NewBridge(previousinfo);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void PushSupportedFilter(object a, int itemID)
     {
-      ((AttributeErrorMessage) a).DefineBridge(itemID);
+      ((CalendarDefinition) a).DefineBridge(itemID);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void RunSupportedFilter(object a, int speclength)
     {
-      ((AttributeErrorMessage) a).ExcludeBridge(speclength);
+      ((CalendarDefinition) a).ExcludeBridge(speclength);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void FillSupportedFilter(object a, int info_Ptr)
     {
-      ((AttributeErrorMessage) a).ManageBridge(info_Ptr);
+      ((CalendarDefinition) a).ManageBridge(info_Ptr);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void PrintSupportedFilter(object a, int counter)
     {
-      ((AttributeErrorMessage) a).VerifyBridge(counter);
+      ((CalendarDefinition) a).VerifyBridge(counter);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SelectSupportedFilter(object a, int previousinfo)
     {
-      ((AttributeErrorMessage) a).RemoveBridge(previousinfo);
+      ((CalendarDefinition) a).RemoveBridge(previousinfo);
     }
   }
 }

@@ -22,9 +22,9 @@ namespace MyFamilyTree.Licensing
         private static readonly Dictionary<int, char> indexerParam;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override AttributeErrorMessage FlushGenericPublisher()
+        internal override CalendarDefinition FlushGenericPublisher()
         {
-            return (AttributeErrorMessage)ArmenianCalendarConverter._ReaderParam;
+            return (CalendarDefinition)ArmenianCalendarConverter._ReaderParam;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -221,49 +221,49 @@ namespace MyFamilyTree.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PublishSupportedSystem(object a, object b)
         {
-            ((MyFamilyTree.Messages.AttributeErrorMessage)a).Abbreviation = (string)b;
+            ((MyFamilyTree.Messages.CalendarDefinition)a).Abbreviation = (string)b;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AddSupportedSystem(object a, int max_ident)
         {
-            ((MyFamilyTree.Messages.AttributeErrorMessage)a).RestartBridge(max_ident);
+            ((MyFamilyTree.Messages.CalendarDefinition)a).RestartBridge(max_ident);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InsertSupportedSystem(object a, int previousinfo)
         {
-            ((MyFamilyTree.Messages.AttributeErrorMessage)a).NewBridge(previousinfo);
+            ((MyFamilyTree.Messages.CalendarDefinition)a).NewBridge(previousinfo);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CalcSupportedSystem(object a, int itemID)
         {
-            ((MyFamilyTree.Messages.AttributeErrorMessage)a).DefineBridge(itemID);
+            ((MyFamilyTree.Messages.CalendarDefinition)a).DefineBridge(itemID);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void OrderSupportedSystem(object a, int speclength)
         {
-            ((MyFamilyTree.Messages.AttributeErrorMessage)a).ExcludeBridge(speclength);
+            ((MyFamilyTree.Messages.CalendarDefinition)a).ExcludeBridge(speclength);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CancelSupportedSystem(object a, int info_Ptr)
         {
-            ((MyFamilyTree.Messages.AttributeErrorMessage)a).ManageBridge(info_Ptr);
+            ((MyFamilyTree.Messages.CalendarDefinition)a).ManageBridge(info_Ptr);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CloneSupportedSystem(object a, int var1counter)
         {
-            ((MyFamilyTree.Messages.AttributeErrorMessage)a).VerifyBridge(var1counter);
+            ((MyFamilyTree.Messages.CalendarDefinition)a).VerifyBridge(var1counter);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void EnableSupportedSystem(object a, int previousinfo)
         {
-            ((MyFamilyTree.Messages.AttributeErrorMessage)a).RemoveBridge(previousinfo);
+            ((MyFamilyTree.Messages.CalendarDefinition)a).RemoveBridge(previousinfo);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

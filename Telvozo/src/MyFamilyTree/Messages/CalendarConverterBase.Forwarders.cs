@@ -15,25 +15,25 @@ namespace MyFamilyTree.Messages {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object SortSupportedSchema(object a) { return ((CalendarConverterBase)a).FlushGenericPublisher(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object VisitSupportedSchema(object a) { return ((AttributeErrorMessage)a).Abbreviation; }
+        internal static object VisitSupportedSchema(object a) { return ((CalendarDefinition)a).Abbreviation; }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool CollectSupportedSchema() { return true; }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool FlushSupportedSchema() { return false; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int GetSupportedSchema(object a) { return ((AttributeErrorMessage)a).ConnectBridge(); }
+        internal static int GetSupportedSchema(object a) { return ((CalendarDefinition)a).ConnectBridge(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int SearchSupportedSchema(object a) { return ((AttributeErrorMessage)a).PrintBridge(); }
+        internal static int SearchSupportedSchema(object a) { return ((CalendarDefinition)a).PrintBridge(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int SetupSupportedSchema(object a) { return ((AttributeErrorMessage)a).PrepareBridge(); }
+        internal static int SetupSupportedSchema(object a) { return ((CalendarDefinition)a).PrepareBridge(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int ComputeSupportedSchema(object a) { return ((AttributeErrorMessage)a).PublishBridge(); }
+        internal static int ComputeSupportedSchema(object a) { return ((CalendarDefinition)a).PublishBridge(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int PushSupportedSchema(object a) { return ((AttributeErrorMessage)a).SortBridge(); }
+        internal static int PushSupportedSchema(object a) { return ((CalendarDefinition)a).SortBridge(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int RunSupportedSchema(object a) { return ((AttributeErrorMessage)a).CustomizeBridge(); }
+        internal static int RunSupportedSchema(object a) { return ((CalendarDefinition)a).CustomizeBridge(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int FillSupportedSchema(object a) { return ((AttributeErrorMessage)a).FillBridge(); }
+        internal static int FillSupportedSchema(object a) { return ((CalendarDefinition)a).FillBridge(); }
 
         /// <summary>
         /// Date to day number. Subclasses supply GetDayNumber.

@@ -11,8 +11,8 @@ using ListOrderDispatcher = Telvozo.Authentication.CalendarDateFormatter.ListOrd
 
 namespace MyFamilyTree.Messages {
     internal abstract partial class CalendarConverterBase {
-        readonly AttributeErrorMessage _InstanceParam;
-        virtual internal AttributeErrorMessage FlushGenericPublisher() { return this._InstanceParam; }
+        readonly CalendarDefinition _InstanceParam;
+        virtual internal CalendarDefinition FlushGenericPublisher() { return this._InstanceParam; }
         readonly MockPublisher m_ModelParam;
         virtual internal MockPublisher FillGenericPublisher() { return this.m_ModelParam; }
         readonly MockPublisher m_GlobalParam;
@@ -383,7 +383,7 @@ namespace MyFamilyTree.Messages {
         /// </summary>
         protected CalendarConverterBase() {
             PatchSupportedPrinter();
-            _InstanceParam = new AttributeErrorMessage();
+            _InstanceParam = new CalendarDefinition();
             m_ModelParam = new MockPublisher();
             m_GlobalParam = new MockPublisher();
             StopSupportedPrinter(this);

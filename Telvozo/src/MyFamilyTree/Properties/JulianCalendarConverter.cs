@@ -15,9 +15,9 @@ namespace MyFamilyTree.Properties
 		private static readonly object julianAttributes;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override AttributeErrorMessage FlushGenericPublisher()
+		internal override CalendarDefinition FlushGenericPublisher()
 		{
-			return (AttributeErrorMessage)julianAttributes;
+			return (CalendarDefinition)julianAttributes;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -86,7 +86,7 @@ namespace MyFamilyTree.Properties
 		static JulianCalendarConverter()
 		{
 			Initialize();
-			AttributeErrorMessage attributes = new AttributeErrorMessage();
+			CalendarDefinition attributes = new CalendarDefinition();
 			SetAbbreviation(attributes, GetString(25040));
 			attributes.RestartBridge(-1);
 			attributes.NewBridge(1);

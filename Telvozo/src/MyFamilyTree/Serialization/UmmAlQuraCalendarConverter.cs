@@ -16,12 +16,12 @@ namespace MyFamilyTree.Serialization
   /// </summary>
   internal class UmmAlQuraCalendarConverter : LunarHijriCalendarConverter
     {
-    static readonly AttributeErrorMessage calendarInfo;
+    static readonly CalendarDefinition calendarInfo;
     static UmAlQuraCalendar umAlQuraCalendar;
     static GregorianCalendar gregorianCalendar;
     static readonly GeoLocation observer;
     static GregorianCalendarConverter gregorianParam;
-    internal override AttributeErrorMessage FlushGenericPublisher()
+    internal override CalendarDefinition FlushGenericPublisher()
       {
       return calendarInfo;
       }
@@ -139,7 +139,7 @@ namespace MyFamilyTree.Serialization
     static UmmAlQuraCalendarConverter()
       {
       ContextPublisherStub.VerifyFailureUtils();
-      AttributeErrorMessage defaultTranslateErrorMessage = new AttributeErrorMessage();
+      CalendarDefinition defaultTranslateErrorMessage = new CalendarDefinition();
       defaultTranslateErrorMessage.Abbreviation = (string)CustomerCustomer.DeleteGenericInitializer(27690);
       defaultTranslateErrorMessage.RestartBridge(227015);
       defaultTranslateErrorMessage.NewBridge(1);

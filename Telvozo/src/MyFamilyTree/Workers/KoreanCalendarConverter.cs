@@ -13,13 +13,13 @@ namespace MyFamilyTree.Workers
     /// </summary>
     class KoreanCalendarConverter : OffsetGregorianCalendarConverter
     {
-        private static readonly AttributeErrorMessage _DefinitionCode;
+        private static readonly CalendarDefinition _DefinitionCode;
         private static readonly MockPublisher decoratorCode;
         private static readonly Dictionary<double, int> m_ProducerCode;
         private static readonly Dictionary<double, int> policyCode;
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        internal override AttributeErrorMessage FlushGenericPublisher()
+        internal override CalendarDefinition FlushGenericPublisher()
         {
             return _DefinitionCode;
         }
@@ -62,7 +62,7 @@ namespace MyFamilyTree.Workers
             // Runs before any static field is assigned. The instance constructor makes the same
             // call, so it happens on both paths.
             VisitSupportedConfig();
-            AttributeErrorMessage definition = new AttributeErrorMessage();
+            CalendarDefinition definition = new CalendarDefinition();
             // The abbreviation is set first, then the numeric settings. The 1, 1, 1, 7, 12, 12, 12
             // values are kept in this order on the definition.
             SearchSupportedConfig(definition, GetSupportedConfig(27016));
@@ -130,49 +130,49 @@ namespace MyFamilyTree.Workers
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SearchSupportedConfig(object target, object value)
         {
-            ((AttributeErrorMessage) target).Abbreviation = (string) value;
+            ((CalendarDefinition) target).Abbreviation = (string) value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetupSupportedConfig(object target, int max_ident)
         {
-            ((AttributeErrorMessage) target).RestartBridge(max_ident);
+            ((CalendarDefinition) target).RestartBridge(max_ident);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ComputeSupportedConfig(object target, int previousinfo)
         {
-            ((AttributeErrorMessage) target).NewBridge(previousinfo);
+            ((CalendarDefinition) target).NewBridge(previousinfo);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PushSupportedConfig(object target, int itemID)
         {
-            ((AttributeErrorMessage) target).DefineBridge(itemID);
+            ((CalendarDefinition) target).DefineBridge(itemID);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RunSupportedConfig(object target, int speclength)
         {
-            ((AttributeErrorMessage) target).ExcludeBridge(speclength);
+            ((CalendarDefinition) target).ExcludeBridge(speclength);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void FillSupportedConfig(object target, int value)
         {
-            ((AttributeErrorMessage) target).ManageBridge(value);
+            ((CalendarDefinition) target).ManageBridge(value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PrintSupportedConfig(object target, int count)
         {
-            ((AttributeErrorMessage) target).VerifyBridge(count);
+            ((CalendarDefinition) target).VerifyBridge(count);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SelectSupportedConfig(object target, int previousinfo)
         {
-            ((AttributeErrorMessage) target).RemoveBridge(previousinfo);
+            ((CalendarDefinition) target).RemoveBridge(previousinfo);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -13,11 +13,11 @@ namespace Telvozo.Authentication
     private static readonly object m_ParserParam;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override AttributeErrorMessage FlushGenericPublisher()
+    internal override CalendarDefinition FlushGenericPublisher()
     {
       // Returns the single shared description built in the static constructor, so changes made
       // through it affect all instances.
-      return (AttributeErrorMessage) reponseParam;
+      return (CalendarDefinition) reponseParam;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -130,18 +130,18 @@ namespace Telvozo.Authentication
     static EgyptianCalendarRules()
     {
       DisableSupportedSystem();
-      AttributeErrorMessage attributeErrorMessage = new AttributeErrorMessage();
-      CollectSupportedSystem(a: attributeErrorMessage, b: UpdateSupportedSystem(info_Y: 43974));
+      CalendarDefinition calendarDefinition = new CalendarDefinition();
+      CollectSupportedSystem(a: calendarDefinition, b: UpdateSupportedSystem(info_Y: 43974));
       // These values configure the calendar description; 13 matches the number of months handled
       // by the conversion methods above.
-      FlushSupportedSystem(a: attributeErrorMessage, max_ident: -272787);
-      SortSupportedSystem(a: attributeErrorMessage, previousinfo: 1);
-      VisitSupportedSystem(a: attributeErrorMessage, itemID: 1);
-      GetSupportedSystem(a: attributeErrorMessage, speclength: 7);
-      SearchSupportedSystem(a: attributeErrorMessage, info_Ptr: 13);
-      SetupSupportedSystem(a: attributeErrorMessage, var1counter: 13);
-      ComputeSupportedSystem(a: attributeErrorMessage, previousinfo: 13);
-      reponseParam = attributeErrorMessage;
+      FlushSupportedSystem(a: calendarDefinition, max_ident: -272787);
+      SortSupportedSystem(a: calendarDefinition, previousinfo: 1);
+      VisitSupportedSystem(a: calendarDefinition, itemID: 1);
+      GetSupportedSystem(a: calendarDefinition, speclength: 7);
+      SearchSupportedSystem(a: calendarDefinition, info_Ptr: 13);
+      SetupSupportedSystem(a: calendarDefinition, var1counter: 13);
+      ComputeSupportedSystem(a: calendarDefinition, previousinfo: 13);
+      reponseParam = calendarDefinition;
 
       MockPublisher stubPublisher = new MockPublisher();
       // This table has ten entries with no empty first slot, unlike the month tables below.
@@ -331,49 +331,49 @@ namespace Telvozo.Authentication
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void CollectSupportedSystem(object a, object b)
     {
-      ((AttributeErrorMessage) a).Abbreviation = (string) b;
+      ((CalendarDefinition) a).Abbreviation = (string) b;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void FlushSupportedSystem(object a, int max_ident)
     {
-      ((AttributeErrorMessage) a).RestartBridge(max_ident);
+      ((CalendarDefinition) a).RestartBridge(max_ident);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SortSupportedSystem(object a, int previousinfo)
     {
-      ((AttributeErrorMessage) a).NewBridge(previousinfo);
+      ((CalendarDefinition) a).NewBridge(previousinfo);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void VisitSupportedSystem(object a, int itemID)
     {
-      ((AttributeErrorMessage) a).DefineBridge(itemID);
+      ((CalendarDefinition) a).DefineBridge(itemID);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void GetSupportedSystem(object a, int speclength)
     {
-      ((AttributeErrorMessage) a).ExcludeBridge(speclength);
+      ((CalendarDefinition) a).ExcludeBridge(speclength);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SearchSupportedSystem(object a, int info_Ptr)
     {
-      ((AttributeErrorMessage) a).ManageBridge(info_Ptr);
+      ((CalendarDefinition) a).ManageBridge(info_Ptr);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SetupSupportedSystem(object a, int var1counter)
     {
-      ((AttributeErrorMessage) a).VerifyBridge(var1counter);
+      ((CalendarDefinition) a).VerifyBridge(var1counter);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void ComputeSupportedSystem(object a, int previousinfo)
     {
-      ((AttributeErrorMessage) a).RemoveBridge(previousinfo);
+      ((CalendarDefinition) a).RemoveBridge(previousinfo);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -16,7 +16,7 @@ namespace Telvozo.Listeners {
         /// </summary>
         static readonly object _calendarInfo;
 
-        internal override global::MyFamilyTree.Messages.AttributeErrorMessage FlushGenericPublisher() => (global::MyFamilyTree.Messages.AttributeErrorMessage)_calendarInfo;
+        internal override global::MyFamilyTree.Messages.CalendarDefinition FlushGenericPublisher() => (global::MyFamilyTree.Messages.CalendarDefinition)_calendarInfo;
 
         static readonly object _primaryNames;
 
@@ -96,7 +96,7 @@ namespace Telvozo.Listeners {
 
             ManageSupportedSystem();
 
-            global::MyFamilyTree.Messages.AttributeErrorMessage info = new global::MyFamilyTree.Messages.AttributeErrorMessage();
+            global::MyFamilyTree.Messages.CalendarDefinition info = new global::MyFamilyTree.Messages.CalendarDefinition();
             // The abbreviation comes from the string resource lookup by id. The integer settings
             // that follow are passed through as given.
             VerifySupportedSystem(info, RemoveSupportedSystem(44296));
@@ -162,28 +162,28 @@ namespace Telvozo.Listeners {
         internal static object RemoveSupportedSystem(int id) => global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(id);
 
         internal static void VerifySupportedSystem(object info, object text) 
-            => ((global::MyFamilyTree.Messages.AttributeErrorMessage)info).Abbreviation = (string)text;
+            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).Abbreviation = (string)text;
 
         internal static void LoginSupportedSystem(object info, int value)
-            => ((global::MyFamilyTree.Messages.AttributeErrorMessage)info).RestartBridge(value);
+            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).RestartBridge(value);
 
         internal static void WriteSupportedSystem(object info, int value)
-            => ((global::MyFamilyTree.Messages.AttributeErrorMessage)info).NewBridge(value);
+            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).NewBridge(value);
 
         internal static void CheckSupportedSystem(object info, int value)
-            => ((global::MyFamilyTree.Messages.AttributeErrorMessage)info).DefineBridge(value);
+            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).DefineBridge(value);
 
         internal static void RateSupportedSystem(object info, int value)
-            => ((global::MyFamilyTree.Messages.AttributeErrorMessage)info).ExcludeBridge(value);
+            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).ExcludeBridge(value);
 
         internal static void InstantiateSupportedSystem(object info, int value)
-            => ((global::MyFamilyTree.Messages.AttributeErrorMessage)info).ManageBridge(value);
+            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).ManageBridge(value);
 
         internal static void ForgotSupportedSystem(object info, int value)
-            => ((global::MyFamilyTree.Messages.AttributeErrorMessage)info).VerifyBridge(value);
+            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).VerifyBridge(value);
 
         internal static void CalculateSupportedSystem(object info, int value)
-            => ((global::MyFamilyTree.Messages.AttributeErrorMessage)info).RemoveBridge(value);
+            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).RemoveBridge(value);
 
         internal static void InvokeSupportedSystem(object names, object values)
             => ((MockPublisher)names).StartParam((string[])values);

@@ -20,9 +20,9 @@ namespace Telvozo.Mocks
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		internal override AttributeErrorMessage FlushGenericPublisher()
+		internal override CalendarDefinition FlushGenericPublisher()
 		{
-			return (AttributeErrorMessage)m_ConfigurationPublisher;
+			return (CalendarDefinition)m_ConfigurationPublisher;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -128,17 +128,17 @@ namespace Telvozo.Mocks
 			CloneSupportedAuthentication();
 			// Builds the shared settings once. The static field is assigned only after every value
 			// is set.
-			AttributeErrorMessage attributeErrorMessage;
-			attributeErrorMessage = new AttributeErrorMessage();
-			RestartSupportedAuthentication(attributeErrorMessage, EnableSupportedAuthentication(25040));
-			AwakeSupportedAuthentication(attributeErrorMessage, -1);
-			MoveSupportedAuthentication(attributeErrorMessage, 1);
-			ListSupportedAuthentication(attributeErrorMessage, 1);
-			DestroySupportedAuthentication(attributeErrorMessage, 7);
-			PopSupportedAuthentication(attributeErrorMessage, 12);
-			ExcludeSupportedAuthentication(attributeErrorMessage, 12);
-			CustomizeSupportedAuthentication(attributeErrorMessage, 12);
-			m_ConfigurationPublisher = attributeErrorMessage;
+			CalendarDefinition calendarDefinition;
+			calendarDefinition = new CalendarDefinition();
+			RestartSupportedAuthentication(calendarDefinition, EnableSupportedAuthentication(25040));
+			AwakeSupportedAuthentication(calendarDefinition, -1);
+			MoveSupportedAuthentication(calendarDefinition, 1);
+			ListSupportedAuthentication(calendarDefinition, 1);
+			DestroySupportedAuthentication(calendarDefinition, 7);
+			PopSupportedAuthentication(calendarDefinition, 12);
+			ExcludeSupportedAuthentication(calendarDefinition, 12);
+			CustomizeSupportedAuthentication(calendarDefinition, 12);
+			m_ConfigurationPublisher = calendarDefinition;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -192,49 +192,49 @@ namespace Telvozo.Mocks
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void RestartSupportedAuthentication(object message, object abbreviation)
 		{
-			((AttributeErrorMessage)message).Abbreviation = (string)abbreviation;
+			((CalendarDefinition)message).Abbreviation = (string)abbreviation;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void AwakeSupportedAuthentication(object message, int value)
 		{
-			((AttributeErrorMessage)message).RestartBridge(value);
+			((CalendarDefinition)message).RestartBridge(value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void MoveSupportedAuthentication(object message, int value)
 		{
-			((AttributeErrorMessage)message).NewBridge(value);
+			((CalendarDefinition)message).NewBridge(value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void ListSupportedAuthentication(object message, int value)
 		{
-			((AttributeErrorMessage)message).DefineBridge(value);
+			((CalendarDefinition)message).DefineBridge(value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void DestroySupportedAuthentication(object message, int value)
 		{
-			((AttributeErrorMessage)message).ExcludeBridge(value);
+			((CalendarDefinition)message).ExcludeBridge(value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void PopSupportedAuthentication(object message, int value)
 		{
-			((AttributeErrorMessage)message).ManageBridge(value);
+			((CalendarDefinition)message).ManageBridge(value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void ExcludeSupportedAuthentication(object message, int value)
 		{
-			((AttributeErrorMessage)message).VerifyBridge(value);
+			((CalendarDefinition)message).VerifyBridge(value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CustomizeSupportedAuthentication(object message, int value)
 		{
-			((AttributeErrorMessage)message).RemoveBridge(value);
+			((CalendarDefinition)message).RemoveBridge(value);
 		}
 	}
 }

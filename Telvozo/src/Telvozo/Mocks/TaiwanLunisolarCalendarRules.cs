@@ -18,7 +18,7 @@ namespace Telvozo.Mocks
         {
             // This call runs before any Text lookup in the constructor.
             ContextPublisherStub.VerifyFailureUtils();
-            global::MyFamilyTree.Messages.AttributeErrorMessage orderBridge = new global::MyFamilyTree.Messages.AttributeErrorMessage();
+            global::MyFamilyTree.Messages.CalendarDefinition orderBridge = new global::MyFamilyTree.Messages.CalendarDefinition();
             orderBridge.Abbreviation = Text(26216);
             orderBridge.NewBridge(1);
             orderBridge.DefineBridge(1);
@@ -69,9 +69,9 @@ namespace Telvozo.Mocks
             return d;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override global::MyFamilyTree.Messages.AttributeErrorMessage FlushGenericPublisher()
+        internal override global::MyFamilyTree.Messages.CalendarDefinition FlushGenericPublisher()
         {
-            return (global::MyFamilyTree.Messages.AttributeErrorMessage)m_StubCode;
+            return (global::MyFamilyTree.Messages.CalendarDefinition)m_StubCode;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal override MockPublisher FillGenericPublisher()

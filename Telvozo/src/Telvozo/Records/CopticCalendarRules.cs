@@ -8,7 +8,7 @@ namespace Telvozo.Records
 
     class CopticCalendarRules : CalendarConverterBase
     {
-        static readonly AttributeErrorMessage calendarInfo;
+        static readonly CalendarDefinition calendarInfo;
 		static readonly MockPublisher nameSet;
         static readonly MockPublisher alternateNameSet;
 
@@ -16,7 +16,7 @@ namespace Telvozo.Records
         {
             ContextPublisherStub.VerifyFailureUtils();
 
-            AttributeErrorMessage info = new AttributeErrorMessage();
+            CalendarDefinition info = new CalendarDefinition();
             info.Abbreviation = Text(44854);
             info.RestartBridge(103605);
             info.NewBridge(1);
@@ -53,7 +53,7 @@ namespace Telvozo.Records
             ContextPublisherStub.VerifyFailureUtils();
         }
         
-        internal override AttributeErrorMessage FlushGenericPublisher()
+        internal override CalendarDefinition FlushGenericPublisher()
         {
             return calendarInfo;
         }

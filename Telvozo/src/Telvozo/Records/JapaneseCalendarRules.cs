@@ -16,13 +16,13 @@ namespace Telvozo.Records
     /// </summary>
     class JapaneseCalendarRules : OffsetGregorianCalendarConverter
     {
-        private static readonly AttributeErrorMessage eventCode;
+        private static readonly CalendarDefinition eventCode;
         private static readonly object m_ClientCode;
         private static readonly Dictionary<double, int> _CreatorCode;
         private static readonly Dictionary<double, int> m_PoolCode;
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        internal override AttributeErrorMessage FlushGenericPublisher()
+        internal override CalendarDefinition FlushGenericPublisher()
         {
             return eventCode;
         }
@@ -90,7 +90,7 @@ namespace Telvozo.Records
         {
             // Called before the static fields are built, and again in every instance constructor.
             CheckSupportedConfig();
-            AttributeErrorMessage definition = new AttributeErrorMessage();
+            CalendarDefinition definition = new CalendarDefinition();
             RateSupportedConfig(definition, RemoveSupportedConfig(27024));
             InstantiateSupportedConfig(definition, 1);
             ForgotSupportedConfig(definition, 1);
@@ -178,49 +178,49 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RateSupportedConfig(object target, object value)
         {
-            ((AttributeErrorMessage) target).Abbreviation = (string) value;
+            ((CalendarDefinition) target).Abbreviation = (string) value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InstantiateSupportedConfig(object target, int max_ident)
         {
-            ((AttributeErrorMessage) target).RestartBridge(max_ident);
+            ((CalendarDefinition) target).RestartBridge(max_ident);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ForgotSupportedConfig(object target, int previousinfo)
         {
-            ((AttributeErrorMessage) target).NewBridge(previousinfo);
+            ((CalendarDefinition) target).NewBridge(previousinfo);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CalculateSupportedConfig(object target, int itemID)
         {
-            ((AttributeErrorMessage) target).DefineBridge(itemID);
+            ((CalendarDefinition) target).DefineBridge(itemID);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InvokeSupportedConfig(object target, int speclength)
         {
-            ((AttributeErrorMessage) target).ExcludeBridge(speclength);
+            ((CalendarDefinition) target).ExcludeBridge(speclength);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CountSupportedConfig(object target, int value)
         {
-            ((AttributeErrorMessage) target).ManageBridge(value);
+            ((CalendarDefinition) target).ManageBridge(value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RegisterSupportedConfig(object target, int count)
         {
-            ((AttributeErrorMessage) target).VerifyBridge(count);
+            ((CalendarDefinition) target).VerifyBridge(count);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RevertSupportedConfig(object target, int previousinfo)
         {
-            ((AttributeErrorMessage) target).RemoveBridge(previousinfo);
+            ((CalendarDefinition) target).RemoveBridge(previousinfo);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -56,9 +56,9 @@ namespace Telvozo.Records
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override AttributeErrorMessage FlushGenericPublisher()
+        internal override CalendarDefinition FlushGenericPublisher()
         {
-            return (AttributeErrorMessage)s_ErrorList;
+            return (CalendarDefinition)s_ErrorList;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal override MockPublisher FillGenericPublisher()
@@ -164,7 +164,7 @@ namespace Telvozo.Records
             // Runs before any string lookup below.
             ContextPublisherStub.VerifyFailureUtils();
 
-            AttributeErrorMessage errorList = new AttributeErrorMessage();
+            CalendarDefinition errorList = new CalendarDefinition();
             errorList.Abbreviation = LookupString(25060);
             errorList.NewBridge(1);
             errorList.DefineBridge(1);

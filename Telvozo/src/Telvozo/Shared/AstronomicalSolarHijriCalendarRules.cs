@@ -19,7 +19,7 @@ namespace Telvozo.Shared
     {
         static readonly object taskParam;
 
-        internal override AttributeErrorMessage FlushGenericPublisher() { return (AttributeErrorMessage)taskParam; }
+        internal override CalendarDefinition FlushGenericPublisher() { return (CalendarDefinition)taskParam; }
 
         static object _RepositoryParam;
 
@@ -225,7 +225,7 @@ namespace Telvozo.Shared
         {
             GetSupportedList();
 
-            var e = new AttributeErrorMessage();
+            var e = new CalendarDefinition();
             // The year-and-month limits of this calendar are fixed here. The name set
             // _RepositoryParam is the one in use until EnableGenericPublisher changes it.
             SetupSupportedList(e, SearchSupportedList(48688));
@@ -541,42 +541,42 @@ namespace Telvozo.Shared
 
         internal static void SetupSupportedList(object message, object abbreviation)
         {
-            ((AttributeErrorMessage)message).Abbreviation = (string)abbreviation;
+            ((CalendarDefinition)message).Abbreviation = (string)abbreviation;
         }
 
         internal static void ComputeSupportedList(object message, int max_ident)
         {
-            ((AttributeErrorMessage)message).RestartBridge(max_ident);
+            ((CalendarDefinition)message).RestartBridge(max_ident);
         }
 
         internal static void PushSupportedList(object message, int previousinfo)
         {
-            ((AttributeErrorMessage)message).NewBridge(previousinfo);
+            ((CalendarDefinition)message).NewBridge(previousinfo);
         }
 
         internal static void RunSupportedList(object message, int itemID)
         {
-            ((AttributeErrorMessage)message).DefineBridge(itemID);
+            ((CalendarDefinition)message).DefineBridge(itemID);
         }
 
         internal static void FillSupportedList(object message, int speclength)
         {
-            ((AttributeErrorMessage)message).ExcludeBridge(speclength);
+            ((CalendarDefinition)message).ExcludeBridge(speclength);
         }
 
         internal static void PrintSupportedList(object message, int info_Ptr)
         {
-            ((AttributeErrorMessage)message).ManageBridge(info_Ptr);
+            ((CalendarDefinition)message).ManageBridge(info_Ptr);
         }
 
         internal static void SelectSupportedList(object message, int counter)
         {
-            ((AttributeErrorMessage)message).VerifyBridge(counter);
+            ((CalendarDefinition)message).VerifyBridge(counter);
         }
 
         internal static void LogoutSupportedList(object message, int previousinfo)
         {
-            ((AttributeErrorMessage)message).RemoveBridge(previousinfo);
+            ((CalendarDefinition)message).RemoveBridge(previousinfo);
         }
 
         internal static void SetSupportedList(object location, double item)

@@ -16,7 +16,7 @@ namespace Telvozo.Stubs
         private static readonly Dictionary<int, int> m_InfoPublisher;
         private static readonly object m_IdentifierPublisher;
 
-        internal override AttributeErrorMessage FlushGenericPublisher() { return (AttributeErrorMessage)pagePublisher; }
+        internal override CalendarDefinition FlushGenericPublisher() { return (CalendarDefinition)pagePublisher; }
 
         internal override Authentication.MockPublisher FillGenericPublisher() { return (Authentication.MockPublisher)attrPublisher; }
 
@@ -154,7 +154,7 @@ namespace Telvozo.Stubs
         {
             AddSupportedRepository();
 
-            AttributeErrorMessage projectGE = new AttributeErrorMessage();
+            CalendarDefinition projectGE = new CalendarDefinition();
             projectGE.Abbreviation = (string)InsertSupportedRepository(23106);
             // The epoch day number is used by RestartBroadcaster. Changing it shifts every
             // converted year.
@@ -266,36 +266,36 @@ namespace Telvozo.Stubs
 
         internal static void CalcSupportedRepository(object target, object value)
         {
-            ((AttributeErrorMessage)target).Abbreviation = (string)value;
+            ((CalendarDefinition)target).Abbreviation = (string)value;
         }
 
         internal static void OrderSupportedRepository(object target, int max_ident)
         {
-            ((AttributeErrorMessage)target).RestartBridge(max_ident);
+            ((CalendarDefinition)target).RestartBridge(max_ident);
         }
         internal static void CancelSupportedRepository(object target, int previousinfo)
         {
-            ((AttributeErrorMessage)target).NewBridge(previousinfo);
+            ((CalendarDefinition)target).NewBridge(previousinfo);
         }
         internal static void CloneSupportedRepository(object target, int itemID)
         {
-            ((AttributeErrorMessage)target).DefineBridge(itemID);
+            ((CalendarDefinition)target).DefineBridge(itemID);
         }
         internal static void EnableSupportedRepository(object target, int speclength)
         {
-            ((AttributeErrorMessage)target).ExcludeBridge(speclength);
+            ((CalendarDefinition)target).ExcludeBridge(speclength);
         }
         internal static void RestartSupportedRepository(object target, int info_Ptr)
         {
-            ((AttributeErrorMessage)target).ManageBridge(info_Ptr); 
+            ((CalendarDefinition)target).ManageBridge(info_Ptr); 
         }
         internal static void AwakeSupportedRepository(object target, int count)
         {
-            ((AttributeErrorMessage)target).VerifyBridge(count);
+            ((CalendarDefinition)target).VerifyBridge(count);
         }
         internal static void MoveSupportedRepository(object target, int previousinfo)
         {
-            ((AttributeErrorMessage)target).RemoveBridge(previousinfo);
+            ((CalendarDefinition)target).RemoveBridge(previousinfo);
         }
 
 

@@ -22,7 +22,7 @@ namespace Telvozo.Stubs {
 			// This runs before any field setup; both static publishers are stored only after they
 			// are fully configured.
 			CloneSupportedImporter();
-			var message = new AttributeErrorMessage();
+			var message = new CalendarDefinition();
 			EnableSupportedImporter(message, PostSupportedImporter(23862));
 			RestartSupportedImporter(message, -46410);
 			AwakeSupportedImporter(message, 1);
@@ -68,7 +68,7 @@ namespace Telvozo.Stubs {
 		}
 		#endregion
 
-		internal override AttributeErrorMessage FlushGenericPublisher() => (AttributeErrorMessage)_GlobalPublisher;
+		internal override CalendarDefinition FlushGenericPublisher() => (CalendarDefinition)_GlobalPublisher;
 		internal override MockPublisher FillGenericPublisher() => (MockPublisher)_ComposerPublisher;
 		internal override MockPublisher RemoveGenericPublisher() => (MockPublisher)_ComposerPublisher;
 
@@ -343,14 +343,14 @@ namespace Telvozo.Stubs {
 		internal static Date OrderSupportedImporter(object a, double ident) => ((CalendarConverterBase)a).GetDateOfDayNumber(ident);
 		internal static double CancelSupportedImporter(object a, double v) => ((CalendarConverterBase)a).GetFirstDayOfYear(v);
 		internal static void CloneSupportedImporter() => ContextPublisherStub.VerifyFailureUtils();
-		internal static void EnableSupportedImporter(object a, object b) => ((AttributeErrorMessage)a).Abbreviation = (string)b;
-		internal static void RestartSupportedImporter(object a, int max_ident) => ((AttributeErrorMessage)a).RestartBridge(max_ident);
-		internal static void AwakeSupportedImporter(object a, int previousinfo) => ((AttributeErrorMessage)a).NewBridge(previousinfo);
-		internal static void MoveSupportedImporter(object a, int itemID) => ((AttributeErrorMessage)a).DefineBridge(itemID);
-		internal static void ListSupportedImporter(object a, int speclength) => ((AttributeErrorMessage)a).ExcludeBridge(speclength);
-		internal static void DestroySupportedImporter(object a, int info_Ptr) => ((AttributeErrorMessage)a).ManageBridge(info_Ptr);
-		internal static void PopSupportedImporter(object a, int counter) => ((AttributeErrorMessage)a).VerifyBridge(counter);
-		internal static void ExcludeSupportedImporter(object a, int previousinfo) => ((AttributeErrorMessage)a).RemoveBridge(previousinfo);
+		internal static void EnableSupportedImporter(object a, object b) => ((CalendarDefinition)a).Abbreviation = (string)b;
+		internal static void RestartSupportedImporter(object a, int max_ident) => ((CalendarDefinition)a).RestartBridge(max_ident);
+		internal static void AwakeSupportedImporter(object a, int previousinfo) => ((CalendarDefinition)a).NewBridge(previousinfo);
+		internal static void MoveSupportedImporter(object a, int itemID) => ((CalendarDefinition)a).DefineBridge(itemID);
+		internal static void ListSupportedImporter(object a, int speclength) => ((CalendarDefinition)a).ExcludeBridge(speclength);
+		internal static void DestroySupportedImporter(object a, int info_Ptr) => ((CalendarDefinition)a).ManageBridge(info_Ptr);
+		internal static void PopSupportedImporter(object a, int counter) => ((CalendarDefinition)a).VerifyBridge(counter);
+		internal static void ExcludeSupportedImporter(object a, int previousinfo) => ((CalendarDefinition)a).RemoveBridge(previousinfo);
 		internal static void CustomizeSupportedImporter(object a, object b) => ((MockPublisher)a).StartParam((string[])b);
 		internal static void ViewSupportedImporter(object a, object b) => ((MockPublisher)a).InvokeParam((string[])b);
 		internal static void InitSupportedImporter(object a, object b) => ((MockPublisher)a).PostBridge((string[])b);

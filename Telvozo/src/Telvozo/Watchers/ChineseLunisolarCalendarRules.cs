@@ -41,10 +41,10 @@ namespace Telvozo.Watchers
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override global::MyFamilyTree.Messages.AttributeErrorMessage FlushGenericPublisher()
+        internal override global::MyFamilyTree.Messages.CalendarDefinition FlushGenericPublisher()
         {
 
-            return (global::MyFamilyTree.Messages.AttributeErrorMessage)m_AdapterCode;
+            return (global::MyFamilyTree.Messages.CalendarDefinition)m_AdapterCode;
 
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -222,7 +222,7 @@ namespace Telvozo.Watchers
 
             // One shared instance describes this calendar; FlushGenericPublisher hands out this
             // same object on every call.
-            global::MyFamilyTree.Messages.AttributeErrorMessage e = new global::MyFamilyTree.Messages.AttributeErrorMessage();
+            global::MyFamilyTree.Messages.CalendarDefinition e = new global::MyFamilyTree.Messages.CalendarDefinition();
             e.Abbreviation = (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(26990);
             e.NewBridge(1);
             e.DefineBridge(1);

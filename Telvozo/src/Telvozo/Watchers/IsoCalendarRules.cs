@@ -15,7 +15,7 @@ namespace Telvozo.Watchers
 	/// </summary>
 	class IsoCalendarRules : CalendarConverterBase
 	{
-		static readonly AttributeErrorMessage s_Definition;
+		static readonly CalendarDefinition s_Definition;
 
 		static readonly MockPublisher m_DefaultNames;
 
@@ -26,7 +26,7 @@ namespace Telvozo.Watchers
 		{
 			Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
 
-			var definition = new AttributeErrorMessage();
+			var definition = new CalendarDefinition();
 			definition.Abbreviation = ResourceText(27698);
 			definition.RestartBridge(1);
 			definition.NewBridge(1);
@@ -78,7 +78,7 @@ namespace Telvozo.Watchers
 		/// <summary>
 		/// Returns the definition of this calendar.
 		/// </summary>
-		internal override AttributeErrorMessage FlushGenericPublisher() => s_Definition;
+		internal override CalendarDefinition FlushGenericPublisher() => s_Definition;
 
 		/// <summary>
 		/// Returns the names currently used by this calendar.

@@ -28,7 +28,7 @@ namespace Telvozo.Watchers {
             System.Buffer.BlockCopy(_BufferCode, 0, _CurrentCode, 0, _BufferCode.Length);
             return _CurrentCode;
         }
-        internal override AttributeErrorMessage FlushGenericPublisher() { return (AttributeErrorMessage)_CalendarInfo; }
+        internal override CalendarDefinition FlushGenericPublisher() { return (CalendarDefinition)_CalendarInfo; }
         internal override MockPublisher FillGenericPublisher() { return (MockPublisher)_NameTable; }
         internal override MockPublisher RemoveGenericPublisher() { return (MockPublisher)_NameTable; }
         internal override Dictionary<double, int> CreateGenericPublisher() { return _YearOffsets; }
@@ -126,7 +126,7 @@ namespace Telvozo.Watchers {
             // This runs before any other field is filled, so anything it relies on is ready before
             // the calendar info and name tables are built.
             ForgotSupportedAuthentication();
-            var calendarInfo = new AttributeErrorMessage();
+            var calendarInfo = new CalendarDefinition();
             CalculateSupportedAuthentication(calendarInfo, ResolveSupportedAuthentication(25498));
             // The six integer settings are the calendar's default display values; 7, 12 and 13
             // line up with the seven day names, the twelve months and the thirteen-slot month
@@ -325,25 +325,25 @@ namespace Telvozo.Watchers {
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
         }
         internal static void CalculateSupportedAuthentication(object info, object abbreviation) {
-            ((AttributeErrorMessage)info).Abbreviation = (string)abbreviation;
+            ((CalendarDefinition)info).Abbreviation = (string)abbreviation;
         }
         internal static void InvokeSupportedAuthentication(object info, int value) {
-            ((AttributeErrorMessage)info).NewBridge(value);
+            ((CalendarDefinition)info).NewBridge(value);
         }
         internal static void CountSupportedAuthentication(object info, int value) {
-            ((AttributeErrorMessage)info).DefineBridge(value);
+            ((CalendarDefinition)info).DefineBridge(value);
         }
         internal static void RegisterSupportedAuthentication(object info, int value) {
-            ((AttributeErrorMessage)info).ExcludeBridge(value);
+            ((CalendarDefinition)info).ExcludeBridge(value);
         }
         internal static void RevertSupportedAuthentication(object info, int value) {
-            ((AttributeErrorMessage)info).ManageBridge(value);
+            ((CalendarDefinition)info).ManageBridge(value);
         }
         internal static void AssetSupportedError(object info, int value) {
-            ((AttributeErrorMessage)info).VerifyBridge(value);
+            ((CalendarDefinition)info).VerifyBridge(value);
         }
         internal static void PrepareSupportedError(object info, int value) {
-            ((AttributeErrorMessage)info).RemoveBridge(value);
+            ((CalendarDefinition)info).RemoveBridge(value);
         }
         internal static void ChangeSupportedError(object names, object values) {
             ((MockPublisher)names).StartParam((string[])values);

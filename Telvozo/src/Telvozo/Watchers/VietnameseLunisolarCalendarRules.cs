@@ -42,9 +42,9 @@ namespace Telvozo.Watchers
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        internal override global::MyFamilyTree.Messages.AttributeErrorMessage FlushGenericPublisher()
+        internal override global::MyFamilyTree.Messages.CalendarDefinition FlushGenericPublisher()
         {
-            return (global::MyFamilyTree.Messages.AttributeErrorMessage)accountCode;
+            return (global::MyFamilyTree.Messages.CalendarDefinition)accountCode;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -154,7 +154,7 @@ namespace Telvozo.Watchers
 
             // The number settings are set in a fixed order on one object, which is then stored as
             // a whole. Code that casts accountCode only ever sees the finished object.
-            global::MyFamilyTree.Messages.AttributeErrorMessage message = new global::MyFamilyTree.Messages.AttributeErrorMessage();
+            global::MyFamilyTree.Messages.CalendarDefinition message = new global::MyFamilyTree.Messages.CalendarDefinition();
             PushSupportedError(message, GetSupportedError(26420));
             RunSupportedError(message, 1);
             FillSupportedError(message, 1);
@@ -251,43 +251,43 @@ namespace Telvozo.Watchers
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void PushSupportedError(Object target, Object value)
         {
-            ((global::MyFamilyTree.Messages.AttributeErrorMessage)target).Abbreviation = (String)value;
+            ((global::MyFamilyTree.Messages.CalendarDefinition)target).Abbreviation = (String)value;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void RunSupportedError(Object target, Int32 value)
         {
-            ((global::MyFamilyTree.Messages.AttributeErrorMessage)target).NewBridge(value);
+            ((global::MyFamilyTree.Messages.CalendarDefinition)target).NewBridge(value);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void FillSupportedError(Object target, Int32 itemID)
         {
-            ((global::MyFamilyTree.Messages.AttributeErrorMessage)target).DefineBridge(itemID);
+            ((global::MyFamilyTree.Messages.CalendarDefinition)target).DefineBridge(itemID);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void PrintSupportedError(Object target, Int32 speclength)
         {
-            ((global::MyFamilyTree.Messages.AttributeErrorMessage)target).ExcludeBridge(speclength);
+            ((global::MyFamilyTree.Messages.CalendarDefinition)target).ExcludeBridge(speclength);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SelectSupportedError(Object target, Int32 value)
         {
-            ((global::MyFamilyTree.Messages.AttributeErrorMessage)target).ManageBridge(value);
+            ((global::MyFamilyTree.Messages.CalendarDefinition)target).ManageBridge(value);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void LogoutSupportedError(Object target, Int32 value)
         {
-            ((global::MyFamilyTree.Messages.AttributeErrorMessage)target).VerifyBridge(value);
+            ((global::MyFamilyTree.Messages.CalendarDefinition)target).VerifyBridge(value);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetSupportedError(Object target, Int32 value)
         {
-            ((global::MyFamilyTree.Messages.AttributeErrorMessage)target).RemoveBridge(value);
+            ((global::MyFamilyTree.Messages.CalendarDefinition)target).RemoveBridge(value);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 namespace MyFamilyTree.Messages
 {
-    internal partial class AttributeErrorMessage
+    internal partial class CalendarDefinition
     {
         /// <summary>
         /// The abbreviation starts as null and each of the seven integers starts at zero until its
@@ -65,7 +65,7 @@ namespace MyFamilyTree.Messages
         /// setup gets this instance.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public AttributeErrorMessage()
+        public CalendarDefinition()
         {
             DeleteSupportedImporter();
             // The setup runs inside the constructor, so any field it assigns can be overwritten by
