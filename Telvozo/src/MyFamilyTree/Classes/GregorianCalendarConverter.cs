@@ -423,37 +423,37 @@ namespace MyFamilyTree.Classes
 
         internal static void InvokeRestartBridge(object attributes, int value)
         {
-            ((CalendarDefinition)attributes).RestartBridge(value);
+            ((CalendarDefinition)attributes).SetEpoch(value);
         }
 
         internal static void InvokeNewBridge(object attributes, int value)
         {
-            ((CalendarDefinition)attributes).NewBridge(value);
+            ((CalendarDefinition)attributes).SetFirstMonthOfYear(value);
         }
 
         internal static void InvokeDefineBridge(object attributes, int value)
         {
-            ((CalendarDefinition)attributes).DefineBridge(value);
+            ((CalendarDefinition)attributes).SetFirstDayOfWeek(value);
         }
 
         internal static void InvokeExcludeBridge(object attributes, int value)
         {
-            ((CalendarDefinition)attributes).ExcludeBridge(value);
+            ((CalendarDefinition)attributes).SetDaysInWeek(value);
         }
 
         internal static void InvokeManageBridge(object attributes, int value)
         {
-            ((CalendarDefinition)attributes).ManageBridge(value);
+            ((CalendarDefinition)attributes).SetMonthsInYear(value);
         }
 
         internal static void InvokeVerifyBridge(object attributes, int value)
         {
-            ((CalendarDefinition)attributes).VerifyBridge(value);
+            ((CalendarDefinition)attributes).SetMonthsInLeapYear(value);
         }
 
         internal static void InvokeRemoveBridge(object attributes, int value)
         {
-            ((CalendarDefinition)attributes).RemoveBridge(value);
+            ((CalendarDefinition)attributes).SetNamedMonthsInYear(value);
         }
 
         internal static void InitializeArray(object array, RuntimeFieldHandle handle)

@@ -170,15 +170,15 @@ namespace MyFamilyTree.Classes
             // through FlushGenericPublisher.
             CalendarDefinition queueMessage = new CalendarDefinition();
             queueMessage.Abbreviation = (string)RevertSupportedImporter(25012);
-            // The arguments from here to RemoveBridge are the fixed settings of this calendar; 7
+            // The arguments from here to SetNamedMonthsInYear are the fixed settings of this calendar; 7
             // and 12 match the seven weekday names and twelve month names set up below.
-            queueMessage.RestartBridge(-1132959);
-            queueMessage.NewBridge(1);
-            queueMessage.DefineBridge(0);
-            queueMessage.ExcludeBridge(7);
-            queueMessage.ManageBridge(12);
-            queueMessage.VerifyBridge(12);
-            queueMessage.RemoveBridge(12);
+            queueMessage.SetEpoch(-1132959);
+            queueMessage.SetFirstMonthOfYear(1);
+            queueMessage.SetFirstDayOfWeek(0);
+            queueMessage.SetDaysInWeek(7);
+            queueMessage.SetMonthsInYear(12);
+            queueMessage.SetMonthsInLeapYear(12);
+            queueMessage.SetNamedMonthsInYear(12);
             queuePublisher = queueMessage;
 
             // statePublisher and paramsPublisher are built the same way from separate string ids
@@ -272,31 +272,31 @@ namespace MyFamilyTree.Classes
         }
         internal static void PrepareSupportedAuthentication(object a, int max_ident)
         {
-            ((CalendarDefinition)a).RestartBridge(max_ident);
+            ((CalendarDefinition)a).SetEpoch(max_ident);
         }
         internal static void ChangeSupportedAuthentication(object a, int previousinfo)
         {
-            ((CalendarDefinition)a).NewBridge(previousinfo);
+            ((CalendarDefinition)a).SetFirstMonthOfYear(previousinfo);
         }
         internal static void DefineSupportedAuthentication(object a, int itemID)
         {
-            ((CalendarDefinition)a).DefineBridge(itemID);
+            ((CalendarDefinition)a).SetFirstDayOfWeek(itemID);
         }
         internal static void DeleteSupportedAuthentication(object a, int speclength)
         {
-            ((CalendarDefinition)a).ExcludeBridge(speclength);
+            ((CalendarDefinition)a).SetDaysInWeek(speclength);
         }
         internal static void PatchSupportedAuthentication(object a, int info_Ptr)
         {
-            ((CalendarDefinition)a).ManageBridge(info_Ptr);
+            ((CalendarDefinition)a).SetMonthsInYear(info_Ptr);
         }
         internal static void StopSupportedAuthentication(object a, int counter)
         {
-            ((CalendarDefinition)a).VerifyBridge(counter);
+            ((CalendarDefinition)a).SetMonthsInLeapYear(counter);
         }
         internal static void ConcatSupportedAuthentication(object a, int previousinfo)
         {
-            ((CalendarDefinition)a).RemoveBridge(previousinfo);
+            ((CalendarDefinition)a).SetNamedMonthsInYear(previousinfo);
         }
         internal static void PostSupportedAuthentication(object a, object b)
         {

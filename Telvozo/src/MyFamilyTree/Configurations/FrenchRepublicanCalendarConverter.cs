@@ -211,13 +211,13 @@ namespace MyFamilyTree.Configurations
         internal static void RestartSupportedPrinter() { ContextPublisherStub.VerifyFailureUtils(); }
         internal static Object AwakeSupportedPrinter(Int32 id) { return CustomerCustomer.DeleteGenericInitializer(id); }
         internal static void MoveSupportedPrinter(Object era, Object text) { ((CalendarDefinition)era).Abbreviation = (String)text; }
-        internal static void ListSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).RestartBridge(value); }
-        internal static void DestroySupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).NewBridge(value); }
-        internal static void PopSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).DefineBridge(value); }
-        internal static void ExcludeSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).ExcludeBridge(value); }
-        internal static void CustomizeSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).ManageBridge(value); }
-        internal static void ViewSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).VerifyBridge(value); }
-        internal static void InitSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).RemoveBridge(value); }
+        internal static void ListSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).SetEpoch(value); }
+        internal static void DestroySupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).SetFirstMonthOfYear(value); }
+        internal static void PopSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).SetFirstDayOfWeek(value); }
+        internal static void ExcludeSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).SetDaysInWeek(value); }
+        internal static void CustomizeSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).SetMonthsInYear(value); }
+        internal static void ViewSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).SetMonthsInLeapYear(value); }
+        internal static void InitSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).SetNamedMonthsInYear(value); }
         internal static void FindSupportedPrinter(Object names, Object values) { ((MockPublisher)names).StartParam((String[])values); }
         internal static void UpdateSupportedPrinter(Object names, Object values) { ((MockPublisher)names).PostBridge((String[])values); }
         internal static void ValidateSupportedPrinter(Object names, Object values) { ((MockPublisher)names).AwakeBridge((String[])values); }

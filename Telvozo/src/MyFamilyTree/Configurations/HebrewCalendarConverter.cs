@@ -700,37 +700,37 @@ namespace MyFamilyTree.Configurations
 
 		internal static void SearchSupportedField(CalendarDefinition messages, int value)
 		{
-			messages.RestartBridge(value);
+			messages.SetEpoch(value);
 		}
 
 		internal static void SetupSupportedField(CalendarDefinition messages, int value)
 		{
-			messages.NewBridge(value);
+			messages.SetFirstMonthOfYear(value);
 		}
 
 		internal static void ComputeSupportedField(CalendarDefinition messages, int value)
 		{
-			messages.DefineBridge(value);
+			messages.SetFirstDayOfWeek(value);
 		}
 
 		internal static void PushSupportedField(CalendarDefinition messages, int value)
 		{
-			messages.ExcludeBridge(value);
+			messages.SetDaysInWeek(value);
 		}
 
 		internal static void RunSupportedField(CalendarDefinition messages, int value)
 		{
-			messages.ManageBridge(value);
+			messages.SetMonthsInYear(value);
 		}
 
 		internal static void FillSupportedField(CalendarDefinition messages, int value)
 		{
-			messages.VerifyBridge(value);
+			messages.SetMonthsInLeapYear(value);
 		}
 
 		internal static void PrintSupportedField(CalendarDefinition messages, int value)
 		{
-			messages.RemoveBridge(value);
+			messages.SetNamedMonthsInYear(value);
 		}
 	}
 }

@@ -405,37 +405,37 @@ namespace MyFamilyTree.Configurations
 
         internal static void ConcatSupportedList(object a, int max_ident)
         {
-            ((Messages.CalendarDefinition) a).RestartBridge(max_ident);
+            ((Messages.CalendarDefinition) a).SetEpoch(max_ident);
         }
 
         internal static void PostSupportedList(object a, int previousinfo)
         {
-            ((Messages.CalendarDefinition) a).NewBridge(previousinfo);
+            ((Messages.CalendarDefinition) a).SetFirstMonthOfYear(previousinfo);
         }
 
         internal static void CompareSupportedList(object a, int itemID)
         {
-            ((Messages.CalendarDefinition) a).DefineBridge(itemID);
+            ((Messages.CalendarDefinition) a).SetFirstDayOfWeek(itemID);
         }
 
         internal static void CallSupportedList(object a, int speclength)
         {
-            ((Messages.CalendarDefinition) a).ExcludeBridge(speclength);
+            ((Messages.CalendarDefinition) a).SetDaysInWeek(speclength);
         }
 
         internal static void CreateSupportedList(object a, int info_Ptr)
         {
-            ((Messages.CalendarDefinition) a).ManageBridge(info_Ptr);
+            ((Messages.CalendarDefinition) a).SetMonthsInYear(info_Ptr);
         }
 
         internal static void InterruptSupportedList(object a, int var1counter)
         {
-            ((Messages.CalendarDefinition) a).VerifyBridge(var1counter);
+            ((Messages.CalendarDefinition) a).SetMonthsInLeapYear(var1counter);
         }
 
         internal static void PublishSupportedList(object a, int previousinfo)
         {
-            ((Messages.CalendarDefinition) a).RemoveBridge(previousinfo);
+            ((Messages.CalendarDefinition) a).SetNamedMonthsInYear(previousinfo);
         }
     }
 }

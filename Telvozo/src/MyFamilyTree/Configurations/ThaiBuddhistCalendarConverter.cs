@@ -103,25 +103,25 @@ namespace MyFamilyTree.Configurations {
       ((CalendarDefinition)target).Abbreviation = (string)value;
     }
     internal static void CallSupportedFilter(object target, int max_ident) {
-      ((CalendarDefinition)target).RestartBridge(max_ident);
+      ((CalendarDefinition)target).SetEpoch(max_ident);
     }
     internal static void CreateSupportedFilter(object target, int previousinfo) {
-      ((CalendarDefinition)target).NewBridge(previousinfo);
+      ((CalendarDefinition)target).SetFirstMonthOfYear(previousinfo);
     }
     internal static void InterruptSupportedFilter(object target, int itemID) {
-      ((CalendarDefinition)target).DefineBridge(itemID);
+      ((CalendarDefinition)target).SetFirstDayOfWeek(itemID);
     }
     internal static void PublishSupportedFilter(object target, int speclength) {
-      ((CalendarDefinition)target).ExcludeBridge(speclength);
+      ((CalendarDefinition)target).SetDaysInWeek(speclength);
     }
     internal static void AddSupportedFilter(object target, int info_Ptr) {
-      ((CalendarDefinition)target).ManageBridge(info_Ptr);
+      ((CalendarDefinition)target).SetMonthsInYear(info_Ptr);
     }
     internal static void InsertSupportedFilter(object target, int counter) {
-      ((CalendarDefinition)target).VerifyBridge(counter);
+      ((CalendarDefinition)target).SetMonthsInLeapYear(counter);
     }
     internal static void CalcSupportedFilter(object target, int previousinfo) {
-      ((CalendarDefinition)target).RemoveBridge(previousinfo);
+      ((CalendarDefinition)target).SetNamedMonthsInYear(previousinfo);
     }
     internal static void OrderSupportedFilter(object target, object value) {
       ((MockPublisher)target).StartParam((string[])value);

@@ -275,13 +275,13 @@ namespace MyFamilyTree.Exceptions
             {
                 Abbreviation = GetText(24300)
             };
-            vFailureObj_.RestartBridge(-1132959);
-            vFailureObj_.NewBridge(1);
-            vFailureObj_.DefineBridge(0);
-            vFailureObj_.ExcludeBridge(7);
-            vFailureObj_.ManageBridge(12);
-            vFailureObj_.VerifyBridge(13);
-            vFailureObj_.RemoveBridge(12);
+            vFailureObj_.SetEpoch(-1132959);
+            vFailureObj_.SetFirstMonthOfYear(1);
+            vFailureObj_.SetFirstDayOfWeek(0);
+            vFailureObj_.SetDaysInWeek(7);
+            vFailureObj_.SetMonthsInYear(12);
+            vFailureObj_.SetMonthsInLeapYear(13);
+            vFailureObj_.SetNamedMonthsInYear(12);
             _CandidatePublisher = vFailureObj_;
 
             MockPublisher methodPublisher = new MockPublisher();

@@ -814,7 +814,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestartSupportedParameter(object a, int max_ident)
         {
-            ((CalendarDefinition)a).RestartBridge(max_ident);
+            ((CalendarDefinition)a).SetEpoch(max_ident);
         }
 
         /// <summary>
@@ -825,7 +825,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AwakeSupportedParameter(object a, int previousinfo)
         {
-            ((CalendarDefinition)a).NewBridge(previousinfo);
+            ((CalendarDefinition)a).SetFirstMonthOfYear(previousinfo);
         }
 
         /// <summary>
@@ -836,7 +836,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void MoveSupportedParameter(object a, int itemID)
         {
-            ((CalendarDefinition)a).DefineBridge(itemID);
+            ((CalendarDefinition)a).SetFirstDayOfWeek(itemID);
         }
 
         /// <summary>
@@ -847,7 +847,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ListSupportedParameter(object a, int speclength)
         {
-            ((CalendarDefinition)a).ExcludeBridge(speclength);
+            ((CalendarDefinition)a).SetDaysInWeek(speclength);
         }
 
         /// <summary>
@@ -858,7 +858,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DestroySupportedParameter(object a, int info_Ptr)
         {
-            ((CalendarDefinition)a).ManageBridge(info_Ptr);
+            ((CalendarDefinition)a).SetMonthsInYear(info_Ptr);
         }
 
         /// <summary>
@@ -869,7 +869,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PopSupportedParameter(object a, int count)
         {
-            ((CalendarDefinition)a).VerifyBridge(count);
+            ((CalendarDefinition)a).SetMonthsInLeapYear(count);
         }
 
         /// <summary>
@@ -880,7 +880,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ExcludeSupportedParameter(object a, int previousinfo)
         {
-            ((CalendarDefinition)a).RemoveBridge(previousinfo);
+            ((CalendarDefinition)a).SetNamedMonthsInYear(previousinfo);
         }
 
         /// <summary>

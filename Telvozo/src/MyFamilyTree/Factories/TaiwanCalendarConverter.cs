@@ -328,43 +328,43 @@ namespace MyFamilyTree.Factories
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SetupSupportedFilter(object a, int max_ident)
     {
-      ((CalendarDefinition) a).RestartBridge(max_ident);
+      ((CalendarDefinition) a).SetEpoch(max_ident);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void ComputeSupportedFilter(object a, int previousinfo)
     {
-      ((CalendarDefinition) a).NewBridge(previousinfo);
+      ((CalendarDefinition) a).SetFirstMonthOfYear(previousinfo);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void PushSupportedFilter(object a, int itemID)
     {
-      ((CalendarDefinition) a).DefineBridge(itemID);
+      ((CalendarDefinition) a).SetFirstDayOfWeek(itemID);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void RunSupportedFilter(object a, int speclength)
     {
-      ((CalendarDefinition) a).ExcludeBridge(speclength);
+      ((CalendarDefinition) a).SetDaysInWeek(speclength);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void FillSupportedFilter(object a, int info_Ptr)
     {
-      ((CalendarDefinition) a).ManageBridge(info_Ptr);
+      ((CalendarDefinition) a).SetMonthsInYear(info_Ptr);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void PrintSupportedFilter(object a, int counter)
     {
-      ((CalendarDefinition) a).VerifyBridge(counter);
+      ((CalendarDefinition) a).SetMonthsInLeapYear(counter);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SelectSupportedFilter(object a, int previousinfo)
     {
-      ((CalendarDefinition) a).RemoveBridge(previousinfo);
+      ((CalendarDefinition) a).SetNamedMonthsInYear(previousinfo);
     }
   }
 }

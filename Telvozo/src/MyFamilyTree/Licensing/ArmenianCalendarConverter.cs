@@ -227,43 +227,43 @@ namespace MyFamilyTree.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AddSupportedSystem(object a, int max_ident)
         {
-            ((MyFamilyTree.Messages.CalendarDefinition)a).RestartBridge(max_ident);
+            ((MyFamilyTree.Messages.CalendarDefinition)a).SetEpoch(max_ident);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InsertSupportedSystem(object a, int previousinfo)
         {
-            ((MyFamilyTree.Messages.CalendarDefinition)a).NewBridge(previousinfo);
+            ((MyFamilyTree.Messages.CalendarDefinition)a).SetFirstMonthOfYear(previousinfo);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CalcSupportedSystem(object a, int itemID)
         {
-            ((MyFamilyTree.Messages.CalendarDefinition)a).DefineBridge(itemID);
+            ((MyFamilyTree.Messages.CalendarDefinition)a).SetFirstDayOfWeek(itemID);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void OrderSupportedSystem(object a, int speclength)
         {
-            ((MyFamilyTree.Messages.CalendarDefinition)a).ExcludeBridge(speclength);
+            ((MyFamilyTree.Messages.CalendarDefinition)a).SetDaysInWeek(speclength);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CancelSupportedSystem(object a, int info_Ptr)
         {
-            ((MyFamilyTree.Messages.CalendarDefinition)a).ManageBridge(info_Ptr);
+            ((MyFamilyTree.Messages.CalendarDefinition)a).SetMonthsInYear(info_Ptr);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CloneSupportedSystem(object a, int var1counter)
         {
-            ((MyFamilyTree.Messages.CalendarDefinition)a).VerifyBridge(var1counter);
+            ((MyFamilyTree.Messages.CalendarDefinition)a).SetMonthsInLeapYear(var1counter);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void EnableSupportedSystem(object a, int previousinfo)
         {
-            ((MyFamilyTree.Messages.CalendarDefinition)a).RemoveBridge(previousinfo);
+            ((MyFamilyTree.Messages.CalendarDefinition)a).SetNamedMonthsInYear(previousinfo);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -21,19 +21,19 @@ namespace MyFamilyTree.Messages {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool FlushSupportedSchema() { return false; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int GetSupportedSchema(object a) { return ((CalendarDefinition)a).ConnectBridge(); }
+        internal static int GetSupportedSchema(object a) { return ((CalendarDefinition)a).GetEpoch(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int SearchSupportedSchema(object a) { return ((CalendarDefinition)a).PrintBridge(); }
+        internal static int SearchSupportedSchema(object a) { return ((CalendarDefinition)a).GetFirstMonthOfYear(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int SetupSupportedSchema(object a) { return ((CalendarDefinition)a).PrepareBridge(); }
+        internal static int SetupSupportedSchema(object a) { return ((CalendarDefinition)a).GetFirstDayOfWeek(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int ComputeSupportedSchema(object a) { return ((CalendarDefinition)a).PublishBridge(); }
+        internal static int ComputeSupportedSchema(object a) { return ((CalendarDefinition)a).GetDaysInWeek(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int PushSupportedSchema(object a) { return ((CalendarDefinition)a).SortBridge(); }
+        internal static int PushSupportedSchema(object a) { return ((CalendarDefinition)a).GetMonthsInYear(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int RunSupportedSchema(object a) { return ((CalendarDefinition)a).CustomizeBridge(); }
+        internal static int RunSupportedSchema(object a) { return ((CalendarDefinition)a).GetMonthsInLeapYear(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int FillSupportedSchema(object a) { return ((CalendarDefinition)a).FillBridge(); }
+        internal static int FillSupportedSchema(object a) { return ((CalendarDefinition)a).GetNamedMonthsInYear(); }
 
         /// <summary>
         /// Date to day number. Subclasses supply GetDayNumber.

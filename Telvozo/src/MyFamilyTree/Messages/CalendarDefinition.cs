@@ -7,14 +7,14 @@ namespace MyFamilyTree.Messages
         /// The abbreviation starts as null and each of the seven integers starts at zero until its
         /// setter runs.
         /// </summary>
-        private string m_TokenPublisher;
-        private int statusPublisher;
-        private int workerPublisher;
-        private int mappingPublisher;
-        private int _SerializerPublisher;
-        private int specificationPublisher;
-        private int _InstancePublisher;
-        private int m_ModelPublisher;
+        private string abbreviation;
+        private int epoch;
+        private int firstMonthOfYear;
+        private int firstDayOfWeek;
+        private int daysInWeek;
+        private int monthsInYear;
+        private int monthsInLeapYear;
+        private int namedMonthsInYear;
 
         /// <summary>
         /// This is the one member here written as a property; the integer values use separate get
@@ -23,42 +23,42 @@ namespace MyFamilyTree.Messages
         public string Abbreviation
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return m_TokenPublisher; }
+            get { return abbreviation; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { m_TokenPublisher = value; }
+            set { abbreviation = value; }
         }
 
         /// <summary>
         /// The setters store any integer, including negatives, so callers cannot assume a range.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public int ConnectBridge() { return statusPublisher; }
+        public int GetEpoch() { return epoch; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void RestartBridge(int max_ident) { statusPublisher = max_ident; }
+        public void SetEpoch(int value) { epoch = value; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public int PrintBridge() { return workerPublisher; }
+        public int GetFirstMonthOfYear() { return firstMonthOfYear; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void NewBridge(int previousinfo) { workerPublisher = previousinfo; }
+        public void SetFirstMonthOfYear(int value) { firstMonthOfYear = value; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public int PrepareBridge() { return mappingPublisher; }
+        public int GetFirstDayOfWeek() { return firstDayOfWeek; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void DefineBridge(int itemID) { mappingPublisher = itemID; }
+        public void SetFirstDayOfWeek(int value) { firstDayOfWeek = value; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public int PublishBridge() { return _SerializerPublisher; }
+        public int GetDaysInWeek() { return daysInWeek; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void ExcludeBridge(int speclength) { _SerializerPublisher = speclength; }
+        public void SetDaysInWeek(int value) { daysInWeek = value; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public int SortBridge() { return specificationPublisher; }
+        public int GetMonthsInYear() { return monthsInYear; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void ManageBridge(int info_Ptr) { specificationPublisher = info_Ptr; }
+        public void SetMonthsInYear(int value) { monthsInYear = value; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public int CustomizeBridge() { return _InstancePublisher; }
+        public int GetMonthsInLeapYear() { return monthsInLeapYear; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void VerifyBridge(int counter) { _InstancePublisher = counter; }
+        public void SetMonthsInLeapYear(int value) { monthsInLeapYear = value; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public int FillBridge() { return m_ModelPublisher; }
+        public int GetNamedMonthsInYear() { return namedMonthsInYear; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void RemoveBridge(int previousinfo) { m_ModelPublisher = previousinfo; }
+        public void SetNamedMonthsInYear(int value) { namedMonthsInYear = value; }
 
         /// <summary>
         /// The order is the same as in MockPublisher: the shared check runs first, then the partial

@@ -88,13 +88,13 @@ namespace MyFamilyTree.Properties
 			Initialize();
 			CalendarDefinition attributes = new CalendarDefinition();
 			SetAbbreviation(attributes, GetString(25040));
-			attributes.RestartBridge(-1);
-			attributes.NewBridge(1);
-			attributes.DefineBridge(1);
-			attributes.ExcludeBridge(7);
-			attributes.ManageBridge(12);
-			attributes.VerifyBridge(12);
-			attributes.RemoveBridge(12);
+			attributes.SetEpoch(-1);
+			attributes.SetFirstMonthOfYear(1);
+			attributes.SetFirstDayOfWeek(1);
+			attributes.SetDaysInWeek(7);
+			attributes.SetMonthsInYear(12);
+			attributes.SetMonthsInLeapYear(12);
+			attributes.SetNamedMonthsInYear(12);
 			julianAttributes = attributes;
 		}
 	}

@@ -141,13 +141,13 @@ namespace MyFamilyTree.Serialization
       ContextPublisherStub.VerifyFailureUtils();
       CalendarDefinition defaultTranslateErrorMessage = new CalendarDefinition();
       defaultTranslateErrorMessage.Abbreviation = (string)CustomerCustomer.DeleteGenericInitializer(27690);
-      defaultTranslateErrorMessage.RestartBridge(227015);
-      defaultTranslateErrorMessage.NewBridge(1);
-      defaultTranslateErrorMessage.DefineBridge(0);
-      defaultTranslateErrorMessage.ExcludeBridge(7);
-      defaultTranslateErrorMessage.ManageBridge(12);
-      defaultTranslateErrorMessage.VerifyBridge(12);
-      defaultTranslateErrorMessage.RemoveBridge(12);
+      defaultTranslateErrorMessage.SetEpoch(227015);
+      defaultTranslateErrorMessage.SetFirstMonthOfYear(1);
+      defaultTranslateErrorMessage.SetFirstDayOfWeek(0);
+      defaultTranslateErrorMessage.SetDaysInWeek(7);
+      defaultTranslateErrorMessage.SetMonthsInYear(12);
+      defaultTranslateErrorMessage.SetMonthsInLeapYear(12);
+      defaultTranslateErrorMessage.SetNamedMonthsInYear(12);
       calendarInfo = defaultTranslateErrorMessage;
 
 

@@ -136,43 +136,43 @@ namespace MyFamilyTree.Workers
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetupSupportedConfig(object target, int max_ident)
         {
-            ((CalendarDefinition) target).RestartBridge(max_ident);
+            ((CalendarDefinition) target).SetEpoch(max_ident);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ComputeSupportedConfig(object target, int previousinfo)
         {
-            ((CalendarDefinition) target).NewBridge(previousinfo);
+            ((CalendarDefinition) target).SetFirstMonthOfYear(previousinfo);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PushSupportedConfig(object target, int itemID)
         {
-            ((CalendarDefinition) target).DefineBridge(itemID);
+            ((CalendarDefinition) target).SetFirstDayOfWeek(itemID);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RunSupportedConfig(object target, int speclength)
         {
-            ((CalendarDefinition) target).ExcludeBridge(speclength);
+            ((CalendarDefinition) target).SetDaysInWeek(speclength);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void FillSupportedConfig(object target, int value)
         {
-            ((CalendarDefinition) target).ManageBridge(value);
+            ((CalendarDefinition) target).SetMonthsInYear(value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PrintSupportedConfig(object target, int count)
         {
-            ((CalendarDefinition) target).VerifyBridge(count);
+            ((CalendarDefinition) target).SetMonthsInLeapYear(count);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SelectSupportedConfig(object target, int previousinfo)
         {
-            ((CalendarDefinition) target).RemoveBridge(previousinfo);
+            ((CalendarDefinition) target).SetNamedMonthsInYear(previousinfo);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

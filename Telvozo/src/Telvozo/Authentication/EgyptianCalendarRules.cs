@@ -337,43 +337,43 @@ namespace Telvozo.Authentication
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void FlushSupportedSystem(object a, int max_ident)
     {
-      ((CalendarDefinition) a).RestartBridge(max_ident);
+      ((CalendarDefinition) a).SetEpoch(max_ident);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SortSupportedSystem(object a, int previousinfo)
     {
-      ((CalendarDefinition) a).NewBridge(previousinfo);
+      ((CalendarDefinition) a).SetFirstMonthOfYear(previousinfo);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void VisitSupportedSystem(object a, int itemID)
     {
-      ((CalendarDefinition) a).DefineBridge(itemID);
+      ((CalendarDefinition) a).SetFirstDayOfWeek(itemID);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void GetSupportedSystem(object a, int speclength)
     {
-      ((CalendarDefinition) a).ExcludeBridge(speclength);
+      ((CalendarDefinition) a).SetDaysInWeek(speclength);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SearchSupportedSystem(object a, int info_Ptr)
     {
-      ((CalendarDefinition) a).ManageBridge(info_Ptr);
+      ((CalendarDefinition) a).SetMonthsInYear(info_Ptr);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SetupSupportedSystem(object a, int var1counter)
     {
-      ((CalendarDefinition) a).VerifyBridge(var1counter);
+      ((CalendarDefinition) a).SetMonthsInLeapYear(var1counter);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void ComputeSupportedSystem(object a, int previousinfo)
     {
-      ((CalendarDefinition) a).RemoveBridge(previousinfo);
+      ((CalendarDefinition) a).SetNamedMonthsInYear(previousinfo);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

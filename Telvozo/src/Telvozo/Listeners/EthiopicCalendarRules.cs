@@ -165,25 +165,25 @@ namespace Telvozo.Listeners {
             => ((global::MyFamilyTree.Messages.CalendarDefinition)info).Abbreviation = (string)text;
 
         internal static void LoginSupportedSystem(object info, int value)
-            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).RestartBridge(value);
+            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).SetEpoch(value);
 
         internal static void WriteSupportedSystem(object info, int value)
-            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).NewBridge(value);
+            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).SetFirstMonthOfYear(value);
 
         internal static void CheckSupportedSystem(object info, int value)
-            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).DefineBridge(value);
+            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).SetFirstDayOfWeek(value);
 
         internal static void RateSupportedSystem(object info, int value)
-            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).ExcludeBridge(value);
+            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).SetDaysInWeek(value);
 
         internal static void InstantiateSupportedSystem(object info, int value)
-            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).ManageBridge(value);
+            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).SetMonthsInYear(value);
 
         internal static void ForgotSupportedSystem(object info, int value)
-            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).VerifyBridge(value);
+            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).SetMonthsInLeapYear(value);
 
         internal static void CalculateSupportedSystem(object info, int value)
-            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).RemoveBridge(value);
+            => ((global::MyFamilyTree.Messages.CalendarDefinition)info).SetNamedMonthsInYear(value);
 
         internal static void InvokeSupportedSystem(object names, object values)
             => ((MockPublisher)names).StartParam((string[])values);

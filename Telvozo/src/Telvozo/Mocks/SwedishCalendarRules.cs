@@ -198,43 +198,43 @@ namespace Telvozo.Mocks
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void AwakeSupportedAuthentication(object message, int value)
 		{
-			((CalendarDefinition)message).RestartBridge(value);
+			((CalendarDefinition)message).SetEpoch(value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void MoveSupportedAuthentication(object message, int value)
 		{
-			((CalendarDefinition)message).NewBridge(value);
+			((CalendarDefinition)message).SetFirstMonthOfYear(value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void ListSupportedAuthentication(object message, int value)
 		{
-			((CalendarDefinition)message).DefineBridge(value);
+			((CalendarDefinition)message).SetFirstDayOfWeek(value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void DestroySupportedAuthentication(object message, int value)
 		{
-			((CalendarDefinition)message).ExcludeBridge(value);
+			((CalendarDefinition)message).SetDaysInWeek(value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void PopSupportedAuthentication(object message, int value)
 		{
-			((CalendarDefinition)message).ManageBridge(value);
+			((CalendarDefinition)message).SetMonthsInYear(value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void ExcludeSupportedAuthentication(object message, int value)
 		{
-			((CalendarDefinition)message).VerifyBridge(value);
+			((CalendarDefinition)message).SetMonthsInLeapYear(value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CustomizeSupportedAuthentication(object message, int value)
 		{
-			((CalendarDefinition)message).RemoveBridge(value);
+			((CalendarDefinition)message).SetNamedMonthsInYear(value);
 		}
 	}
 }

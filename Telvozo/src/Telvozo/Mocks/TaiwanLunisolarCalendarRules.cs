@@ -20,12 +20,12 @@ namespace Telvozo.Mocks
             ContextPublisherStub.VerifyFailureUtils();
             global::MyFamilyTree.Messages.CalendarDefinition orderBridge = new global::MyFamilyTree.Messages.CalendarDefinition();
             orderBridge.Abbreviation = Text(26216);
-            orderBridge.NewBridge(1);
-            orderBridge.DefineBridge(1);
-            orderBridge.ExcludeBridge(7);
-            orderBridge.ManageBridge(12);
-            orderBridge.VerifyBridge(13);
-            orderBridge.RemoveBridge(12);
+            orderBridge.SetFirstMonthOfYear(1);
+            orderBridge.SetFirstDayOfWeek(1);
+            orderBridge.SetDaysInWeek(7);
+            orderBridge.SetMonthsInYear(12);
+            orderBridge.SetMonthsInLeapYear(13);
+            orderBridge.SetNamedMonthsInYear(12);
             m_StubCode = orderBridge;
             MockPublisher param = new MockPublisher();
             param.StartParam(new string[] { Text(26226), Text(26236), Text(26246), Text(26256), Text(26266), Text(26276), Text(26286) });

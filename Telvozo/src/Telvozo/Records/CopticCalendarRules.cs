@@ -18,13 +18,13 @@ namespace Telvozo.Records
 
             CalendarDefinition info = new CalendarDefinition();
             info.Abbreviation = Text(44854);
-            info.RestartBridge(103605);
-            info.NewBridge(1);
-            info.DefineBridge(6);
-            info.ExcludeBridge(7);
-            info.ManageBridge(13);
-            info.VerifyBridge(13);
-            info.RemoveBridge(13);
+            info.SetEpoch(103605);
+            info.SetFirstMonthOfYear(1);
+            info.SetFirstDayOfWeek(6);
+            info.SetDaysInWeek(7);
+            info.SetMonthsInYear(13);
+            info.SetMonthsInLeapYear(13);
+            info.SetNamedMonthsInYear(13);
             calendarInfo = info;
 
             MockPublisher names = new MockPublisher();

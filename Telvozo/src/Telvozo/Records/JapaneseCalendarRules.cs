@@ -184,43 +184,43 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InstantiateSupportedConfig(object target, int max_ident)
         {
-            ((CalendarDefinition) target).RestartBridge(max_ident);
+            ((CalendarDefinition) target).SetEpoch(max_ident);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ForgotSupportedConfig(object target, int previousinfo)
         {
-            ((CalendarDefinition) target).NewBridge(previousinfo);
+            ((CalendarDefinition) target).SetFirstMonthOfYear(previousinfo);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CalculateSupportedConfig(object target, int itemID)
         {
-            ((CalendarDefinition) target).DefineBridge(itemID);
+            ((CalendarDefinition) target).SetFirstDayOfWeek(itemID);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InvokeSupportedConfig(object target, int speclength)
         {
-            ((CalendarDefinition) target).ExcludeBridge(speclength);
+            ((CalendarDefinition) target).SetDaysInWeek(speclength);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CountSupportedConfig(object target, int value)
         {
-            ((CalendarDefinition) target).ManageBridge(value);
+            ((CalendarDefinition) target).SetMonthsInYear(value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RegisterSupportedConfig(object target, int count)
         {
-            ((CalendarDefinition) target).VerifyBridge(count);
+            ((CalendarDefinition) target).SetMonthsInLeapYear(count);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RevertSupportedConfig(object target, int previousinfo)
         {
-            ((CalendarDefinition) target).RemoveBridge(previousinfo);
+            ((CalendarDefinition) target).SetNamedMonthsInYear(previousinfo);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -166,12 +166,12 @@ namespace Telvozo.Records
 
             CalendarDefinition errorList = new CalendarDefinition();
             errorList.Abbreviation = LookupString(25060);
-            errorList.NewBridge(1);
-            errorList.DefineBridge(1);
-            errorList.ExcludeBridge(7);
-            errorList.ManageBridge(12);
-            errorList.VerifyBridge(13);
-            errorList.RemoveBridge(12);
+            errorList.SetFirstMonthOfYear(1);
+            errorList.SetFirstDayOfWeek(1);
+            errorList.SetDaysInWeek(7);
+            errorList.SetMonthsInYear(12);
+            errorList.SetMonthsInLeapYear(13);
+            errorList.SetNamedMonthsInYear(12);
             s_ErrorList = errorList;
 
             publisher = new MockPublisher();

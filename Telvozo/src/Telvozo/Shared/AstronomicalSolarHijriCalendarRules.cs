@@ -546,37 +546,37 @@ namespace Telvozo.Shared
 
         internal static void ComputeSupportedList(object message, int max_ident)
         {
-            ((CalendarDefinition)message).RestartBridge(max_ident);
+            ((CalendarDefinition)message).SetEpoch(max_ident);
         }
 
         internal static void PushSupportedList(object message, int previousinfo)
         {
-            ((CalendarDefinition)message).NewBridge(previousinfo);
+            ((CalendarDefinition)message).SetFirstMonthOfYear(previousinfo);
         }
 
         internal static void RunSupportedList(object message, int itemID)
         {
-            ((CalendarDefinition)message).DefineBridge(itemID);
+            ((CalendarDefinition)message).SetFirstDayOfWeek(itemID);
         }
 
         internal static void FillSupportedList(object message, int speclength)
         {
-            ((CalendarDefinition)message).ExcludeBridge(speclength);
+            ((CalendarDefinition)message).SetDaysInWeek(speclength);
         }
 
         internal static void PrintSupportedList(object message, int info_Ptr)
         {
-            ((CalendarDefinition)message).ManageBridge(info_Ptr);
+            ((CalendarDefinition)message).SetMonthsInYear(info_Ptr);
         }
 
         internal static void SelectSupportedList(object message, int counter)
         {
-            ((CalendarDefinition)message).VerifyBridge(counter);
+            ((CalendarDefinition)message).SetMonthsInLeapYear(counter);
         }
 
         internal static void LogoutSupportedList(object message, int previousinfo)
         {
-            ((CalendarDefinition)message).RemoveBridge(previousinfo);
+            ((CalendarDefinition)message).SetNamedMonthsInYear(previousinfo);
         }
 
         internal static void SetSupportedList(object location, double item)

@@ -158,13 +158,13 @@ namespace Telvozo.Stubs
             projectGE.Abbreviation = (string)InsertSupportedRepository(23106);
             // The epoch day number is used by RestartBroadcaster. Changing it shifts every
             // converted year.
-            projectGE.RestartBridge(673222);
-            projectGE.NewBridge(1);
-            projectGE.DefineBridge(6);
-            projectGE.ExcludeBridge(7);
-            projectGE.ManageBridge(20);
-            (projectGE).VerifyBridge(20);
-            (projectGE).RemoveBridge(20);
+            projectGE.SetEpoch(673222);
+            projectGE.SetFirstMonthOfYear(1);
+            projectGE.SetFirstDayOfWeek(6);
+            projectGE.SetDaysInWeek(7);
+            projectGE.SetMonthsInYear(20);
+            (projectGE).SetMonthsInLeapYear(20);
+            (projectGE).SetNamedMonthsInYear(20);
             pagePublisher = projectGE;
 
             Authentication.MockPublisher m = new Authentication.MockPublisher();
@@ -271,31 +271,31 @@ namespace Telvozo.Stubs
 
         internal static void OrderSupportedRepository(object target, int max_ident)
         {
-            ((CalendarDefinition)target).RestartBridge(max_ident);
+            ((CalendarDefinition)target).SetEpoch(max_ident);
         }
         internal static void CancelSupportedRepository(object target, int previousinfo)
         {
-            ((CalendarDefinition)target).NewBridge(previousinfo);
+            ((CalendarDefinition)target).SetFirstMonthOfYear(previousinfo);
         }
         internal static void CloneSupportedRepository(object target, int itemID)
         {
-            ((CalendarDefinition)target).DefineBridge(itemID);
+            ((CalendarDefinition)target).SetFirstDayOfWeek(itemID);
         }
         internal static void EnableSupportedRepository(object target, int speclength)
         {
-            ((CalendarDefinition)target).ExcludeBridge(speclength);
+            ((CalendarDefinition)target).SetDaysInWeek(speclength);
         }
         internal static void RestartSupportedRepository(object target, int info_Ptr)
         {
-            ((CalendarDefinition)target).ManageBridge(info_Ptr); 
+            ((CalendarDefinition)target).SetMonthsInYear(info_Ptr); 
         }
         internal static void AwakeSupportedRepository(object target, int count)
         {
-            ((CalendarDefinition)target).VerifyBridge(count);
+            ((CalendarDefinition)target).SetMonthsInLeapYear(count);
         }
         internal static void MoveSupportedRepository(object target, int previousinfo)
         {
-            ((CalendarDefinition)target).RemoveBridge(previousinfo);
+            ((CalendarDefinition)target).SetNamedMonthsInYear(previousinfo);
         }
 
 

@@ -224,12 +224,12 @@ namespace Telvozo.Watchers
             // same object on every call.
             global::MyFamilyTree.Messages.CalendarDefinition e = new global::MyFamilyTree.Messages.CalendarDefinition();
             e.Abbreviation = (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(26990);
-            e.NewBridge(1);
-            e.DefineBridge(1);
-            e.ExcludeBridge(7);
-            e.ManageBridge(12);
-            e.VerifyBridge(13);
-            e.RemoveBridge(12);
+            e.SetFirstMonthOfYear(1);
+            e.SetFirstDayOfWeek(1);
+            e.SetDaysInWeek(7);
+            e.SetMonthsInYear(12);
+            e.SetMonthsInLeapYear(13);
+            e.SetNamedMonthsInYear(12);
 
             // Stored as object and cast back on each read, so the static field type does not
             // constrain what is stored.

@@ -28,13 +28,13 @@ namespace Telvozo.Watchers
 
 			var definition = new CalendarDefinition();
 			definition.Abbreviation = ResourceText(27698);
-			definition.RestartBridge(1);
-			definition.NewBridge(1);
-			definition.DefineBridge(1);
-			definition.ExcludeBridge(7);
-			definition.ManageBridge(52);
-			definition.VerifyBridge(53);
-			definition.RemoveBridge(53);
+			definition.SetEpoch(1);
+			definition.SetFirstMonthOfYear(1);
+			definition.SetFirstDayOfWeek(1);
+			definition.SetDaysInWeek(7);
+			definition.SetMonthsInYear(52);
+			definition.SetMonthsInLeapYear(53);
+			definition.SetNamedMonthsInYear(53);
 			s_Definition = definition;
 
 			var names = new MockPublisher();
@@ -172,7 +172,7 @@ namespace Telvozo.Watchers
 		/// </summary>
 		internal override int GetDaysInMonth(int remove_SETUPAt, int token_low, bool isstate)
 		{
-			return FlushGenericPublisher().PublishBridge();
+			return FlushGenericPublisher().GetDaysInWeek();
 		}
 
 		/// <summary>

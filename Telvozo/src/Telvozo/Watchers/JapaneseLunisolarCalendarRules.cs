@@ -328,22 +328,22 @@ namespace Telvozo.Watchers {
             ((CalendarDefinition)info).Abbreviation = (string)abbreviation;
         }
         internal static void InvokeSupportedAuthentication(object info, int value) {
-            ((CalendarDefinition)info).NewBridge(value);
+            ((CalendarDefinition)info).SetFirstMonthOfYear(value);
         }
         internal static void CountSupportedAuthentication(object info, int value) {
-            ((CalendarDefinition)info).DefineBridge(value);
+            ((CalendarDefinition)info).SetFirstDayOfWeek(value);
         }
         internal static void RegisterSupportedAuthentication(object info, int value) {
-            ((CalendarDefinition)info).ExcludeBridge(value);
+            ((CalendarDefinition)info).SetDaysInWeek(value);
         }
         internal static void RevertSupportedAuthentication(object info, int value) {
-            ((CalendarDefinition)info).ManageBridge(value);
+            ((CalendarDefinition)info).SetMonthsInYear(value);
         }
         internal static void AssetSupportedError(object info, int value) {
-            ((CalendarDefinition)info).VerifyBridge(value);
+            ((CalendarDefinition)info).SetMonthsInLeapYear(value);
         }
         internal static void PrepareSupportedError(object info, int value) {
-            ((CalendarDefinition)info).RemoveBridge(value);
+            ((CalendarDefinition)info).SetNamedMonthsInYear(value);
         }
         internal static void ChangeSupportedError(object names, object values) {
             ((MockPublisher)names).StartParam((string[])values);

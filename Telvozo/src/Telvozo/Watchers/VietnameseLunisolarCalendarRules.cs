@@ -257,37 +257,37 @@ namespace Telvozo.Watchers
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void RunSupportedError(Object target, Int32 value)
         {
-            ((global::MyFamilyTree.Messages.CalendarDefinition)target).NewBridge(value);
+            ((global::MyFamilyTree.Messages.CalendarDefinition)target).SetFirstMonthOfYear(value);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void FillSupportedError(Object target, Int32 itemID)
         {
-            ((global::MyFamilyTree.Messages.CalendarDefinition)target).DefineBridge(itemID);
+            ((global::MyFamilyTree.Messages.CalendarDefinition)target).SetFirstDayOfWeek(itemID);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void PrintSupportedError(Object target, Int32 speclength)
         {
-            ((global::MyFamilyTree.Messages.CalendarDefinition)target).ExcludeBridge(speclength);
+            ((global::MyFamilyTree.Messages.CalendarDefinition)target).SetDaysInWeek(speclength);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SelectSupportedError(Object target, Int32 value)
         {
-            ((global::MyFamilyTree.Messages.CalendarDefinition)target).ManageBridge(value);
+            ((global::MyFamilyTree.Messages.CalendarDefinition)target).SetMonthsInYear(value);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void LogoutSupportedError(Object target, Int32 value)
         {
-            ((global::MyFamilyTree.Messages.CalendarDefinition)target).VerifyBridge(value);
+            ((global::MyFamilyTree.Messages.CalendarDefinition)target).SetMonthsInLeapYear(value);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetSupportedError(Object target, Int32 value)
         {
-            ((global::MyFamilyTree.Messages.CalendarDefinition)target).RemoveBridge(value);
+            ((global::MyFamilyTree.Messages.CalendarDefinition)target).SetNamedMonthsInYear(value);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
