@@ -19,7 +19,7 @@ namespace MyFamilyTree.Classes
             Initialize();
         }
 
-        internal override CalendarDefinition FlushGenericPublisher()
+        internal override CalendarDefinition GetCalendarDefinition()
         {
             return (CalendarDefinition)calendarAttributes;
         }

@@ -20,7 +20,7 @@ namespace MyFamilyTree.Classes
 
         private static readonly CalendarDefinition queuePublisher;
 
-        internal override CalendarDefinition FlushGenericPublisher()
+        internal override CalendarDefinition GetCalendarDefinition()
         {
             return queuePublisher;
         }
@@ -167,7 +167,7 @@ namespace MyFamilyTree.Classes
         {
             RegisterSupportedImporter();
             // Builds the shared calendar rules object once per process and hands it out unchanged
-            // through FlushGenericPublisher.
+            // through GetCalendarDefinition.
             CalendarDefinition queueMessage = new CalendarDefinition();
             queueMessage.Abbreviation = (string)RevertSupportedImporter(25012);
             // The arguments from here to SetNamedMonthsInYear are the fixed settings of this calendar; 7

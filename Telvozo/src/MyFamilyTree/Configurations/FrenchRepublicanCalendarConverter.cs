@@ -21,7 +21,7 @@ namespace MyFamilyTree.Configurations
         static readonly object _MethodParam;
         static readonly object utilsParam;
 
-        internal override CalendarDefinition FlushGenericPublisher()
+        internal override CalendarDefinition GetCalendarDefinition()
         {
             return (CalendarDefinition)_RequestParam;
         }

@@ -108,7 +108,7 @@ namespace MyFamilyTree.Configurations
 		/// Returns the strings for those in CalendarDefinition instance
 		/// </summary>
 		/// <returns></returns>
-		internal override CalendarDefinition FlushGenericPublisher()
+		internal override CalendarDefinition GetCalendarDefinition()
 		{
 			return _VisitorParam;
 		}

@@ -89,7 +89,7 @@ namespace MyFamilyTree.Configurations
             return result;
         }
         
-        internal override MyFamilyTree.Messages.CalendarDefinition FlushGenericPublisher()
+        internal override MyFamilyTree.Messages.CalendarDefinition GetCalendarDefinition()
         {
             return (MyFamilyTree.Messages.CalendarDefinition)_ResolverParam;
         }

@@ -12,7 +12,7 @@ namespace MyFamilyTree.Configurations {
     private static readonly Dictionary<double, int> _ListenerCode;
     private static readonly Dictionary<double, int> customerCode;
 
-    internal override CalendarDefinition FlushGenericPublisher() {
+    internal override CalendarDefinition GetCalendarDefinition() {
       return (CalendarDefinition)_ValueCode;
     }
     /// <summary>

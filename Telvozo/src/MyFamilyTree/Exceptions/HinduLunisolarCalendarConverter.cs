@@ -15,7 +15,7 @@ namespace MyFamilyTree.Exceptions
         private static readonly MockPublisher _MethodPublisher;
         private static readonly MockPublisher _UtilsPublisher;
 
-        internal override MyFamilyTree.Messages.CalendarDefinition FlushGenericPublisher()
+        internal override MyFamilyTree.Messages.CalendarDefinition GetCalendarDefinition()
         {
             return _CandidatePublisher;
         }

@@ -193,11 +193,11 @@ namespace MyFamilyTree.Exceptions
         }
 
         /// <summary>
-        /// The FlushGenericPublisher
+        /// The GetCalendarDefinition
         /// </summary>
         /// <returns>The <see cref="CalendarDefinition"/></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        override internal CalendarDefinition FlushGenericPublisher()
+        override internal CalendarDefinition GetCalendarDefinition()
         {
             return m_InterpreterCode;
         }

@@ -25,7 +25,7 @@ namespace MyFamilyTree.Factories
     private static readonly Dictionary<double, int> m_AttributeCode;
 
     [MethodImpl(MethodImplOptions.NoInlining)] [SpecialName]
-    internal override CalendarDefinition FlushGenericPublisher()
+    internal override CalendarDefinition GetCalendarDefinition()
     {
       return (CalendarDefinition) TaiwanCalendarConverter.m_RulesCode;
     }

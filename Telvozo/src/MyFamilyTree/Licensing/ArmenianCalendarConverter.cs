@@ -22,7 +22,7 @@ namespace MyFamilyTree.Licensing
         private static readonly Dictionary<int, char> indexerParam;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override CalendarDefinition FlushGenericPublisher()
+        internal override CalendarDefinition GetCalendarDefinition()
         {
             return (CalendarDefinition)ArmenianCalendarConverter._ReaderParam;
         }

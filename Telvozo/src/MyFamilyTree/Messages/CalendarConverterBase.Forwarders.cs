@@ -13,7 +13,7 @@ namespace MyFamilyTree.Messages {
         /// one a separate call frame.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object SortSupportedSchema(object a) { return ((CalendarConverterBase)a).FlushGenericPublisher(); }
+        internal static object SortSupportedSchema(object a) { return ((CalendarConverterBase)a).GetCalendarDefinition(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object VisitSupportedSchema(object a) { return ((CalendarDefinition)a).Abbreviation; }
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -12,7 +12,7 @@ using ListOrderDispatcher = Telvozo.Authentication.CalendarDateFormatter.ListOrd
 namespace MyFamilyTree.Messages {
     internal abstract partial class CalendarConverterBase {
         readonly CalendarDefinition _InstanceParam;
-        virtual internal CalendarDefinition FlushGenericPublisher() { return this._InstanceParam; }
+        virtual internal CalendarDefinition GetCalendarDefinition() { return this._InstanceParam; }
         readonly MockPublisher m_ModelParam;
         virtual internal MockPublisher FillGenericPublisher() { return this.m_ModelParam; }
         readonly MockPublisher m_GlobalParam;

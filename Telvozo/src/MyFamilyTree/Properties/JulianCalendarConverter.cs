@@ -15,7 +15,7 @@ namespace MyFamilyTree.Properties
 		private static readonly object julianAttributes;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override CalendarDefinition FlushGenericPublisher()
+		internal override CalendarDefinition GetCalendarDefinition()
 		{
 			return (CalendarDefinition)julianAttributes;
 		}

@@ -21,7 +21,7 @@ namespace MyFamilyTree.Serialization
     static GregorianCalendar gregorianCalendar;
     static readonly GeoLocation observer;
     static GregorianCalendarConverter gregorianParam;
-    internal override CalendarDefinition FlushGenericPublisher()
+    internal override CalendarDefinition GetCalendarDefinition()
       {
       return calendarInfo;
       }

@@ -19,7 +19,7 @@ namespace MyFamilyTree.Workers
         private static readonly Dictionary<double, int> policyCode;
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        internal override CalendarDefinition FlushGenericPublisher()
+        internal override CalendarDefinition GetCalendarDefinition()
         {
             return _DefinitionCode;
         }

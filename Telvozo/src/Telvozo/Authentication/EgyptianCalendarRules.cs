@@ -13,7 +13,7 @@ namespace Telvozo.Authentication
     private static readonly object m_ParserParam;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override CalendarDefinition FlushGenericPublisher()
+    internal override CalendarDefinition GetCalendarDefinition()
     {
       // Returns the single shared description built in the static constructor, so changes made
       // through it affect all instances.

@@ -16,7 +16,7 @@ namespace Telvozo.Listeners {
         /// </summary>
         static readonly object _calendarInfo;
 
-        internal override global::MyFamilyTree.Messages.CalendarDefinition FlushGenericPublisher() => (global::MyFamilyTree.Messages.CalendarDefinition)_calendarInfo;
+        internal override global::MyFamilyTree.Messages.CalendarDefinition GetCalendarDefinition() => (global::MyFamilyTree.Messages.CalendarDefinition)_calendarInfo;
 
         static readonly object _primaryNames;
 

@@ -20,7 +20,7 @@ namespace Telvozo.Mocks
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		internal override CalendarDefinition FlushGenericPublisher()
+		internal override CalendarDefinition GetCalendarDefinition()
 		{
 			return (CalendarDefinition)m_ConfigurationPublisher;
 		}

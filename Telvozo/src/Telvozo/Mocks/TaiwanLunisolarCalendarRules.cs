@@ -69,7 +69,7 @@ namespace Telvozo.Mocks
             return d;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override global::MyFamilyTree.Messages.CalendarDefinition FlushGenericPublisher()
+        internal override global::MyFamilyTree.Messages.CalendarDefinition GetCalendarDefinition()
         {
             return (global::MyFamilyTree.Messages.CalendarDefinition)m_StubCode;
         }

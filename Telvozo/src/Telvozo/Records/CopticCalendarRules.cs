@@ -53,7 +53,7 @@ namespace Telvozo.Records
             ContextPublisherStub.VerifyFailureUtils();
         }
         
-        internal override CalendarDefinition FlushGenericPublisher()
+        internal override CalendarDefinition GetCalendarDefinition()
         {
             return calendarInfo;
         }

@@ -22,7 +22,7 @@ namespace Telvozo.Records
         private static readonly Dictionary<double, int> m_PoolCode;
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        internal override CalendarDefinition FlushGenericPublisher()
+        internal override CalendarDefinition GetCalendarDefinition()
         {
             return eventCode;
         }

@@ -56,7 +56,7 @@ namespace Telvozo.Records
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override CalendarDefinition FlushGenericPublisher()
+        internal override CalendarDefinition GetCalendarDefinition()
         {
             return (CalendarDefinition)s_ErrorList;
         }

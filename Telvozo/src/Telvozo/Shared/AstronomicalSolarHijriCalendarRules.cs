@@ -19,7 +19,7 @@ namespace Telvozo.Shared
     {
         static readonly object taskParam;
 
-        internal override CalendarDefinition FlushGenericPublisher() { return (CalendarDefinition)taskParam; }
+        internal override CalendarDefinition GetCalendarDefinition() { return (CalendarDefinition)taskParam; }
 
         static object _RepositoryParam;
 

@@ -16,7 +16,7 @@ namespace Telvozo.Stubs
         private static readonly Dictionary<int, int> m_InfoPublisher;
         private static readonly object m_IdentifierPublisher;
 
-        internal override CalendarDefinition FlushGenericPublisher() { return (CalendarDefinition)pagePublisher; }
+        internal override CalendarDefinition GetCalendarDefinition() { return (CalendarDefinition)pagePublisher; }
 
         internal override Authentication.MockPublisher FillGenericPublisher() { return (Authentication.MockPublisher)attrPublisher; }
 

@@ -68,7 +68,7 @@ namespace Telvozo.Stubs {
 		}
 		#endregion
 
-		internal override CalendarDefinition FlushGenericPublisher() => (CalendarDefinition)_GlobalPublisher;
+		internal override CalendarDefinition GetCalendarDefinition() => (CalendarDefinition)_GlobalPublisher;
 		internal override MockPublisher FillGenericPublisher() => (MockPublisher)_ComposerPublisher;
 		internal override MockPublisher RemoveGenericPublisher() => (MockPublisher)_ComposerPublisher;
 

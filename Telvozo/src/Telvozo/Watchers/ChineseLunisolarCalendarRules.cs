@@ -41,7 +41,7 @@ namespace Telvozo.Watchers
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override global::MyFamilyTree.Messages.CalendarDefinition FlushGenericPublisher()
+        internal override global::MyFamilyTree.Messages.CalendarDefinition GetCalendarDefinition()
         {
 
             return (global::MyFamilyTree.Messages.CalendarDefinition)m_AdapterCode;
@@ -220,7 +220,7 @@ namespace Telvozo.Watchers
             // Runs before any field is built, so its effect precedes every name lookup made below.
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
 
-            // One shared instance describes this calendar; FlushGenericPublisher hands out this
+            // One shared instance describes this calendar; GetCalendarDefinition hands out this
             // same object on every call.
             global::MyFamilyTree.Messages.CalendarDefinition e = new global::MyFamilyTree.Messages.CalendarDefinition();
             e.Abbreviation = (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(26990);

@@ -78,7 +78,7 @@ namespace Telvozo.Watchers
 		/// <summary>
 		/// Returns the definition of this calendar.
 		/// </summary>
-		internal override CalendarDefinition FlushGenericPublisher() => s_Definition;
+		internal override CalendarDefinition GetCalendarDefinition() => s_Definition;
 
 		/// <summary>
 		/// Returns the names currently used by this calendar.
@@ -172,7 +172,7 @@ namespace Telvozo.Watchers
 		/// </summary>
 		internal override int GetDaysInMonth(int remove_SETUPAt, int token_low, bool isstate)
 		{
-			return FlushGenericPublisher().GetDaysInWeek();
+			return GetCalendarDefinition().GetDaysInWeek();
 		}
 
 		/// <summary>

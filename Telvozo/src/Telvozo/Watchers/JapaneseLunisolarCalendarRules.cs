@@ -28,7 +28,7 @@ namespace Telvozo.Watchers {
             System.Buffer.BlockCopy(_BufferCode, 0, _CurrentCode, 0, _BufferCode.Length);
             return _CurrentCode;
         }
-        internal override CalendarDefinition FlushGenericPublisher() { return (CalendarDefinition)_CalendarInfo; }
+        internal override CalendarDefinition GetCalendarDefinition() { return (CalendarDefinition)_CalendarInfo; }
         internal override MockPublisher FillGenericPublisher() { return (MockPublisher)_NameTable; }
         internal override MockPublisher RemoveGenericPublisher() { return (MockPublisher)_NameTable; }
         internal override Dictionary<double, int> CreateGenericPublisher() { return _YearOffsets; }

@@ -42,7 +42,7 @@ namespace Telvozo.Watchers
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        internal override global::MyFamilyTree.Messages.CalendarDefinition FlushGenericPublisher()
+        internal override global::MyFamilyTree.Messages.CalendarDefinition GetCalendarDefinition()
         {
             return (global::MyFamilyTree.Messages.CalendarDefinition)accountCode;
         }
