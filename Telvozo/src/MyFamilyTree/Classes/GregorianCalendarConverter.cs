@@ -24,14 +24,14 @@ namespace MyFamilyTree.Classes
             return (CalendarDefinition)calendarAttributes;
         }
 
-        internal override MockPublisher FillGenericPublisher()
+        internal override CalendarNameTables FillGenericPublisher()
         {
-            return (MockPublisher)localizedNames;
+            return (CalendarNameTables)localizedNames;
         }
 
-        internal override MockPublisher RemoveGenericPublisher()
+        internal override CalendarNameTables RemoveGenericPublisher()
         {
-            return (MockPublisher)localizedNames;
+            return (CalendarNameTables)localizedNames;
         }
 
         internal override bool IsLeapYear(double year)
@@ -168,12 +168,12 @@ namespace MyFamilyTree.Classes
                 return;
             }
             VerifyBroadcaster(culture);
-            MockPublisher names;
+            CalendarNameTables names;
             // When the culture has no localized Gregorian calendar, the stored default names are
             // used instead of the culture's own names.
             if (((IEnumerable<System.Globalization.Calendar>)GetOptionalCalendars(culture)).FirstOrDefault(calendar => calendar is GregorianCalendar && ((GregorianCalendar)calendar).CalendarType == GregorianCalendarTypes.Localized) == null)
             {
-                names = new MockPublisher();
+                names = new CalendarNameTables();
                 SetAbbreviatedMonthNames(names, GetStoredAbbreviatedMonthNames(defaultNames));
                 SetMonthNames(names, GetStoredMonthNames(defaultNames));
                 SetAbbreviatedDayNames(names, GetStoredAbbreviatedDayNames(defaultNames));
@@ -183,7 +183,7 @@ namespace MyFamilyTree.Classes
                 localizedNames = names;
                 return;
             }
-            names = new MockPublisher();
+            names = new CalendarNameTables();
             // Month arrays hold one more slot than the month count because the copies below start
             // at index 1, leaving slot 0 unused.
             SetAbbreviatedMonthNames(names, new string[ManageBroadcaster() + 1]);
@@ -303,22 +303,22 @@ namespace MyFamilyTree.Classes
 
         internal static void SetAbbreviatedMonthNames(object names, object values)
         {
-            ((MockPublisher)names).AwakeBridge((string[])values);
+            ((CalendarNameTables)names).AwakeBridge((string[])values);
         }
 
         internal static void SetMonthNames(object names, object values)
         {
-            ((MockPublisher)names).PostBridge((string[])values);
+            ((CalendarNameTables)names).PostBridge((string[])values);
         }
 
         internal static void SetAbbreviatedDayNames(object names, object values)
         {
-            ((MockPublisher)names).InvokeParam((string[])values);
+            ((CalendarNameTables)names).InvokeParam((string[])values);
         }
 
         internal static void SetDayNames(object names, object values)
         {
-            ((MockPublisher)names).StartParam((string[])values);
+            ((CalendarNameTables)names).StartParam((string[])values);
         }
 
         internal static object GetString(int id)
@@ -333,12 +333,12 @@ namespace MyFamilyTree.Classes
 
         internal static void SetEraNames(object names, object values)
         {
-            ((MockPublisher)names).RateParam((string[])values);
+            ((CalendarNameTables)names).RateParam((string[])values);
         }
 
         internal static void SetAbbreviatedEraNames(object names, object values)
         {
-            ((MockPublisher)names).CloneParam((string[])values);
+            ((CalendarNameTables)names).CloneParam((string[])values);
         }
 
         internal static object GetDateTimeFormat(object culture)
@@ -358,7 +358,7 @@ namespace MyFamilyTree.Classes
 
         internal static object GetStoredAbbreviatedMonthNames(object names)
         {
-            return ((MockPublisher)names).InitBridge();
+            return ((CalendarNameTables)names).InitBridge();
         }
 
         internal static void CopyList(object list, int index, object array, int arrayIndex, int count)
@@ -373,7 +373,7 @@ namespace MyFamilyTree.Classes
 
         internal static object GetStoredMonthNames(object names)
         {
-            return ((MockPublisher)names).ReflectBridge();
+            return ((CalendarNameTables)names).ReflectBridge();
         }
 
         internal static object GetAbbreviatedDayNames(object format)
@@ -388,12 +388,12 @@ namespace MyFamilyTree.Classes
 
         internal static object GetStoredAbbreviatedDayNames(object names)
         {
-            return ((MockPublisher)names).ConcatParam();
+            return ((CalendarNameTables)names).ConcatParam();
         }
 
         internal static object GetStoredDayNames(object names)
         {
-            return ((MockPublisher)names).ChangeParam();
+            return ((CalendarNameTables)names).ChangeParam();
         }
 
         internal static UIDate ToUIDate(object calendar, Date reference)

@@ -15,8 +15,8 @@ namespace MyFamilyTree.Classes
 {
     internal partial class HinduSolarCalendarConverter : CalendarConverterBase
     {
-        private static readonly MockPublisher statePublisher;
-        private static readonly MockPublisher paramsPublisher;
+        private static readonly CalendarNameTables statePublisher;
+        private static readonly CalendarNameTables paramsPublisher;
 
         private static readonly CalendarDefinition queuePublisher;
 
@@ -24,11 +24,11 @@ namespace MyFamilyTree.Classes
         {
             return queuePublisher;
         }
-        internal override MockPublisher FillGenericPublisher()
+        internal override CalendarNameTables FillGenericPublisher()
         {
             return statePublisher;
         }
-        internal override MockPublisher RemoveGenericPublisher()
+        internal override CalendarNameTables RemoveGenericPublisher()
         {
             return paramsPublisher;
         }
@@ -183,7 +183,7 @@ namespace MyFamilyTree.Classes
 
             // statePublisher and paramsPublisher are built the same way from separate string ids
             // and are both fixed for the lifetime of the process.
-            MockPublisher variableTransformer = new MockPublisher();
+            CalendarNameTables variableTransformer = new CalendarNameTables();
             // Both weekday name lists take the same seven strings, in the same order.
             variableTransformer.StartParam(new string[] { (string)RevertSupportedImporter(24310), (string)RevertSupportedImporter(24326), (string)RevertSupportedImporter(24342), (string)RevertSupportedImporter(24360), (string)RevertSupportedImporter(24376), (string)RevertSupportedImporter(24394), (string)RevertSupportedImporter(24414) });
             variableTransformer.InvokeParam(new string[] { (string)RevertSupportedImporter(24310), (string)RevertSupportedImporter(24326), (string)RevertSupportedImporter(24342), (string)RevertSupportedImporter(24360), (string)RevertSupportedImporter(24376), (string)RevertSupportedImporter(24394), (string)RevertSupportedImporter(24414) });
@@ -198,7 +198,7 @@ namespace MyFamilyTree.Classes
 
             // The local variable is reused, but statePublisher keeps the reference to the first
             // instance.
-            variableTransformer = new MockPublisher();
+            variableTransformer = new CalendarNameTables();
             variableTransformer.StartParam(new string[] { (string)RevertSupportedImporter(24640), (string)RevertSupportedImporter(24660), (string)RevertSupportedImporter(24678), (string)RevertSupportedImporter(24706), (string)RevertSupportedImporter(24728), (string)RevertSupportedImporter(24748), (string)RevertSupportedImporter(24770) });
             variableTransformer.InvokeParam(new string[] { (string)RevertSupportedImporter(24640), (string)RevertSupportedImporter(24660), (string)RevertSupportedImporter(24678), (string)RevertSupportedImporter(24706), (string)RevertSupportedImporter(24728), (string)RevertSupportedImporter(24748), (string)RevertSupportedImporter(24770) });
             variableTransformer.PostBridge(new string[] { string.Empty, (string)RevertSupportedImporter(24808), (string)RevertSupportedImporter(24828), (string)RevertSupportedImporter(24846), (string)RevertSupportedImporter(24864), (string)RevertSupportedImporter(24882), (string)RevertSupportedImporter(24906), (string)RevertSupportedImporter(24922), (string)RevertSupportedImporter(24940), (string)RevertSupportedImporter(24964), (string)RevertSupportedImporter(24978), (string)RevertSupportedImporter(24992), (string)RevertSupportedImporter(24790) });
@@ -300,23 +300,23 @@ namespace MyFamilyTree.Classes
         }
         internal static void PostSupportedAuthentication(object a, object b)
         {
-            ((MockPublisher)a).StartParam((string[])b);
+            ((CalendarNameTables)a).StartParam((string[])b);
         }
         internal static void CompareSupportedAuthentication(object a, object b)
         {
-            ((MockPublisher)a).InvokeParam((string[])b);
+            ((CalendarNameTables)a).InvokeParam((string[])b);
         }
         internal static void CallSupportedAuthentication(object a, object b)
         {
-            ((MockPublisher)a).PostBridge((string[])b);
+            ((CalendarNameTables)a).PostBridge((string[])b);
         }
         internal static void CreateSupportedAuthentication(object a, object b)
         {
-            ((MockPublisher)a).AwakeBridge((string[])b);
+            ((CalendarNameTables)a).AwakeBridge((string[])b);
         }
         internal static void InterruptSupportedAuthentication(object a, object b)
         {
-            ((MockPublisher)a).RateParam((string[])b);
+            ((CalendarNameTables)a).RateParam((string[])b);
         }
     }
 }

@@ -26,14 +26,14 @@ namespace MyFamilyTree.Configurations
             return (CalendarDefinition)_RequestParam;
         }
 
-        internal override MockPublisher FillGenericPublisher()
+        internal override CalendarNameTables FillGenericPublisher()
         {
-            return (MockPublisher)_CandidateParam;
+            return (CalendarNameTables)_CandidateParam;
         }
 
-        internal override MockPublisher RemoveGenericPublisher()
+        internal override CalendarNameTables RemoveGenericPublisher()
         {
-            return (MockPublisher)_CandidateParam;
+            return (CalendarNameTables)_CandidateParam;
         }
 
         internal override Boolean IsLeapYear(Double year)
@@ -175,11 +175,11 @@ namespace MyFamilyTree.Configurations
 
             // The 10-entry list and the two 14-entry lists start with an empty name at index 0, so
             // month numbers can index them directly.
-            MockPublisher names = new MockPublisher();
-            FindSupportedPrinter((MockPublisher)names, (String[])new String[] { (String)AwakeSupportedPrinter((Int32)45780), (String)AwakeSupportedPrinter((Int32)45796), (String)AwakeSupportedPrinter((Int32)45814), (String)AwakeSupportedPrinter((Int32)45828), (String)AwakeSupportedPrinter((Int32)45842), (String)AwakeSupportedPrinter((Int32)45862), (String)AwakeSupportedPrinter((Int32)45882), (String)AwakeSupportedPrinter((Int32)45900), (String)AwakeSupportedPrinter((Int32)45918), (String)AwakeSupportedPrinter((Int32)45934) });
-            UpdateSupportedPrinter((MockPublisher)names, (String[])new String[] { String.Empty, (String)AwakeSupportedPrinter((Int32)45950), (String)AwakeSupportedPrinter((Int32)45976), (String)AwakeSupportedPrinter((Int32)45996), (String)AwakeSupportedPrinter((Int32)46016), (String)AwakeSupportedPrinter((Int32)46032), (String)AwakeSupportedPrinter((Int32)46052), (String)AwakeSupportedPrinter((Int32)46070), (String)AwakeSupportedPrinter((Int32)46090), (String)AwakeSupportedPrinter((Int32)46108), (String)AwakeSupportedPrinter((Int32)46128), (String)AwakeSupportedPrinter((Int32)46148), (String)AwakeSupportedPrinter((Int32)46170), (String)AwakeSupportedPrinter((Int32)46192) });
-            ValidateSupportedPrinter((MockPublisher)names, (String[])new String[] { String.Empty, (String)AwakeSupportedPrinter((Int32)46238), (String)AwakeSupportedPrinter((Int32)46250), (String)AwakeSupportedPrinter((Int32)46262), (String)AwakeSupportedPrinter((Int32)46274), (String)AwakeSupportedPrinter((Int32)46286), (String)AwakeSupportedPrinter((Int32)46298), (String)AwakeSupportedPrinter((Int32)46310), (String)AwakeSupportedPrinter((Int32)46322), (String)AwakeSupportedPrinter((Int32)46334), (String)AwakeSupportedPrinter((Int32)46346), (String)AwakeSupportedPrinter((Int32)46358), (String)AwakeSupportedPrinter((Int32)46372), (String)AwakeSupportedPrinter((Int32)46384) });
-            ReflectSupportedPrinter((MockPublisher)names, (String[])new String[] { (String)AwakeSupportedPrinter((Int32)46396), (String)AwakeSupportedPrinter((Int32)46412) });
+            CalendarNameTables names = new CalendarNameTables();
+            FindSupportedPrinter((CalendarNameTables)names, (String[])new String[] { (String)AwakeSupportedPrinter((Int32)45780), (String)AwakeSupportedPrinter((Int32)45796), (String)AwakeSupportedPrinter((Int32)45814), (String)AwakeSupportedPrinter((Int32)45828), (String)AwakeSupportedPrinter((Int32)45842), (String)AwakeSupportedPrinter((Int32)45862), (String)AwakeSupportedPrinter((Int32)45882), (String)AwakeSupportedPrinter((Int32)45900), (String)AwakeSupportedPrinter((Int32)45918), (String)AwakeSupportedPrinter((Int32)45934) });
+            UpdateSupportedPrinter((CalendarNameTables)names, (String[])new String[] { String.Empty, (String)AwakeSupportedPrinter((Int32)45950), (String)AwakeSupportedPrinter((Int32)45976), (String)AwakeSupportedPrinter((Int32)45996), (String)AwakeSupportedPrinter((Int32)46016), (String)AwakeSupportedPrinter((Int32)46032), (String)AwakeSupportedPrinter((Int32)46052), (String)AwakeSupportedPrinter((Int32)46070), (String)AwakeSupportedPrinter((Int32)46090), (String)AwakeSupportedPrinter((Int32)46108), (String)AwakeSupportedPrinter((Int32)46128), (String)AwakeSupportedPrinter((Int32)46148), (String)AwakeSupportedPrinter((Int32)46170), (String)AwakeSupportedPrinter((Int32)46192) });
+            ValidateSupportedPrinter((CalendarNameTables)names, (String[])new String[] { String.Empty, (String)AwakeSupportedPrinter((Int32)46238), (String)AwakeSupportedPrinter((Int32)46250), (String)AwakeSupportedPrinter((Int32)46262), (String)AwakeSupportedPrinter((Int32)46274), (String)AwakeSupportedPrinter((Int32)46286), (String)AwakeSupportedPrinter((Int32)46298), (String)AwakeSupportedPrinter((Int32)46310), (String)AwakeSupportedPrinter((Int32)46322), (String)AwakeSupportedPrinter((Int32)46334), (String)AwakeSupportedPrinter((Int32)46346), (String)AwakeSupportedPrinter((Int32)46358), (String)AwakeSupportedPrinter((Int32)46372), (String)AwakeSupportedPrinter((Int32)46384) });
+            ReflectSupportedPrinter((CalendarNameTables)names, (String[])new String[] { (String)AwakeSupportedPrinter((Int32)46396), (String)AwakeSupportedPrinter((Int32)46412) });
             _CandidateParam = names;
 
             _MethodParam = new String[] { (String)AwakeSupportedPrinter((Int32)46420), (String)AwakeSupportedPrinter((Int32)46466), (String)AwakeSupportedPrinter((Int32)46502), (String)AwakeSupportedPrinter((Int32)46532), (String)AwakeSupportedPrinter((Int32)46566), (String)AwakeSupportedPrinter((Int32)46604) };
@@ -207,7 +207,7 @@ namespace MyFamilyTree.Configurations
         internal static Boolean OrderSupportedPrinter(Object calendar, Double year) { return ((CalendarConverterBase)calendar).IsLeapYear(year); }
         internal static Date CancelSupportedPrinter(Object calendar, Double dayNumber) { return ((CalendarConverterBase)calendar).GetDateOfDayNumber(dayNumber); }
         internal static Object CloneSupportedPrinter(Object calendar) { return ((CalendarConverterBase)calendar).FillGenericPublisher(); }
-        internal static Object EnableSupportedPrinter(Object names) { return ((MockPublisher)names).ChangeParam(); }
+        internal static Object EnableSupportedPrinter(Object names) { return ((CalendarNameTables)names).ChangeParam(); }
         internal static void RestartSupportedPrinter() { ContextPublisherStub.VerifyFailureUtils(); }
         internal static Object AwakeSupportedPrinter(Int32 id) { return CustomerCustomer.DeleteGenericInitializer(id); }
         internal static void MoveSupportedPrinter(Object era, Object text) { ((CalendarDefinition)era).Abbreviation = (String)text; }
@@ -218,10 +218,10 @@ namespace MyFamilyTree.Configurations
         internal static void CustomizeSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).SetMonthsInYear(value); }
         internal static void ViewSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).SetMonthsInLeapYear(value); }
         internal static void InitSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).SetNamedMonthsInYear(value); }
-        internal static void FindSupportedPrinter(Object names, Object values) { ((MockPublisher)names).StartParam((String[])values); }
-        internal static void UpdateSupportedPrinter(Object names, Object values) { ((MockPublisher)names).PostBridge((String[])values); }
-        internal static void ValidateSupportedPrinter(Object names, Object values) { ((MockPublisher)names).AwakeBridge((String[])values); }
-        internal static void ReflectSupportedPrinter(Object names, Object values) { ((MockPublisher)names).RateParam((String[])values); }
+        internal static void FindSupportedPrinter(Object names, Object values) { ((CalendarNameTables)names).StartParam((String[])values); }
+        internal static void UpdateSupportedPrinter(Object names, Object values) { ((CalendarNameTables)names).PostBridge((String[])values); }
+        internal static void ValidateSupportedPrinter(Object names, Object values) { ((CalendarNameTables)names).AwakeBridge((String[])values); }
+        internal static void ReflectSupportedPrinter(Object names, Object values) { ((CalendarNameTables)names).RateParam((String[])values); }
         internal static void ResetSupportedPrinter(Object location, Double value) { ((GeoLocation)location).Latitude = value; }
         internal static void IncludeSupportedPrinter(Object location, Double value) { ((GeoLocation)location).Longitude = value; }
         internal static void QuerySupportedPrinter(Object location, Double value) { ((GeoLocation)location).SetElevation(value); }

@@ -35,7 +35,7 @@ namespace MyFamilyTree.Configurations
 			PrintSupportedField(messages, 13);
 			_VisitorParam = messages;
 
-			var publisher = new MockPublisher();
+			var publisher = new CalendarNameTables();
 			MoveSupportedField(publisher, new string[]
 			{
 				(string)TestSupportedField(47034), (string)TestSupportedField(47056), (string)TestSupportedField(47074), (string)TestSupportedField(47096),
@@ -63,7 +63,7 @@ namespace MyFamilyTree.Configurations
 			DestroySupportedField(publisher, new string[] { (string)TestSupportedField(47478), (string)TestSupportedField(47490) });
 			m_PropertyParam = publisher;
 
-			publisher = new MockPublisher();
+			publisher = new CalendarNameTables();
 			MoveSupportedField(publisher, new string[]
 			{
 				(string)TestSupportedField(47498), (string)TestSupportedField(47522), (string)TestSupportedField(47544), (string)TestSupportedField(47570),
@@ -117,18 +117,18 @@ namespace MyFamilyTree.Configurations
 		/// Returns the names used for the current culture.
 		/// </summary>
 		/// <returns></returns>
-		internal override MockPublisher FillGenericPublisher()
+		internal override CalendarNameTables FillGenericPublisher()
 		{
-			return (MockPublisher)consumerParam;
+			return (CalendarNameTables)consumerParam;
 		}
 
 		/// <summary>
 		/// Returns the fixed names that do not depend on the culture.
 		/// </summary>
 		/// <returns></returns>
-		internal override MockPublisher RemoveGenericPublisher()
+		internal override CalendarNameTables RemoveGenericPublisher()
 		{
-			return (MockPublisher)m_MessageParam;
+			return (CalendarNameTables)m_MessageParam;
 		}
 
 		/// <summary>
@@ -427,7 +427,7 @@ namespace MyFamilyTree.Configurations
 			// the default names, so the shared default publisher is not changed.
 			if (CloneSupportedField(def).FirstOrDefault(calendar => calendar is HebrewCalendar) == null)
 			{
-				var provider = new MockPublisher();
+				var provider = new CalendarNameTables();
 				EnableSupportedField(provider, ViewSupportedField(m_PropertyParam));
 				RestartSupportedField(provider, UpdateSupportedField(m_PropertyParam));
 				AwakeSupportedField(provider, ResetSupportedField(m_PropertyParam));
@@ -439,7 +439,7 @@ namespace MyFamilyTree.Configurations
 
 			// Arrays are sized to the month count plus one because index 0 is left empty and
 			// months are looked up by their number.
-			var outlog = new MockPublisher();
+			var outlog = new CalendarNameTables();
 			EnableSupportedField(outlog, new string[ManageBroadcaster() + 1]);
 			RestartSupportedField(outlog, new string[ManageBroadcaster() + 1]);
 			AwakeSupportedField(outlog, new string[DefineBroadcaster()]);
@@ -570,32 +570,32 @@ namespace MyFamilyTree.Configurations
 
 		internal static void EnableSupportedField(object publisher, object names)
 		{
-			((MockPublisher)publisher).AwakeBridge((string[])names);
+			((CalendarNameTables)publisher).AwakeBridge((string[])names);
 		}
 
 		internal static void RestartSupportedField(object publisher, object names)
 		{
-			((MockPublisher)publisher).PostBridge((string[])names);
+			((CalendarNameTables)publisher).PostBridge((string[])names);
 		}
 
 		internal static void AwakeSupportedField(object publisher, object names)
 		{
-			((MockPublisher)publisher).InvokeParam((string[])names);
+			((CalendarNameTables)publisher).InvokeParam((string[])names);
 		}
 
 		internal static void MoveSupportedField(object publisher, object names)
 		{
-			((MockPublisher)publisher).StartParam((string[])names);
+			((CalendarNameTables)publisher).StartParam((string[])names);
 		}
 
 		internal static object ListSupportedField(object publisher)
 		{
-			return ((MockPublisher)publisher).EnableParam();
+			return ((CalendarNameTables)publisher).EnableParam();
 		}
 
 		internal static void DestroySupportedField(object publisher, object names)
 		{
-			((MockPublisher)publisher).RateParam((string[])names);
+			((CalendarNameTables)publisher).RateParam((string[])names);
 		}
 
 		internal static DateTimeFormatInfo PopSupportedField(CultureInfo culture)
@@ -615,7 +615,7 @@ namespace MyFamilyTree.Configurations
 
 		internal static object ViewSupportedField(object publisher)
 		{
-			return ((MockPublisher)publisher).InitBridge();
+			return ((CalendarNameTables)publisher).InitBridge();
 		}
 
 		internal static void InitSupportedField(List<string> names, int index, object target, int targetIndex, int count)
@@ -630,7 +630,7 @@ namespace MyFamilyTree.Configurations
 
 		internal static object UpdateSupportedField(object publisher)
 		{
-			return ((MockPublisher)publisher).ReflectBridge();
+			return ((CalendarNameTables)publisher).ReflectBridge();
 		}
 
 		internal static string[] ValidateSupportedField(DateTimeFormatInfo format)
@@ -645,12 +645,12 @@ namespace MyFamilyTree.Configurations
 
 		internal static object ResetSupportedField(object publisher)
 		{
-			return ((MockPublisher)publisher).ConcatParam();
+			return ((CalendarNameTables)publisher).ConcatParam();
 		}
 
 		internal static object IncludeSupportedField(object publisher)
 		{
-			return ((MockPublisher)publisher).ChangeParam();
+			return ((CalendarNameTables)publisher).ChangeParam();
 		}
 
 		internal static UIDate QuerySupportedField(CalendarConverterBase calendar, Date date)

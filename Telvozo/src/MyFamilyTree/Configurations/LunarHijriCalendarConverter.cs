@@ -43,7 +43,7 @@ namespace MyFamilyTree.Configurations
             int[] descriptorDays = { 47872, 47886, 47904, 47924, 47944, 47960, 47976 };
             int[] descriptorMonths = { 47990, 48014, 48028, 48058, 48086, 48116, 48148, 48162, 48178, 48196, 48212, 48236 };
 
-            MockPublisher descriptor = new MockPublisher();
+            CalendarNameTables descriptor = new CalendarNameTables();
             WriteSupportedField(descriptor, LoadStrings(descriptorDays));
             LoginSupportedField(descriptor, LoadStrings(descriptorDays));
             VerifySupportedField(descriptor, LoadMonthStrings(descriptorMonths));
@@ -54,7 +54,7 @@ namespace MyFamilyTree.Configurations
             int[] roleDays = { 48280, 48298, 48322, 48352, 48376, 48398, 48420 };
             int[] roleMonths = { 48438, 48458, 48472, 48488, 48506, 48526, 48548, 48562, 48580, 48598, 48616, 48644 };
 
-            MockPublisher role = new MockPublisher();
+            CalendarNameTables role = new CalendarNameTables();
             WriteSupportedField(role, LoadStrings(roleDays));
             LoginSupportedField(role, LoadStrings(roleDays));
             VerifySupportedField(role, LoadMonthStrings(roleMonths));
@@ -94,14 +94,14 @@ namespace MyFamilyTree.Configurations
             return (MyFamilyTree.Messages.CalendarDefinition)_ResolverParam;
         }
 
-        internal override Telvozo.Authentication.MockPublisher FillGenericPublisher()
+        internal override Telvozo.Authentication.CalendarNameTables FillGenericPublisher()
         {
-            return (Telvozo.Authentication.MockPublisher)_TestsParam;
+            return (Telvozo.Authentication.CalendarNameTables)_TestsParam;
         }
 
-        internal override Telvozo.Authentication.MockPublisher RemoveGenericPublisher()
+        internal override Telvozo.Authentication.CalendarNameTables RemoveGenericPublisher()
         {
-            return (Telvozo.Authentication.MockPublisher)m_RoleParam;
+            return (Telvozo.Authentication.CalendarNameTables)m_RoleParam;
         }
 
         internal override bool IsLeapYear(double first)
@@ -202,7 +202,7 @@ namespace MyFamilyTree.Configurations
             if (((IEnumerable<System.Globalization.Calendar>)LunarHijriCalendarConverter.ManageSupportedField(param)).FirstOrDefault<System.Globalization.Calendar>(
                 (item) => item is HijriCalendar) != null)
             {
-                MockPublisher idType = new MockPublisher();
+                CalendarNameTables idType = new CalendarNameTables();
                 // Month arrays get one extra slot so that month numbers stay 1-based, matching
                 // LoadMonthStrings.
                 LunarHijriCalendarConverter.RemoveSupportedField(idType, new string[ManageBroadcaster() + 1]);
@@ -240,7 +240,7 @@ namespace MyFamilyTree.Configurations
             else
             {
                 // Fallback: the default name arrays are handed to a new set and are not copied.
-                MockPublisher idType = new MockPublisher();
+                CalendarNameTables idType = new CalendarNameTables();
                 LunarHijriCalendarConverter.RemoveSupportedField(idType, LunarHijriCalendarConverter.InvokeSupportedField(m_DescriptorParam));
                 LunarHijriCalendarConverter.VerifySupportedField(idType, LunarHijriCalendarConverter.RevertSupportedField(m_DescriptorParam));
                 LunarHijriCalendarConverter.LoginSupportedField(idType, LunarHijriCalendarConverter.ChangeSupportedList(m_DescriptorParam));
@@ -302,32 +302,32 @@ namespace MyFamilyTree.Configurations
 
         internal static void RemoveSupportedField(object a, object b)
         {
-            ((MockPublisher) a).AwakeBridge((string[]) b);
+            ((CalendarNameTables) a).AwakeBridge((string[]) b);
         }
 
         internal static void VerifySupportedField(object a, object b)
         {
-            ((MockPublisher) a).PostBridge((string[]) b);
+            ((CalendarNameTables) a).PostBridge((string[]) b);
         }
 
         internal static void LoginSupportedField(object a, object b)
         {
-            ((MockPublisher) a).InvokeParam((string[]) b);
+            ((CalendarNameTables) a).InvokeParam((string[]) b);
         }
 
         internal static void WriteSupportedField(object a, object b)
         {
-            ((MockPublisher) a).StartParam((string[]) b);
+            ((CalendarNameTables) a).StartParam((string[]) b);
         }
 
         internal static object CheckSupportedField(object a)
         {
-            return ((MockPublisher) a).EnableParam();
+            return ((CalendarNameTables) a).EnableParam();
         }
 
         internal static void RateSupportedField(object a, object b)
         {
-            ((MockPublisher) a).RateParam((string[]) b);
+            ((CalendarNameTables) a).RateParam((string[]) b);
         }
 
         internal static object InstantiateSupportedField(object a)
@@ -347,7 +347,7 @@ namespace MyFamilyTree.Configurations
 
         internal static object InvokeSupportedField(object a)
         {
-            return ((MockPublisher) a).InitBridge();
+            return ((CalendarNameTables) a).InitBridge();
         }
 
         /// <summary>
@@ -365,7 +365,7 @@ namespace MyFamilyTree.Configurations
 
         internal static object RevertSupportedField(object a)
         {
-            return ((MockPublisher) a).ReflectBridge();
+            return ((CalendarNameTables) a).ReflectBridge();
         }
 
         internal static object AssetSupportedList(object a)
@@ -380,12 +380,12 @@ namespace MyFamilyTree.Configurations
 
         internal static object ChangeSupportedList(object a)
         {
-            return ((MockPublisher) a).ConcatParam();
+            return ((CalendarNameTables) a).ConcatParam();
         }
 
         internal static object DefineSupportedList(object a)
         {
-            return ((MockPublisher) a).ChangeParam();
+            return ((CalendarNameTables) a).ChangeParam();
         }
 
         internal static void DeleteSupportedList()

@@ -16,17 +16,17 @@ namespace MyFamilyTree.Configurations {
       return (CalendarDefinition)_ValueCode;
     }
     /// <summary>
-    /// The cast of the stored object throws if dicCode does not hold a MockPublisher.
+    /// The cast of the stored object throws if dicCode does not hold a CalendarNameTables.
     /// </summary>
-    internal override MockPublisher FillGenericPublisher() {
-      return (MockPublisher)dicCode;
+    internal override CalendarNameTables FillGenericPublisher() {
+      return (CalendarNameTables)dicCode;
     }
     /// <summary>
     /// Returns the same instance as FillGenericPublisher, so changes made through one are visible
     /// through the other.
     /// </summary>
-    internal override MockPublisher RemoveGenericPublisher() {
-      return (MockPublisher)dicCode;
+    internal override CalendarNameTables RemoveGenericPublisher() {
+      return (CalendarNameTables)dicCode;
     }
     internal override Dictionary<double, int> CreateGenericPublisher() {
       return _ListenerCode;
@@ -47,7 +47,7 @@ namespace MyFamilyTree.Configurations {
     /// readers of dicCode never see a half-filled publisher.
     /// </summary>
     static ThaiBuddhistCalendarConverter() {
-      MockPublisher publisher = default;
+      CalendarNameTables publisher = default;
       // PatchSupportedFilter always returns true, so this block always runs and creates the
       // publisher that the calls below fill in.
       if (PatchSupportedFilter()) {
@@ -64,7 +64,7 @@ namespace MyFamilyTree.Configurations {
         InsertSupportedFilter(message, 12);
         CalcSupportedFilter(message, 12);
         _ValueCode = message;
-        publisher = new MockPublisher();
+        publisher = new CalendarNameTables();
         OrderSupportedFilter(publisher, new string[]{(string)PostSupportedFilter(27144), (string)PostSupportedFilter(27162), (string)PostSupportedFilter(27178), (string)PostSupportedFilter(27194), (string)PostSupportedFilter(27204), (string)PostSupportedFilter(27224), (string)PostSupportedFilter(27238)});
       }
       CancelSupportedFilter(publisher, new string[]{(string)PostSupportedFilter(27252), (string)PostSupportedFilter(27262), (string)PostSupportedFilter(27270), (string)PostSupportedFilter(27278), (string)PostSupportedFilter(27286), (string)PostSupportedFilter(27296), (string)PostSupportedFilter(27304)});
@@ -124,19 +124,19 @@ namespace MyFamilyTree.Configurations {
       ((CalendarDefinition)target).SetNamedMonthsInYear(previousinfo);
     }
     internal static void OrderSupportedFilter(object target, object value) {
-      ((MockPublisher)target).StartParam((string[])value);
+      ((CalendarNameTables)target).StartParam((string[])value);
     }
     internal static void CancelSupportedFilter(object target, object value) {
-      ((MockPublisher)target).InvokeParam((string[])value);
+      ((CalendarNameTables)target).InvokeParam((string[])value);
     }
     internal static void CloneSupportedFilter(object target, object value) {
-      ((MockPublisher)target).PostBridge((string[])value);
+      ((CalendarNameTables)target).PostBridge((string[])value);
     }
     internal static void EnableSupportedFilter(object target, object value) {
-      ((MockPublisher)target).AwakeBridge((string[])value);
+      ((CalendarNameTables)target).AwakeBridge((string[])value);
     }
     internal static void RestartSupportedFilter(object target, object value) {
-      ((MockPublisher)target).RateParam((string[])value);
+      ((CalendarNameTables)target).RateParam((string[])value);
     }
   }
 }

@@ -12,20 +12,20 @@ namespace MyFamilyTree.Exceptions
     partial class HinduLunisolarCalendarConverter : CalendarConverterBase
     {
         private static readonly CalendarDefinition _CandidatePublisher;
-        private static readonly MockPublisher _MethodPublisher;
-        private static readonly MockPublisher _UtilsPublisher;
+        private static readonly CalendarNameTables _MethodPublisher;
+        private static readonly CalendarNameTables _UtilsPublisher;
 
         internal override MyFamilyTree.Messages.CalendarDefinition GetCalendarDefinition()
         {
             return _CandidatePublisher;
         }
 
-        internal override Telvozo.Authentication.MockPublisher FillGenericPublisher()
+        internal override Telvozo.Authentication.CalendarNameTables FillGenericPublisher()
         {
             return _MethodPublisher;
         }
 
-        internal override Telvozo.Authentication.MockPublisher RemoveGenericPublisher()
+        internal override Telvozo.Authentication.CalendarNameTables RemoveGenericPublisher()
         {
             return _UtilsPublisher;
         }
@@ -284,7 +284,7 @@ namespace MyFamilyTree.Exceptions
             vFailureObj_.SetNamedMonthsInYear(12);
             _CandidatePublisher = vFailureObj_;
 
-            MockPublisher methodPublisher = new MockPublisher();
+            CalendarNameTables methodPublisher = new CalendarNameTables();
             methodPublisher.StartParam(new string[] {
                 GetText(24310), GetText(24326), GetText(24342),
                 GetText(24360), GetText(24376), GetText(24394),
@@ -309,7 +309,7 @@ namespace MyFamilyTree.Exceptions
             methodPublisher.RateParam(new string[] { GetText(24620), GetText(24632) });
             _MethodPublisher = methodPublisher;
 
-            MockPublisher utilsPublisher = new MockPublisher();
+            CalendarNameTables utilsPublisher = new CalendarNameTables();
             utilsPublisher.StartParam(new string[] {
                 GetText(24640), GetText(24660), GetText(24678),
                 GetText(24706), GetText(24728), GetText(24748),

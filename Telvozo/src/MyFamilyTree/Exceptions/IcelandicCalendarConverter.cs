@@ -25,12 +25,12 @@ namespace MyFamilyTree.Exceptions
         /// <summary>
         /// Defines the m_InfoCode
         /// </summary>
-        private static readonly MockPublisher m_InfoCode;
+        private static readonly CalendarNameTables m_InfoCode;
 
         /// <summary>
         /// Defines the _IdentifierCode
         /// </summary>
-        private static MockPublisher _IdentifierCode;
+        private static CalendarNameTables _IdentifierCode;
 
         /// <summary>
         /// Defines the m_ServerCode
@@ -65,7 +65,7 @@ namespace MyFamilyTree.Exceptions
             IcelandicCalendarConverter.ExcludeSupportedParameter(interpreter, 14);
             m_InterpreterCode = interpreter;
 
-            MockPublisher publisher = new MockPublisher();
+            CalendarNameTables publisher = new CalendarNameTables();
             // The first two lists hold 7 entries each.
             IcelandicCalendarConverter.AddSupportedParameter(publisher, new string[]
             {
@@ -205,9 +205,9 @@ namespace MyFamilyTree.Exceptions
         /// <summary>
         /// The FillGenericPublisher
         /// </summary>
-        /// <returns>The <see cref="MockPublisher"/></returns>
+        /// <returns>The <see cref="CalendarNameTables"/></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        override internal MockPublisher FillGenericPublisher()
+        override internal CalendarNameTables FillGenericPublisher()
         {
             return _IdentifierCode;
         }
@@ -215,9 +215,9 @@ namespace MyFamilyTree.Exceptions
         /// <summary>
         /// The RemoveGenericPublisher
         /// </summary>
-        /// <returns>The <see cref="MockPublisher"/></returns>
+        /// <returns>The <see cref="CalendarNameTables"/></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        override internal MockPublisher RemoveGenericPublisher()
+        override internal CalendarNameTables RemoveGenericPublisher()
         {
             return _IdentifierCode;
         }
@@ -484,7 +484,7 @@ namespace MyFamilyTree.Exceptions
         {
             // A fresh set is built from the unlocalised m_InfoCode every time, so repeated calls
             // never localize already-localized text. m_InfoCode itself is never changed here.
-            var bool_Constant = new Telvozo.Authentication.MockPublisher();
+            var bool_Constant = new Telvozo.Authentication.CalendarNameTables();
             IcelandicCalendarConverter.CompareSupportedParameter(bool_Constant, IcelandicCalendarConverter.ConcatSupportedParameter(IcelandicCalendarConverter.m_InfoCode));
             IcelandicCalendarConverter.CallSupportedParameter(bool_Constant, IcelandicCalendarConverter.PostSupportedParameter(IcelandicCalendarConverter.m_InfoCode));
             IcelandicCalendarConverter.InterruptSupportedParameter(bool_Constant, IcelandicCalendarConverter.CreateSupportedParameter(IcelandicCalendarConverter.m_InfoCode));
@@ -638,7 +638,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object PatchSupportedParameter(object a)
         {
-            return ((MockPublisher)a).CountParam();
+            return ((CalendarNameTables)a).CountParam();
         }
 
         /// <summary>
@@ -649,7 +649,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object StopSupportedParameter(object a)
         {
-            return ((MockPublisher)a).OrderBridge();
+            return ((CalendarNameTables)a).OrderBridge();
         }
 
         /// <summary>
@@ -660,7 +660,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ConcatSupportedParameter(object a)
         {
-            return ((MockPublisher)a).InitBridge();
+            return ((CalendarNameTables)a).InitBridge();
         }
 
         /// <summary>
@@ -671,7 +671,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object PostSupportedParameter(object a)
         {
-            return ((MockPublisher)a).ReflectBridge();
+            return ((CalendarNameTables)a).ReflectBridge();
         }
 
         /// <summary>
@@ -682,7 +682,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CompareSupportedParameter(object a, object b)
         {
-            ((MockPublisher)a).AwakeBridge((string[])b);
+            ((CalendarNameTables)a).AwakeBridge((string[])b);
         }
 
         /// <summary>
@@ -693,7 +693,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallSupportedParameter(object a, object b)
         {
-            ((MockPublisher)a).PostBridge((string[])b);
+            ((CalendarNameTables)a).PostBridge((string[])b);
         }
 
         /// <summary>
@@ -704,7 +704,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CreateSupportedParameter(object a)
         {
-            return ((MockPublisher)a).ConcatParam();
+            return ((CalendarNameTables)a).ConcatParam();
         }
 
         /// <summary>
@@ -715,7 +715,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InterruptSupportedParameter(object a, object b)
         {
-            ((MockPublisher)a).InvokeParam((string[])b);
+            ((CalendarNameTables)a).InvokeParam((string[])b);
         }
 
         /// <summary>
@@ -726,7 +726,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object PublishSupportedParameter(object a)
         {
-            return ((MockPublisher)a).ChangeParam();
+            return ((CalendarNameTables)a).ChangeParam();
         }
 
         /// <summary>
@@ -737,7 +737,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AddSupportedParameter(object a, object b)
         {
-            ((MockPublisher)a).StartParam((string[])b);
+            ((CalendarNameTables)a).StartParam((string[])b);
         }
 
         /// <summary>
@@ -760,7 +760,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CalcSupportedParameter(object a, object b)
         {
-            ((MockPublisher)a).RateParam((string[])b);
+            ((CalendarNameTables)a).RateParam((string[])b);
         }
 
         /// <summary>
@@ -771,7 +771,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void OrderSupportedParameter(object a, object b)
         {
-            ((MockPublisher)a).CloneParam((string[])b);
+            ((CalendarNameTables)a).CloneParam((string[])b);
         }
 
         /// <summary>
@@ -891,7 +891,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CustomizeSupportedParameter(object a, object b)
         {
-            ((MockPublisher)a).SetupBridge((string[])b);
+            ((CalendarNameTables)a).SetupBridge((string[])b);
         }
 
         /// <summary>
@@ -902,7 +902,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ViewSupportedParameter(object a, object b)
         {
-            ((MockPublisher)a).ComputeParam((string[])b);
+            ((CalendarNameTables)a).ComputeParam((string[])b);
         }
     }
 }

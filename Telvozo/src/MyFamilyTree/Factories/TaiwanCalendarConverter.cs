@@ -31,15 +31,15 @@ namespace MyFamilyTree.Factories
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)] [SpecialName]
-    internal override MockPublisher FillGenericPublisher()
+    internal override CalendarNameTables FillGenericPublisher()
     {
-      return (MockPublisher) _ComparatorCode;
+      return (CalendarNameTables) _ComparatorCode;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)] [SpecialName]
-    internal override MockPublisher RemoveGenericPublisher()
+    internal override CalendarNameTables RemoveGenericPublisher()
     {
-      return (MockPublisher) _ComparatorCode;
+      return (CalendarNameTables) _ComparatorCode;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)] [SpecialName]
@@ -89,7 +89,7 @@ namespace MyFamilyTree.Factories
       // names. All others get a fresh object filled from the built-in defaults.
       if (((IEnumerable<System.Globalization.Calendar>) PopSupportedFilter(i)).FirstOrDefault(calendar => calendar is TaiwanCalendar) == null)
       {
-        MockPublisher defaults = new MockPublisher();
+        CalendarNameTables defaults = new CalendarNameTables();
         ExcludeSupportedFilter(defaults, IncludeSupportedFilter(_SetterCode));
         CustomizeSupportedFilter(defaults, TestSupportedFilter(_SetterCode));
         ViewSupportedFilter(defaults, FlushSupportedFilter(_SetterCode));
@@ -99,7 +99,7 @@ namespace MyFamilyTree.Factories
         return;
       }
 
-      MockPublisher publisher = new MockPublisher();
+      CalendarNameTables publisher = new CalendarNameTables();
       // Both month arrays get one extra slot, because month names are stored from index 1 and slot
       // 0 stays null. This matches the defaults, where slot 0 is string.Empty.
       ExcludeSupportedFilter(publisher, new string[ManageBroadcaster() + 1]);
@@ -151,7 +151,7 @@ namespace MyFamilyTree.Factories
       SelectSupportedFilter(era, 12);
       m_RulesCode = era;
 
-      MockPublisher names = new MockPublisher();
+      CalendarNameTables names = new CalendarNameTables();
       InitSupportedFilter(names, new string[] { (string) GetSupportedFilter(26226), (string) GetSupportedFilter(26236), (string) GetSupportedFilter(26246), (string) GetSupportedFilter(26256), (string) GetSupportedFilter(26266), (string) GetSupportedFilter(26276), (string) GetSupportedFilter(26286) });
       ViewSupportedFilter(names, new string[] { (string) GetSupportedFilter(26296), (string) GetSupportedFilter(26304), (string) GetSupportedFilter(26312), (string) GetSupportedFilter(26320), (string) GetSupportedFilter(26328), (string) GetSupportedFilter(26336), (string) GetSupportedFilter(26344) });
       // Slot 0 is left empty so that month n sits at index n, for 1 through 12.
@@ -192,37 +192,37 @@ namespace MyFamilyTree.Factories
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void ExcludeSupportedFilter(object a, object b)
     {
-      ((MockPublisher) a).AwakeBridge((string[]) b);
+      ((CalendarNameTables) a).AwakeBridge((string[]) b);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void CustomizeSupportedFilter(object a, object b)
     {
-      ((MockPublisher) a).PostBridge((string[]) b);
+      ((CalendarNameTables) a).PostBridge((string[]) b);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void ViewSupportedFilter(object a, object b)
     {
-      ((MockPublisher) a).InvokeParam((string[]) b);
+      ((CalendarNameTables) a).InvokeParam((string[]) b);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void InitSupportedFilter(object a, object b)
     {
-      ((MockPublisher) a).StartParam((string[]) b);
+      ((CalendarNameTables) a).StartParam((string[]) b);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object FindSupportedFilter(object a)
     {
-      return (object) ((MockPublisher) a).EnableParam();
+      return (object) ((CalendarNameTables) a).EnableParam();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void UpdateSupportedFilter(object a, object b)
     {
-      ((MockPublisher) a).RateParam((string[]) b);
+      ((CalendarNameTables) a).RateParam((string[]) b);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -246,7 +246,7 @@ namespace MyFamilyTree.Factories
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object IncludeSupportedFilter(object a)
     {
-      return (object) ((MockPublisher) a).InitBridge();
+      return (object) ((CalendarNameTables) a).InitBridge();
     }
 
     /// <summary>
@@ -268,7 +268,7 @@ namespace MyFamilyTree.Factories
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object TestSupportedFilter(object a)
     {
-      return (object) ((MockPublisher) a).ReflectBridge();
+      return (object) ((CalendarNameTables) a).ReflectBridge();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -286,13 +286,13 @@ namespace MyFamilyTree.Factories
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object FlushSupportedFilter(object a)
     {
-      return (object) ((MockPublisher) a).ConcatParam();
+      return (object) ((CalendarNameTables) a).ConcatParam();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object SortSupportedFilter(object a)
     {
-      return (object) ((MockPublisher) a).ChangeParam();
+      return (object) ((CalendarNameTables) a).ChangeParam();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

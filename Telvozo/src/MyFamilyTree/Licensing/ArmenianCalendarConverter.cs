@@ -28,15 +28,15 @@ namespace MyFamilyTree.Licensing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override MockPublisher FillGenericPublisher()
+        internal override CalendarNameTables FillGenericPublisher()
         {
-            return (MockPublisher)ArmenianCalendarConverter.m_MerchantParam;
+            return (CalendarNameTables)ArmenianCalendarConverter.m_MerchantParam;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override MockPublisher RemoveGenericPublisher()
+        internal override CalendarNameTables RemoveGenericPublisher()
         {
-            return (MockPublisher)ArmenianCalendarConverter.m_SingletonParam;
+            return (CalendarNameTables)ArmenianCalendarConverter.m_SingletonParam;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -269,31 +269,31 @@ namespace MyFamilyTree.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestartSupportedSystem(object a, object b)
         {
-            ((MockPublisher)a).StartParam((string[])b);
+            ((CalendarNameTables)a).StartParam((string[])b);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AwakeSupportedSystem(object a, object b)
         {
-            ((MockPublisher)a).InvokeParam((string[])b);
+            ((CalendarNameTables)a).InvokeParam((string[])b);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void MoveSupportedSystem(object a, object b)
         {
-            ((MockPublisher)a).PostBridge((string[])b);
+            ((CalendarNameTables)a).PostBridge((string[])b);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ListSupportedSystem(object a, object b)
         {
-            ((MockPublisher)a).AwakeBridge((string[])b);
+            ((CalendarNameTables)a).AwakeBridge((string[])b);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DestroySupportedSystem(object a, object b)
         {
-            ((MockPublisher)a).RateParam((string[])b);
+            ((CalendarNameTables)a).RateParam((string[])b);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -89,9 +89,9 @@ namespace MyFamilyTree.Messages {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object WriteSupportedSchema(object a) { return ((CalendarConverterBase)a).FillGenericPublisher(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object CheckSupportedSchema(object a) { return ((MockPublisher)a).EnableParam(); }
+        internal static object CheckSupportedSchema(object a) { return ((CalendarNameTables)a).EnableParam(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object RateSupportedSchema(object a) { return ((MockPublisher)a).ForgotParam(); }
+        internal static object RateSupportedSchema(object a) { return ((CalendarNameTables)a).ForgotParam(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object InstantiateSupportedSchema(object a) { return ((CalendarConverterBase)a).RemoveGenericPublisher(); }
         /// <summary>
@@ -120,13 +120,13 @@ namespace MyFamilyTree.Messages {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RegisterSupportedSchema(object a, object b) { ((CalendarConverterBase)a).EnableGenericPublisher((System.Globalization.CultureInfo)b); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object RevertSupportedSchema(object a) { return ((MockPublisher)a).InitBridge(); }
+        internal static object RevertSupportedSchema(object a) { return ((CalendarNameTables)a).InitBridge(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object AssetSupportedPrinter(object a) { return ((MockPublisher)a).ReflectBridge(); }
+        internal static object AssetSupportedPrinter(object a) { return ((CalendarNameTables)a).ReflectBridge(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object PrepareSupportedPrinter(object a) { return ((MockPublisher)a).ConcatParam(); }
+        internal static object PrepareSupportedPrinter(object a) { return ((CalendarNameTables)a).ConcatParam(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ChangeSupportedPrinter(object a) { return ((MockPublisher)a).ChangeParam(); }
+        internal static object ChangeSupportedPrinter(object a) { return ((CalendarNameTables)a).ChangeParam(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double DefineSupportedPrinter(object a, Date def) { return ((CalendarConverterBase)a).CallGenericPublisher(def); }
         [MethodImpl(MethodImplOptions.NoInlining)]

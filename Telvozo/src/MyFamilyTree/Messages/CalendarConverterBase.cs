@@ -13,10 +13,10 @@ namespace MyFamilyTree.Messages {
     internal abstract partial class CalendarConverterBase {
         readonly CalendarDefinition _InstanceParam;
         virtual internal CalendarDefinition GetCalendarDefinition() { return this._InstanceParam; }
-        readonly MockPublisher m_ModelParam;
-        virtual internal MockPublisher FillGenericPublisher() { return this.m_ModelParam; }
-        readonly MockPublisher m_GlobalParam;
-        virtual internal MockPublisher RemoveGenericPublisher() { return this.m_GlobalParam; }
+        readonly CalendarNameTables m_ModelParam;
+        virtual internal CalendarNameTables FillGenericPublisher() { return this.m_ModelParam; }
+        readonly CalendarNameTables m_GlobalParam;
+        virtual internal CalendarNameTables RemoveGenericPublisher() { return this.m_GlobalParam; }
         internal string Abbreviation { get { return (string)VisitSupportedSchema(SortSupportedSchema(this)); } }
         internal int RestartBroadcaster() { return GetSupportedSchema(SortSupportedSchema(this)); }
         internal int PrintBroadcaster() { return SearchSupportedSchema(SortSupportedSchema(this)); }
@@ -384,8 +384,8 @@ namespace MyFamilyTree.Messages {
         protected CalendarConverterBase() {
             PatchSupportedPrinter();
             _InstanceParam = new CalendarDefinition();
-            m_ModelParam = new MockPublisher();
-            m_GlobalParam = new MockPublisher();
+            m_ModelParam = new CalendarNameTables();
+            m_GlobalParam = new CalendarNameTables();
             StopSupportedPrinter(this);
         }
 

@@ -61,7 +61,7 @@ namespace MyFamilyTree.Messages
         public void SetNamedMonthsInYear(int value) { namedMonthsInYear = value; }
 
         /// <summary>
-        /// The order is the same as in MockPublisher: the shared check runs first, then the partial
+        /// The order is the same as in CalendarNameTables: the shared check runs first, then the partial
         /// setup gets this instance.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -14,7 +14,7 @@ namespace MyFamilyTree.Workers
     class KoreanCalendarConverter : OffsetGregorianCalendarConverter
     {
         private static readonly CalendarDefinition _DefinitionCode;
-        private static readonly MockPublisher decoratorCode;
+        private static readonly CalendarNameTables decoratorCode;
         private static readonly Dictionary<double, int> m_ProducerCode;
         private static readonly Dictionary<double, int> policyCode;
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -25,14 +25,14 @@ namespace MyFamilyTree.Workers
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        internal override MockPublisher FillGenericPublisher()
+        internal override CalendarNameTables FillGenericPublisher()
         {
             // FillGenericPublisher and RemoveGenericPublisher return the same publisher instance.
             return decoratorCode;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        internal override MockPublisher RemoveGenericPublisher()
+        internal override CalendarNameTables RemoveGenericPublisher()
         {
             return decoratorCode;
         }
@@ -75,7 +75,7 @@ namespace MyFamilyTree.Workers
             SelectSupportedConfig(definition, 12);
             _DefinitionCode = definition;
 
-            MockPublisher publisher = new MockPublisher();
+            CalendarNameTables publisher = new CalendarNameTables();
             // Seven strings, in line with the 7 passed to RunSupportedConfig. The next array holds
             // another seven.
             LogoutSupportedConfig(publisher, new string[] { (string)GetSupportedConfig(25070), (string)GetSupportedConfig(25080), (string)GetSupportedConfig(25090), (string)GetSupportedConfig(25100), (string)GetSupportedConfig(25110), (string)GetSupportedConfig(25120), (string)GetSupportedConfig(25130) });
@@ -178,31 +178,31 @@ namespace MyFamilyTree.Workers
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void LogoutSupportedConfig(object target, object value)
         {
-            ((MockPublisher) target).StartParam((string[]) value);
+            ((CalendarNameTables) target).StartParam((string[]) value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetSupportedConfig(object target, object value)
         {
-            ((MockPublisher) target).InvokeParam((string[]) value);
+            ((CalendarNameTables) target).InvokeParam((string[]) value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void StartSupportedConfig(object target, object value)
         {
-            ((MockPublisher) target).PostBridge((string[]) value);
+            ((CalendarNameTables) target).PostBridge((string[]) value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ResolveSupportedConfig(object target, object value)
         {
-            ((MockPublisher) target).AwakeBridge((string[]) value);
+            ((CalendarNameTables) target).AwakeBridge((string[]) value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void NewSupportedConfig(object target, object value)
         {
-            ((MockPublisher) target).RateParam((string[]) value);
+            ((CalendarNameTables) target).RateParam((string[]) value);
         }
 
     }

@@ -21,18 +21,18 @@ namespace Telvozo.Authentication
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override MockPublisher FillGenericPublisher()
+    internal override CalendarNameTables FillGenericPublisher()
     {
-      return (MockPublisher) m_ParserParam;
+      return (CalendarNameTables) m_ParserParam;
     }
 
     /// <summary>
     /// Returns the same shared name holder as FillGenericPublisher.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override MockPublisher RemoveGenericPublisher()
+    internal override CalendarNameTables RemoveGenericPublisher()
     {
-      return (MockPublisher) m_ParserParam;
+      return (CalendarNameTables) m_ParserParam;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -143,7 +143,7 @@ namespace Telvozo.Authentication
       ComputeSupportedSystem(a: calendarDefinition, previousinfo: 13);
       reponseParam = calendarDefinition;
 
-      MockPublisher stubPublisher = new MockPublisher();
+      CalendarNameTables stubPublisher = new CalendarNameTables();
       // This table has ten entries with no empty first slot, unlike the month tables below.
       PushSupportedSystem(a: stubPublisher, b: new string[]
       {
@@ -295,25 +295,25 @@ namespace Telvozo.Authentication
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object ResetSupportedSystem(object a)
     {
-      return ((MockPublisher) a).CountParam();
+      return ((CalendarNameTables) a).CountParam();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object IncludeSupportedSystem(object a)
     {
-      return ((MockPublisher) a).OrderBridge();
+      return ((CalendarNameTables) a).OrderBridge();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object QuerySupportedSystem(object a)
     {
-      return ((MockPublisher) a).InitBridge();
+      return ((CalendarNameTables) a).InitBridge();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object ConnectSupportedSystem(object a)
     {
-      return ((MockPublisher) a).ReflectBridge();
+      return ((CalendarNameTables) a).ReflectBridge();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -379,37 +379,37 @@ namespace Telvozo.Authentication
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void PushSupportedSystem(object a, object b)
     {
-      ((MockPublisher) a).StartParam((string[]) b);
+      ((CalendarNameTables) a).StartParam((string[]) b);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void RunSupportedSystem(object a, object b)
     {
-      ((MockPublisher) a).PostBridge((string[]) b);
+      ((CalendarNameTables) a).PostBridge((string[]) b);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void FillSupportedSystem(object a, object b)
     {
-      ((MockPublisher) a).AwakeBridge((string[]) b);
+      ((CalendarNameTables) a).AwakeBridge((string[]) b);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void PrintSupportedSystem(object a, object b)
     {
-      ((MockPublisher) a).SetupBridge((string[]) b);
+      ((CalendarNameTables) a).SetupBridge((string[]) b);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SelectSupportedSystem(object a, object b)
     {
-      ((MockPublisher) a).ComputeParam((string[]) b);
+      ((CalendarNameTables) a).ComputeParam((string[]) b);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void LogoutSupportedSystem(object a, object b)
     {
-      ((MockPublisher) a).RateParam((string[]) b);
+      ((CalendarNameTables) a).RateParam((string[]) b);
     }
   }
 }

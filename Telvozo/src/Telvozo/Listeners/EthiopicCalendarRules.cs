@@ -20,11 +20,11 @@ namespace Telvozo.Listeners {
 
         static readonly object _primaryNames;
 
-        internal override MockPublisher FillGenericPublisher() => (MockPublisher)_primaryNames;
+        internal override CalendarNameTables FillGenericPublisher() => (CalendarNameTables)_primaryNames;
 
         static readonly object _alternateNames;
 
-        internal override MockPublisher RemoveGenericPublisher() => (MockPublisher) _alternateNames;
+        internal override CalendarNameTables RemoveGenericPublisher() => (CalendarNameTables) _alternateNames;
 
         /// <summary>
         /// A year is a leap year only when ResolveSupportedSystem(year, 4) returns 3. This decides
@@ -110,7 +110,7 @@ namespace Telvozo.Listeners {
             CalculateSupportedSystem(info, 13);
             _calendarInfo = info;
 
-            MockPublisher names = new MockPublisher();
+            CalendarNameTables names = new CalendarNameTables();
             // The seven weekday names go to two setters, which both receive the same list.
             InvokeSupportedSystem(names, new string[] { (string)RemoveSupportedSystem(44304), (string)RemoveSupportedSystem(44314), (string)RemoveSupportedSystem(44322), (string)RemoveSupportedSystem(44334), (string)RemoveSupportedSystem(44344), (string)RemoveSupportedSystem(44354), (string)RemoveSupportedSystem(44364) });
             CountSupportedSystem(names, new string[] { (string)RemoveSupportedSystem(44304), (string)RemoveSupportedSystem(44314), (string)RemoveSupportedSystem(44322), (string)RemoveSupportedSystem(44334), (string)RemoveSupportedSystem(44344), (string)RemoveSupportedSystem(44354), (string)RemoveSupportedSystem(44364) });
@@ -124,7 +124,7 @@ namespace Telvozo.Listeners {
 
             // The alternate set is built the same way as the primary set, but with its own weekday
             // and month names.
-            names = new MockPublisher();
+            names = new CalendarNameTables();
             InvokeSupportedSystem(names, new string[] { (string)RemoveSupportedSystem(44536), (string)RemoveSupportedSystem(44548), (string)RemoveSupportedSystem(44562), (string)RemoveSupportedSystem(44582), (string)RemoveSupportedSystem(44598), (string)RemoveSupportedSystem(44614), (string)RemoveSupportedSystem(44624) });
             CountSupportedSystem(names, new string[] { (string)RemoveSupportedSystem(44536), (string)RemoveSupportedSystem(44548), (string)RemoveSupportedSystem(44562), (string)RemoveSupportedSystem(44582), (string)RemoveSupportedSystem(44598), (string)RemoveSupportedSystem(44614), (string)RemoveSupportedSystem(44624) });
             RegisterSupportedSystem(names, new string[] { string.Empty, (string)RemoveSupportedSystem(44642), (string)RemoveSupportedSystem(44662), (string)RemoveSupportedSystem(44678), (string)RemoveSupportedSystem(44694), (string)RemoveSupportedSystem(44712), (string)RemoveSupportedSystem(44722), (string)RemoveSupportedSystem(44740), (string)RemoveSupportedSystem(44758), (string)RemoveSupportedSystem(44776), (string)RemoveSupportedSystem(44792), (string)RemoveSupportedSystem(44804), (string)RemoveSupportedSystem(44818), (string)RemoveSupportedSystem(44834) });
@@ -186,19 +186,19 @@ namespace Telvozo.Listeners {
             => ((global::MyFamilyTree.Messages.CalendarDefinition)info).SetNamedMonthsInYear(value);
 
         internal static void InvokeSupportedSystem(object names, object values)
-            => ((MockPublisher)names).StartParam((string[])values);
+            => ((CalendarNameTables)names).StartParam((string[])values);
 
         internal static void CountSupportedSystem(object names, object values)
-            => ((MockPublisher)names).InvokeParam((string[])values);
+            => ((CalendarNameTables)names).InvokeParam((string[])values);
 
         internal static void RegisterSupportedSystem(object names, object values)
-            => ((MockPublisher)names).PostBridge((string[])values);
+            => ((CalendarNameTables)names).PostBridge((string[])values);
 
         internal static void RevertSupportedSystem(object names, object values)
-            => ((MockPublisher)names).AwakeBridge((string[])values);
+            => ((CalendarNameTables)names).AwakeBridge((string[])values);
 
         internal static void AssetSupportedRole(object names, object values)
-            => ((MockPublisher)names).RateParam((string[])values);
+            => ((CalendarNameTables)names).RateParam((string[])values);
 
     }
 

@@ -27,7 +27,7 @@ namespace Telvozo.Mocks
             orderBridge.SetMonthsInLeapYear(13);
             orderBridge.SetNamedMonthsInYear(12);
             m_StubCode = orderBridge;
-            MockPublisher param = new MockPublisher();
+            CalendarNameTables param = new CalendarNameTables();
             param.StartParam(new string[] { Text(26226), Text(26236), Text(26246), Text(26256), Text(26266), Text(26276), Text(26286) });
             param.InvokeParam(new string[] { Text(26296), Text(26304), Text(26312), Text(26320), Text(26328), Text(26336), Text(26344) });
             // Month label arrays keep string.Empty at index 0 so a month number from 1 to 12
@@ -74,14 +74,14 @@ namespace Telvozo.Mocks
             return (global::MyFamilyTree.Messages.CalendarDefinition)m_StubCode;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override MockPublisher FillGenericPublisher()
+        internal override CalendarNameTables FillGenericPublisher()
         {
-            return (MockPublisher)paramCode;
+            return (CalendarNameTables)paramCode;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override MockPublisher RemoveGenericPublisher()
+        internal override CalendarNameTables RemoveGenericPublisher()
         {
-            return (MockPublisher)paramCode;
+            return (CalendarNameTables)paramCode;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal override Dictionary<double, int> CreateGenericPublisher()

@@ -9,8 +9,8 @@ namespace Telvozo.Records
     class CopticCalendarRules : CalendarConverterBase
     {
         static readonly CalendarDefinition calendarInfo;
-		static readonly MockPublisher nameSet;
-        static readonly MockPublisher alternateNameSet;
+		static readonly CalendarNameTables nameSet;
+        static readonly CalendarNameTables alternateNameSet;
 
         static CopticCalendarRules()
         {
@@ -27,7 +27,7 @@ namespace Telvozo.Records
             info.SetNamedMonthsInYear(13);
             calendarInfo = info;
 
-            MockPublisher names = new MockPublisher();
+            CalendarNameTables names = new CalendarNameTables();
             // The arrays built from 44862 and up are the day names.
             names.StartParam(new string[] { Text(44862), Text(44880), Text(44896), Text(44912), Text(44930), Text(44942), Text(44956) });
             names.InvokeParam(new string[] { Text(44862), Text(44880), Text(44896), Text(44912), Text(44930), Text(44942), Text(44956) });
@@ -38,7 +38,7 @@ namespace Telvozo.Records
             names.RateParam(new string[] { Text(24258), Text(24268) });
             nameSet = names;
 
-            names = new MockPublisher();
+            names = new CalendarNameTables();
             names.StartParam(new string[] { Text(45186), Text(45206), Text(45222), Text(45242), Text(45260), Text(45274), Text(45288) });
             // This list has seven entries, like the first set's matching list.
             names.InvokeParam(new string[] { Text(45186), Text(45206), Text(45222), Text(45242), Text(45260), Text(45274), Text(45288) });
@@ -58,11 +58,11 @@ namespace Telvozo.Records
             return calendarInfo;
         }
 
-        internal override MockPublisher FillGenericPublisher()
+        internal override CalendarNameTables FillGenericPublisher()
         {
             return nameSet;
         }
-        internal override MockPublisher RemoveGenericPublisher()
+        internal override CalendarNameTables RemoveGenericPublisher()
         {
             return alternateNameSet;
         }

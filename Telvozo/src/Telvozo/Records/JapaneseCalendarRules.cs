@@ -28,17 +28,17 @@ namespace Telvozo.Records
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        internal override MockPublisher FillGenericPublisher()
+        internal override CalendarNameTables FillGenericPublisher()
         {
             // The publisher is stored as object, so it is cast back here. The static constructor
-            // always assigns a MockPublisher.
-            return (MockPublisher) m_ClientCode;
+            // always assigns a CalendarNameTables.
+            return (CalendarNameTables) m_ClientCode;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        internal override MockPublisher RemoveGenericPublisher()
+        internal override CalendarNameTables RemoveGenericPublisher()
         {
-            return (MockPublisher) m_ClientCode;
+            return (CalendarNameTables) m_ClientCode;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
@@ -101,7 +101,7 @@ namespace Telvozo.Records
             RevertSupportedConfig(definition, 12);
             eventCode = definition;
 
-            MockPublisher publisher = new MockPublisher();
+            CalendarNameTables publisher = new CalendarNameTables();
             AssetSupportedFilter(publisher, new string[] { (string)RemoveSupportedConfig(25508), (string)RemoveSupportedConfig(25518), (string)RemoveSupportedConfig(25528), (string)RemoveSupportedConfig(25538), (string)RemoveSupportedConfig(25548), (string)RemoveSupportedConfig(25558), (string)RemoveSupportedConfig(25568) });
             PrepareSupportedFilter(publisher, new string[] { (string)RemoveSupportedConfig(25578), (string)RemoveSupportedConfig(25584), (string)RemoveSupportedConfig(25590), (string)RemoveSupportedConfig(25596), (string)RemoveSupportedConfig(25602), (string)RemoveSupportedConfig(25608), (string)RemoveSupportedConfig(25614) });
             // Index 0 is string.Empty, so months 1 to 12 map directly to their names. There are
@@ -166,7 +166,7 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object WriteSupportedConfig(object target)
         {
-            return ((MockPublisher) target).EnableParam();
+            return ((CalendarNameTables) target).EnableParam();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -226,31 +226,31 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AssetSupportedFilter(object target, object value)
         {
-            ((MockPublisher) target).StartParam((string[]) value);
+            ((CalendarNameTables) target).StartParam((string[]) value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PrepareSupportedFilter(object target, object value)
         {
-            ((MockPublisher) target).InvokeParam((string[]) value);
+            ((CalendarNameTables) target).InvokeParam((string[]) value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ChangeSupportedFilter(object target, object value)
         {
-            ((MockPublisher) target).PostBridge((string[]) value);
+            ((CalendarNameTables) target).PostBridge((string[]) value);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DefineSupportedFilter(object target, object value)
         {
-            ((MockPublisher) target).AwakeBridge((string[]) value);
+            ((CalendarNameTables) target).AwakeBridge((string[]) value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DeleteSupportedFilter(object target, object value)
         {
-            ((MockPublisher) target).RateParam((string[]) value);
+            ((CalendarNameTables) target).RateParam((string[]) value);
         }
 
     }

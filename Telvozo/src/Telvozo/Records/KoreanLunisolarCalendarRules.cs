@@ -61,14 +61,14 @@ namespace Telvozo.Records
             return (CalendarDefinition)s_ErrorList;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override MockPublisher FillGenericPublisher()
+        internal override CalendarNameTables FillGenericPublisher()
         {
-            return (MockPublisher)s_Publisher;
+            return (CalendarNameTables)s_Publisher;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override MockPublisher RemoveGenericPublisher()
+        internal override CalendarNameTables RemoveGenericPublisher()
         {
-            return (MockPublisher)s_Publisher;
+            return (CalendarNameTables)s_Publisher;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal override Dictionary<double, int> CreateGenericPublisher()
@@ -159,7 +159,7 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         static KoreanLunisolarCalendarRules()
         {
-            MockPublisher publisher;
+            CalendarNameTables publisher;
 
             // Runs before any string lookup below.
             ContextPublisherStub.VerifyFailureUtils();
@@ -174,7 +174,7 @@ namespace Telvozo.Records
             errorList.SetNamedMonthsInYear(12);
             s_ErrorList = errorList;
 
-            publisher = new MockPublisher();
+            publisher = new CalendarNameTables();
 
             publisher.StartParam(new string[] {
                 LookupString(25070),

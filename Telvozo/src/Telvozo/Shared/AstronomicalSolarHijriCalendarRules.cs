@@ -31,8 +31,8 @@ namespace Telvozo.Shared
 
         static readonly object fieldBridge;
 
-        internal override MockPublisher FillGenericPublisher() { return (MockPublisher)_ProcParam; }
-        internal override MockPublisher RemoveGenericPublisher() { return (MockPublisher)m_ObjectParam; }
+        internal override CalendarNameTables FillGenericPublisher() { return (CalendarNameTables)_ProcParam; }
+        internal override CalendarNameTables RemoveGenericPublisher() { return (CalendarNameTables)m_ObjectParam; }
 
         static double UpdateBroadcaster(double v)
         {
@@ -176,7 +176,7 @@ namespace Telvozo.Shared
             // PersianCalendar. Otherwise the default set _RepositoryParam is copied.
             if (((IEnumerable<System.Globalization.Calendar>)ExcludeSupportedList(reference)).FirstOrDefault(TokenParamWorker.m_QueueImporter ?? (TokenParamWorker.m_QueueImporter = TokenParamWorker._MethodImporter.PrepareIdentifier)) != null)
             {
-                MockPublisher t = new MockPublisher();
+                CalendarNameTables t = new CalendarNameTables();
                 // Month arrays take one more slot than the month count, and slot 0 stays empty, as
                 // the defaults use string.Empty there. This lets index 1 be the first month.
                 CustomizeSupportedList(t, new string[ManageBroadcaster() + 1]);
@@ -206,7 +206,7 @@ namespace Telvozo.Shared
             }
             else
             {
-                var t1 = new MockPublisher();
+                var t1 = new CalendarNameTables();
                 CustomizeSupportedList(t1, QuerySupportedList(_RepositoryParam));
                 ViewSupportedList(t1, DisableSupportedList(_RepositoryParam));
                 InitSupportedList(t1, SortSupportedList(_RepositoryParam));
@@ -238,7 +238,7 @@ namespace Telvozo.Shared
             LogoutSupportedList(e, 12);
             taskParam = e;
 
-            var t = new MockPublisher();
+            var t = new CalendarNameTables();
             FindSupportedList(t, new string[]
             {
                 (string)SearchSupportedList(48696),
@@ -303,7 +303,7 @@ namespace Telvozo.Shared
 
             _RepositoryParam = t;
 
-            var t2 = new MockPublisher();
+            var t2 = new CalendarNameTables();
             FindSupportedList(t2, new string[]
             {
                 (string)SearchSupportedList(48986),
@@ -446,32 +446,32 @@ namespace Telvozo.Shared
 
         internal static void CustomizeSupportedList(object publisher, object names)
         {
-            ((MockPublisher)publisher).AwakeBridge((string[])names);
+            ((CalendarNameTables)publisher).AwakeBridge((string[])names);
         }
 
         internal static void ViewSupportedList(object publisher, object names)
         {
-            ((MockPublisher)publisher).PostBridge((string[])names);
+            ((CalendarNameTables)publisher).PostBridge((string[])names);
         }
 
         internal static void InitSupportedList(object publisher, object names)
         {
-            ((MockPublisher)publisher).InvokeParam((string[])names);
+            ((CalendarNameTables)publisher).InvokeParam((string[])names);
         }
 
         internal static void FindSupportedList(object publisher, object names)
         {
-            ((MockPublisher)publisher).StartParam((string[])names);
+            ((CalendarNameTables)publisher).StartParam((string[])names);
         }
 
         internal static object UpdateSupportedList(object publisher)
         {
-            return ((MockPublisher)publisher).EnableParam();
+            return ((CalendarNameTables)publisher).EnableParam();
         }
 
         internal static void ValidateSupportedList(object publisher, object names)
         {
-            ((MockPublisher)publisher).RateParam((string[])names);
+            ((CalendarNameTables)publisher).RateParam((string[])names);
         }
 
         internal static object ReflectSupportedList(object culture)
@@ -491,7 +491,7 @@ namespace Telvozo.Shared
 
         internal static object QuerySupportedList(object publisher)
         {
-            return ((MockPublisher)publisher).InitBridge();
+            return ((CalendarNameTables)publisher).InitBridge();
         }
 
         internal static void ConnectSupportedList(object list, int index, object array, int arrayIndex, int count)
@@ -506,7 +506,7 @@ namespace Telvozo.Shared
 
         internal static object DisableSupportedList(object publisher)
         {
-            return ((MockPublisher)publisher).ReflectBridge();
+            return ((CalendarNameTables)publisher).ReflectBridge();
         }
 
         internal static object CollectSupportedList(object format)
@@ -521,12 +521,12 @@ namespace Telvozo.Shared
 
         internal static object SortSupportedList(object publisher)
         {
-            return ((MockPublisher)publisher).ConcatParam();
+            return ((CalendarNameTables)publisher).ConcatParam();
         }
 
         internal static object VisitSupportedList(object publisher)
         {
-            return ((MockPublisher)publisher).ChangeParam();
+            return ((CalendarNameTables)publisher).ChangeParam();
         }
 
         internal static void GetSupportedList()

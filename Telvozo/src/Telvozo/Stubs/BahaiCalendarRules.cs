@@ -18,9 +18,9 @@ namespace Telvozo.Stubs
 
         internal override CalendarDefinition GetCalendarDefinition() { return (CalendarDefinition)pagePublisher; }
 
-        internal override Authentication.MockPublisher FillGenericPublisher() { return (Authentication.MockPublisher)attrPublisher; }
+        internal override Authentication.CalendarNameTables FillGenericPublisher() { return (Authentication.CalendarNameTables)attrPublisher; }
 
-        internal override Authentication.MockPublisher RemoveGenericPublisher() { return (Authentication.MockPublisher)_CallbackPublisher; }
+        internal override Authentication.CalendarNameTables RemoveGenericPublisher() { return (Authentication.CalendarNameTables)_CallbackPublisher; }
 
         /// <summary>
         /// The conversions in both directions use the Tehran location held in
@@ -167,7 +167,7 @@ namespace Telvozo.Stubs
             (projectGE).SetNamedMonthsInYear(20);
             pagePublisher = projectGE;
 
-            Authentication.MockPublisher m = new Authentication.MockPublisher();
+            Authentication.CalendarNameTables m = new Authentication.CalendarNameTables();
             m.StartParam(new string[] { (string)InsertSupportedRepository(23114), (string)InsertSupportedRepository(23126), (string)InsertSupportedRepository(23138), (string)InsertSupportedRepository(23150), (string)InsertSupportedRepository(23162), (string)InsertSupportedRepository(23180), (string)InsertSupportedRepository(23198) });
             m.InvokeParam(new string[] { (string)InsertSupportedRepository(23114), (string)InsertSupportedRepository(23126), (string)InsertSupportedRepository(23138), (string)InsertSupportedRepository(23150), (string)InsertSupportedRepository(23162), (string)InsertSupportedRepository(23180), (string)InsertSupportedRepository(23198) });
             // The month-name arrays have 21 entries. Index 0 is empty, so month numbers index the
@@ -177,7 +177,7 @@ namespace Telvozo.Stubs
             m.RateParam(new string[] { (string)InsertSupportedRepository(23424), (string)InsertSupportedRepository(23436) });
             attrPublisher = m;
 
-            m = new Authentication.MockPublisher();
+            m = new Authentication.CalendarNameTables();
             m.StartParam(new string[] { (string)InsertSupportedRepository(23444), (string)InsertSupportedRepository(23458), (string)InsertSupportedRepository(23472), (string)InsertSupportedRepository(23486), (string)InsertSupportedRepository(23500), (string)InsertSupportedRepository(23520), (string)InsertSupportedRepository(23540) });
             m.InvokeParam(new string[] { (string)InsertSupportedRepository(23444), (string)InsertSupportedRepository(23458), (string)InsertSupportedRepository(23472), (string)InsertSupportedRepository(23486), (string)InsertSupportedRepository(23500), (string)InsertSupportedRepository(23520), (string)InsertSupportedRepository(23540) });
             m.PostBridge(new string[] { string.Empty, (string)InsertSupportedRepository(23554), (string)InsertSupportedRepository(23540), (string)InsertSupportedRepository(23444), (string)InsertSupportedRepository(23566), (string)InsertSupportedRepository(23584), (string)InsertSupportedRepository(23594), (string)InsertSupportedRepository(23610), (string)InsertSupportedRepository(23458), (string)InsertSupportedRepository(23628), (string)InsertSupportedRepository(23642), (string)InsertSupportedRepository(23658), (string)InsertSupportedRepository(23680), (string)InsertSupportedRepository(23692), (string)InsertSupportedRepository(23708), (string)InsertSupportedRepository(23720), (string)InsertSupportedRepository(23738), (string)InsertSupportedRepository(23754), (string)InsertSupportedRepository(23770), (string)InsertSupportedRepository(23782), (string)InsertSupportedRepository(23806) });
@@ -300,14 +300,14 @@ namespace Telvozo.Stubs
 
 
 
-        internal static void ListSupportedRepository(object target, object value) { ((Authentication.MockPublisher)target).StartParam((string[])value); }
-        internal static void DestroySupportedRepository(object target, object value) { ((Authentication.MockPublisher)target).InvokeParam((string[])value); }
+        internal static void ListSupportedRepository(object target, object value) { ((Authentication.CalendarNameTables)target).StartParam((string[])value); }
+        internal static void DestroySupportedRepository(object target, object value) { ((Authentication.CalendarNameTables)target).InvokeParam((string[])value); }
         internal static void PopSupportedRepository(object target, object value)
         {
-            ((Authentication.MockPublisher)target).PostBridge((string[])value);
+            ((Authentication.CalendarNameTables)target).PostBridge((string[])value);
         }
-        internal static void ExcludeSupportedRepository(object target, object value) { ((Authentication.MockPublisher)target).AwakeBridge((string[])value); }
-        internal static void CustomizeSupportedRepository(object target, object value) { ((Authentication.MockPublisher)target).RateParam((string[])value); }
+        internal static void ExcludeSupportedRepository(object target, object value) { ((Authentication.CalendarNameTables)target).AwakeBridge((string[])value); }
+        internal static void CustomizeSupportedRepository(object target, object value) { ((Authentication.CalendarNameTables)target).RateParam((string[])value); }
         internal static void ViewSupportedRepository(object target, double item) { ((global::MyFamilyTree.Classes.GeoLocation)target).Latitude = item; }
         internal static void InitSupportedRepository(object target, double i) { ((global::MyFamilyTree.Classes.GeoLocation)target).Longitude = i; }
         internal static void FindSupportedRepository(object target, double reference) { ((global::MyFamilyTree.Classes.GeoLocation)target).SetElevation(reference); }

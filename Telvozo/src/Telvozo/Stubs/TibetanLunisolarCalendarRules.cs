@@ -35,7 +35,7 @@ namespace Telvozo.Stubs {
 			// descriptor.
 			_GlobalPublisher = message;
 
-			var composer = new MockPublisher();
+			var composer = new CalendarNameTables();
 			// Each setter receives its own array, so the two holders never share one instance even
 			// though the contents are equal.
 			CustomizeSupportedImporter(composer, new[] {
@@ -69,8 +69,8 @@ namespace Telvozo.Stubs {
 		#endregion
 
 		internal override CalendarDefinition GetCalendarDefinition() => (CalendarDefinition)_GlobalPublisher;
-		internal override MockPublisher FillGenericPublisher() => (MockPublisher)_ComposerPublisher;
-		internal override MockPublisher RemoveGenericPublisher() => (MockPublisher)_ComposerPublisher;
+		internal override CalendarNameTables FillGenericPublisher() => (CalendarNameTables)_ComposerPublisher;
+		internal override CalendarNameTables RemoveGenericPublisher() => (CalendarNameTables)_ComposerPublisher;
 
 
 		internal override bool PushGenericPublisher() {
@@ -351,11 +351,11 @@ namespace Telvozo.Stubs {
 		internal static void DestroySupportedImporter(object a, int info_Ptr) => ((CalendarDefinition)a).SetMonthsInYear(info_Ptr);
 		internal static void PopSupportedImporter(object a, int counter) => ((CalendarDefinition)a).SetMonthsInLeapYear(counter);
 		internal static void ExcludeSupportedImporter(object a, int previousinfo) => ((CalendarDefinition)a).SetNamedMonthsInYear(previousinfo);
-		internal static void CustomizeSupportedImporter(object a, object b) => ((MockPublisher)a).StartParam((string[])b);
-		internal static void ViewSupportedImporter(object a, object b) => ((MockPublisher)a).InvokeParam((string[])b);
-		internal static void InitSupportedImporter(object a, object b) => ((MockPublisher)a).PostBridge((string[])b);
-		internal static void FindSupportedImporter(object a, object b) => ((MockPublisher)a).AwakeBridge((string[])b);
-		internal static void UpdateSupportedImporter(object a, object b) => ((MockPublisher)a).RateParam((string[])b);
+		internal static void CustomizeSupportedImporter(object a, object b) => ((CalendarNameTables)a).StartParam((string[])b);
+		internal static void ViewSupportedImporter(object a, object b) => ((CalendarNameTables)a).InvokeParam((string[])b);
+		internal static void InitSupportedImporter(object a, object b) => ((CalendarNameTables)a).PostBridge((string[])b);
+		internal static void FindSupportedImporter(object a, object b) => ((CalendarNameTables)a).AwakeBridge((string[])b);
+		internal static void UpdateSupportedImporter(object a, object b) => ((CalendarNameTables)a).RateParam((string[])b);
 		#endregion
 
 		#region SupplementarySubroutines

@@ -48,19 +48,19 @@ namespace Telvozo.Watchers
 
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override Telvozo.Authentication.MockPublisher FillGenericPublisher()
+        internal override Telvozo.Authentication.CalendarNameTables FillGenericPublisher()
         {
 
             // Returns the shared instance, so changes made through it are seen by every caller.
-            return (Telvozo.Authentication.MockPublisher)filterCode;
+            return (Telvozo.Authentication.CalendarNameTables)filterCode;
 
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override Telvozo.Authentication.MockPublisher RemoveGenericPublisher()
+        internal override Telvozo.Authentication.CalendarNameTables RemoveGenericPublisher()
         {
 
             // Same object as FillGenericPublisher returns.
-            return (Telvozo.Authentication.MockPublisher)filterCode;
+            return (Telvozo.Authentication.CalendarNameTables)filterCode;
 
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -172,7 +172,7 @@ namespace Telvozo.Watchers
             // The date is converted into this calendar first, so the month index below counts in
             // this calendar and not in the caller's.
             Telvozo.MyFamilyTree.UIDate date_italian = ((global::MyFamilyTree.Messages.CalendarConverterBase)this).UpdateGenericPublisher(spec);
-            Telvozo.Authentication.MockPublisher names = FillGenericPublisher();
+            Telvozo.Authentication.CalendarNameTables names = FillGenericPublisher();
 
             // The four styles are tested in a fixed order and compared by ordinal string equality;
             // any other style, including null, falls through to an empty string.
@@ -236,7 +236,7 @@ namespace Telvozo.Watchers
             m_AdapterCode = e;
 
             // One shared name holder serves both FillGenericPublisher and RemoveGenericPublisher.
-            Telvozo.Authentication.MockPublisher c = new Telvozo.Authentication.MockPublisher();
+            Telvozo.Authentication.CalendarNameTables c = new Telvozo.Authentication.CalendarNameTables();
             // Seven entries, indexed from 0, unlike the month arrays.
             c.StartParam(new string[]
             { 

@@ -17,9 +17,9 @@ namespace Telvozo.Watchers
 	{
 		static readonly CalendarDefinition s_Definition;
 
-		static readonly MockPublisher m_DefaultNames;
+		static readonly CalendarNameTables m_DefaultNames;
 
-		static MockPublisher _CurrentNames;
+		static CalendarNameTables _CurrentNames;
 		static readonly CalendarConverterBase _Gregorian;
 
 		static IsoCalendarRules()
@@ -37,7 +37,7 @@ namespace Telvozo.Watchers
 			definition.SetNamedMonthsInYear(53);
 			s_Definition = definition;
 
-			var names = new MockPublisher();
+			var names = new CalendarNameTables();
 			names.StartParam(new[] { ResourceText(27708), ResourceText(27724), ResourceText(27740), ResourceText(27758), ResourceText(27780), ResourceText(27800), ResourceText(27816) });
 			names.InvokeParam(new[] { ResourceText(27836), ResourceText(27846), ResourceText(27856), ResourceText(27866), ResourceText(27876), ResourceText(27886), ResourceText(27896) });
 			names.PostBridge(WeekNames());
@@ -83,12 +83,12 @@ namespace Telvozo.Watchers
 		/// <summary>
 		/// Returns the names currently used by this calendar.
 		/// </summary>
-		internal override MockPublisher FillGenericPublisher() => _CurrentNames;
+		internal override CalendarNameTables FillGenericPublisher() => _CurrentNames;
 
 		/// <summary>
 		/// Returns the names currently used by this calendar.
 		/// </summary>
-		internal override MockPublisher RemoveGenericPublisher() => _CurrentNames;
+		internal override CalendarNameTables RemoveGenericPublisher() => _CurrentNames;
 
 		#region Calendar code implementation
 
@@ -213,7 +213,7 @@ namespace Telvozo.Watchers
 			// names.
 			if (param.OptionalCalendars.FirstOrDefault(calendar => calendar is GregorianCalendar gregorian && gregorian.CalendarType == GregorianCalendarTypes.Localized) == null)
 			{
-				var names = new MockPublisher();
+				var names = new CalendarNameTables();
 				names.AwakeBridge(m_DefaultNames.InitBridge());
 				names.PostBridge(m_DefaultNames.ReflectBridge());
 				names.SetupBridge(m_DefaultNames.OrderBridge());
@@ -225,7 +225,7 @@ namespace Telvozo.Watchers
 				return;
 			}
 
-			var localized = new MockPublisher();
+			var localized = new CalendarNameTables();
 			localized.AwakeBridge(m_DefaultNames.InitBridge());
 			localized.PostBridge(m_DefaultNames.ReflectBridge());
 			localized.SetupBridge(m_DefaultNames.OrderBridge());
@@ -260,7 +260,7 @@ namespace Telvozo.Watchers
 			EnableGenericPublisher(LocalizationManager.CurrentUICulture);
 
 			UIDate map = UpdateGenericPublisher(def);
-			MockPublisher names = FillGenericPublisher();
+			CalendarNameTables names = FillGenericPublisher();
 
 			if (cont == ResourceText(25446))
 				return names.CountParam()[(int)map.Month];

@@ -29,8 +29,8 @@ namespace Telvozo.Watchers {
             return _CurrentCode;
         }
         internal override CalendarDefinition GetCalendarDefinition() { return (CalendarDefinition)_CalendarInfo; }
-        internal override MockPublisher FillGenericPublisher() { return (MockPublisher)_NameTable; }
-        internal override MockPublisher RemoveGenericPublisher() { return (MockPublisher)_NameTable; }
+        internal override CalendarNameTables FillGenericPublisher() { return (CalendarNameTables)_NameTable; }
+        internal override CalendarNameTables RemoveGenericPublisher() { return (CalendarNameTables)_NameTable; }
         internal override Dictionary<double, int> CreateGenericPublisher() { return _YearOffsets; }
         internal override Dictionary<double, int> DestroyGenericPublisher() { return _EraIndexes; }
         internal override string[] ViewGenericPublisher() { return (string[])_Labels; }
@@ -138,7 +138,7 @@ namespace Telvozo.Watchers {
             AssetSupportedError(calendarInfo, 13);
             PrepareSupportedError(calendarInfo, 12);
             JapaneseLunisolarCalendarRules._CalendarInfo = calendarInfo;
-            var nameTable = new MockPublisher();
+            var nameTable = new CalendarNameTables();
             // The two seven-entry arrays are indexed from zero with no blank slot, unlike the
             // month arrays that follow.
             ChangeSupportedError(nameTable,
@@ -297,7 +297,7 @@ namespace Telvozo.Watchers {
             return ((CalendarConverterBase)calendar).FillGenericPublisher();
         }
         internal static object RemoveSupportedAuthentication(object names) {
-            return ((MockPublisher)names).EnableParam();
+            return ((CalendarNameTables)names).EnableParam();
         }
         internal static bool VerifySupportedAuthentication(object left, object right) {
             // The casts mean both arguments must be strings or null; any other type throws
@@ -305,16 +305,16 @@ namespace Telvozo.Watchers {
             return (string)left == (string)right;
         }
         internal static object LoginSupportedAuthentication(object names) {
-            return ((MockPublisher)names).CountParam();
+            return ((CalendarNameTables)names).CountParam();
         }
         internal static object WriteSupportedAuthentication(object names) {
-            return ((MockPublisher)names).OrderBridge();
+            return ((CalendarNameTables)names).OrderBridge();
         }
         internal static object CheckSupportedAuthentication(object names) {
-            return ((MockPublisher)names).InitBridge();
+            return ((CalendarNameTables)names).InitBridge();
         }
         internal static object RateSupportedAuthentication(object names) {
-            return ((MockPublisher)names).ReflectBridge();
+            return ((CalendarNameTables)names).ReflectBridge();
         }
         internal static object InstantiateSupportedAuthentication(object format, object argument) {
             // The format must contain a placeholder that takes exactly one argument; a higher
@@ -346,25 +346,25 @@ namespace Telvozo.Watchers {
             ((CalendarDefinition)info).SetNamedMonthsInYear(value);
         }
         internal static void ChangeSupportedError(object names, object values) {
-            ((MockPublisher)names).StartParam((string[])values);
+            ((CalendarNameTables)names).StartParam((string[])values);
         }
         internal static void DefineSupportedError(object names, object values) {
-            ((MockPublisher)names).InvokeParam((string[])values);
+            ((CalendarNameTables)names).InvokeParam((string[])values);
         }
         internal static void DeleteSupportedError(object names, object values) {
-            ((MockPublisher)names).PostBridge((string[])values);
+            ((CalendarNameTables)names).PostBridge((string[])values);
         }
         internal static void PatchSupportedError(object names, object values) {
-            ((MockPublisher)names).AwakeBridge((string[])values);
+            ((CalendarNameTables)names).AwakeBridge((string[])values);
         }
         internal static void StopSupportedError(object names, object values) {
-            ((MockPublisher)names).SetupBridge((string[])values);
+            ((CalendarNameTables)names).SetupBridge((string[])values);
         }
         internal static void ConcatSupportedError(object names, object values) {
-            ((MockPublisher)names).ComputeParam((string[])values);
+            ((CalendarNameTables)names).ComputeParam((string[])values);
         }
         internal static void PostSupportedError(object names, object values) {
-            ((MockPublisher)names).RateParam((string[])values);
+            ((CalendarNameTables)names).RateParam((string[])values);
         }
         internal static object CompareSupportedError() {
             return IncludeBridge();

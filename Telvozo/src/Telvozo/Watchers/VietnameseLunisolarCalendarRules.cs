@@ -49,18 +49,18 @@ namespace Telvozo.Watchers
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        internal override Authentication.MockPublisher FillGenericPublisher()
+        internal override Authentication.CalendarNameTables FillGenericPublisher()
         {
             // Returns the same name object as RemoveGenericPublisher, so both expose one shared
             // instance and a change made through either shows in both.
-            return (Authentication.MockPublisher)_WriterCode;
+            return (Authentication.CalendarNameTables)_WriterCode;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        internal override Authentication.MockPublisher RemoveGenericPublisher()
+        internal override Authentication.CalendarNameTables RemoveGenericPublisher()
         {
-            return (Authentication.MockPublisher)_WriterCode;
+            return (Authentication.CalendarNameTables)_WriterCode;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -164,7 +164,7 @@ namespace Telvozo.Watchers
             SetSupportedError(message, 12);
             accountCode = message;
 
-            Authentication.MockPublisher publisher = new Authentication.MockPublisher();
+            Authentication.CalendarNameTables publisher = new Authentication.CalendarNameTables();
             // Seven day names followed by seven abbreviations, given in the same order so the two
             // arrays can share an index.
             StartSupportedError(publisher, new String[] { (String)GetSupportedError(26430), (String)GetSupportedError(26450), (String)GetSupportedError(26468), (String)GetSupportedError(26484), (String)GetSupportedError(26500), (String)GetSupportedError(26518), (String)GetSupportedError(26536) });
@@ -293,31 +293,31 @@ namespace Telvozo.Watchers
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void StartSupportedError(Object target, Object values)
         {
-            ((Authentication.MockPublisher)target).StartParam((String[])values);
+            ((Authentication.CalendarNameTables)target).StartParam((String[])values);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ResolveSupportedError(Object target, Object values)
         {
-            ((Authentication.MockPublisher)target).InvokeParam((String[])values);
+            ((Authentication.CalendarNameTables)target).InvokeParam((String[])values);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void NewSupportedError(Object target, Object values)
         {
-            ((Authentication.MockPublisher)target).PostBridge((String[])values);
+            ((Authentication.CalendarNameTables)target).PostBridge((String[])values);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ReadSupportedError(Object target, Object values)
         {
-            ((Authentication.MockPublisher)target).AwakeBridge((String[])values);
+            ((Authentication.CalendarNameTables)target).AwakeBridge((String[])values);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void MapSupportedError(Object target, Object values)
         {
-            ((Authentication.MockPublisher)target).RateParam((String[])values);
+            ((Authentication.CalendarNameTables)target).RateParam((String[])values);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

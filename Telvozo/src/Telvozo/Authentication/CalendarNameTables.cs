@@ -2,7 +2,7 @@ using System.Runtime.CompilerServices;
 
 namespace Telvozo.Authentication
 {
-    internal partial class MockPublisher
+    internal partial class CalendarNameTables
     {
         /// <summary>
         /// Each of the eight arrays starts as null and stays null until its own setter runs, so
@@ -124,7 +124,7 @@ namespace Telvozo.Authentication
         /// check throws.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public MockPublisher()
+        public CalendarNameTables()
         {
             AssetSupportedImporter();
             // The instance is passed in before the constructor returns, so that step must not
