@@ -303,22 +303,22 @@ namespace MyFamilyTree.Classes
 
         internal static void SetAbbreviatedMonthNames(object names, object values)
         {
-            ((CalendarNameTables)names).AwakeBridge((string[])values);
+            ((CalendarNameTables)names).SetAbbreviatedMonthNames((string[])values);
         }
 
         internal static void SetMonthNames(object names, object values)
         {
-            ((CalendarNameTables)names).PostBridge((string[])values);
+            ((CalendarNameTables)names).SetMonthNames((string[])values);
         }
 
         internal static void SetAbbreviatedDayNames(object names, object values)
         {
-            ((CalendarNameTables)names).InvokeParam((string[])values);
+            ((CalendarNameTables)names).SetAbbreviatedDayNames((string[])values);
         }
 
         internal static void SetDayNames(object names, object values)
         {
-            ((CalendarNameTables)names).StartParam((string[])values);
+            ((CalendarNameTables)names).SetDayNames((string[])values);
         }
 
         internal static object GetString(int id)
@@ -333,12 +333,12 @@ namespace MyFamilyTree.Classes
 
         internal static void SetEraNames(object names, object values)
         {
-            ((CalendarNameTables)names).RateParam((string[])values);
+            ((CalendarNameTables)names).SetEraNames((string[])values);
         }
 
         internal static void SetAbbreviatedEraNames(object names, object values)
         {
-            ((CalendarNameTables)names).CloneParam((string[])values);
+            ((CalendarNameTables)names).SetAbbreviatedEraNames((string[])values);
         }
 
         internal static object GetDateTimeFormat(object culture)
@@ -358,7 +358,7 @@ namespace MyFamilyTree.Classes
 
         internal static object GetStoredAbbreviatedMonthNames(object names)
         {
-            return ((CalendarNameTables)names).InitBridge();
+            return ((CalendarNameTables)names).GetAbbreviatedMonthNames();
         }
 
         internal static void CopyList(object list, int index, object array, int arrayIndex, int count)
@@ -373,7 +373,7 @@ namespace MyFamilyTree.Classes
 
         internal static object GetStoredMonthNames(object names)
         {
-            return ((CalendarNameTables)names).ReflectBridge();
+            return ((CalendarNameTables)names).GetMonthNames();
         }
 
         internal static object GetAbbreviatedDayNames(object format)
@@ -388,12 +388,12 @@ namespace MyFamilyTree.Classes
 
         internal static object GetStoredAbbreviatedDayNames(object names)
         {
-            return ((CalendarNameTables)names).ConcatParam();
+            return ((CalendarNameTables)names).GetAbbreviatedDayNames();
         }
 
         internal static object GetStoredDayNames(object names)
         {
-            return ((CalendarNameTables)names).ChangeParam();
+            return ((CalendarNameTables)names).GetDayNames();
         }
 
         internal static UIDate ToUIDate(object calendar, Date reference)

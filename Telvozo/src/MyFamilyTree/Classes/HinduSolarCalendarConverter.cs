@@ -185,25 +185,25 @@ namespace MyFamilyTree.Classes
             // and are both fixed for the lifetime of the process.
             CalendarNameTables variableTransformer = new CalendarNameTables();
             // Both weekday name lists take the same seven strings, in the same order.
-            variableTransformer.StartParam(new string[] { (string)RevertSupportedImporter(24310), (string)RevertSupportedImporter(24326), (string)RevertSupportedImporter(24342), (string)RevertSupportedImporter(24360), (string)RevertSupportedImporter(24376), (string)RevertSupportedImporter(24394), (string)RevertSupportedImporter(24414) });
-            variableTransformer.InvokeParam(new string[] { (string)RevertSupportedImporter(24310), (string)RevertSupportedImporter(24326), (string)RevertSupportedImporter(24342), (string)RevertSupportedImporter(24360), (string)RevertSupportedImporter(24376), (string)RevertSupportedImporter(24394), (string)RevertSupportedImporter(24414) });
+            variableTransformer.SetDayNames(new string[] { (string)RevertSupportedImporter(24310), (string)RevertSupportedImporter(24326), (string)RevertSupportedImporter(24342), (string)RevertSupportedImporter(24360), (string)RevertSupportedImporter(24376), (string)RevertSupportedImporter(24394), (string)RevertSupportedImporter(24414) });
+            variableTransformer.SetAbbreviatedDayNames(new string[] { (string)RevertSupportedImporter(24310), (string)RevertSupportedImporter(24326), (string)RevertSupportedImporter(24342), (string)RevertSupportedImporter(24360), (string)RevertSupportedImporter(24376), (string)RevertSupportedImporter(24394), (string)RevertSupportedImporter(24414) });
             // Month name arrays start with an empty entry so a one-based month number indexes its
             // name directly; there are thirteen entries in all, and the twelfth month's name comes
             // last although its string id is the lowest.
-            variableTransformer.PostBridge(new string[] { string.Empty, (string)RevertSupportedImporter(24444), (string)RevertSupportedImporter(24458), (string)RevertSupportedImporter(24476), (string)RevertSupportedImporter(24488), (string)RevertSupportedImporter(24504), (string)RevertSupportedImporter(24522), (string)RevertSupportedImporter(24540), (string)RevertSupportedImporter(24558), (string)RevertSupportedImporter(24582), (string)RevertSupportedImporter(24592), (string)RevertSupportedImporter(24602), (string)RevertSupportedImporter(24430) });
-            variableTransformer.AwakeBridge(new string[] { string.Empty, (string)RevertSupportedImporter(24444), (string)RevertSupportedImporter(24458), (string)RevertSupportedImporter(24476), (string)RevertSupportedImporter(24488), (string)RevertSupportedImporter(24504), (string)RevertSupportedImporter(24522), (string)RevertSupportedImporter(24540), (string)RevertSupportedImporter(24558), (string)RevertSupportedImporter(24582), (string)RevertSupportedImporter(24592), (string)RevertSupportedImporter(24602), (string)RevertSupportedImporter(24430) });
+            variableTransformer.SetMonthNames(new string[] { string.Empty, (string)RevertSupportedImporter(24444), (string)RevertSupportedImporter(24458), (string)RevertSupportedImporter(24476), (string)RevertSupportedImporter(24488), (string)RevertSupportedImporter(24504), (string)RevertSupportedImporter(24522), (string)RevertSupportedImporter(24540), (string)RevertSupportedImporter(24558), (string)RevertSupportedImporter(24582), (string)RevertSupportedImporter(24592), (string)RevertSupportedImporter(24602), (string)RevertSupportedImporter(24430) });
+            variableTransformer.SetAbbreviatedMonthNames(new string[] { string.Empty, (string)RevertSupportedImporter(24444), (string)RevertSupportedImporter(24458), (string)RevertSupportedImporter(24476), (string)RevertSupportedImporter(24488), (string)RevertSupportedImporter(24504), (string)RevertSupportedImporter(24522), (string)RevertSupportedImporter(24540), (string)RevertSupportedImporter(24558), (string)RevertSupportedImporter(24582), (string)RevertSupportedImporter(24592), (string)RevertSupportedImporter(24602), (string)RevertSupportedImporter(24430) });
             // Both name sets end with the same pair of strings.
-            variableTransformer.RateParam(new string[] { (string)RevertSupportedImporter(25020), (string)RevertSupportedImporter(25032) });
+            variableTransformer.SetEraNames(new string[] { (string)RevertSupportedImporter(25020), (string)RevertSupportedImporter(25032) });
             statePublisher = variableTransformer;
 
             // The local variable is reused, but statePublisher keeps the reference to the first
             // instance.
             variableTransformer = new CalendarNameTables();
-            variableTransformer.StartParam(new string[] { (string)RevertSupportedImporter(24640), (string)RevertSupportedImporter(24660), (string)RevertSupportedImporter(24678), (string)RevertSupportedImporter(24706), (string)RevertSupportedImporter(24728), (string)RevertSupportedImporter(24748), (string)RevertSupportedImporter(24770) });
-            variableTransformer.InvokeParam(new string[] { (string)RevertSupportedImporter(24640), (string)RevertSupportedImporter(24660), (string)RevertSupportedImporter(24678), (string)RevertSupportedImporter(24706), (string)RevertSupportedImporter(24728), (string)RevertSupportedImporter(24748), (string)RevertSupportedImporter(24770) });
-            variableTransformer.PostBridge(new string[] { string.Empty, (string)RevertSupportedImporter(24808), (string)RevertSupportedImporter(24828), (string)RevertSupportedImporter(24846), (string)RevertSupportedImporter(24864), (string)RevertSupportedImporter(24882), (string)RevertSupportedImporter(24906), (string)RevertSupportedImporter(24922), (string)RevertSupportedImporter(24940), (string)RevertSupportedImporter(24964), (string)RevertSupportedImporter(24978), (string)RevertSupportedImporter(24992), (string)RevertSupportedImporter(24790) });
-            variableTransformer.AwakeBridge(new string[] { string.Empty, (string)RevertSupportedImporter(24808), (string)RevertSupportedImporter(24828), (string)RevertSupportedImporter(24846), (string)RevertSupportedImporter(24864), (string)RevertSupportedImporter(24882), (string)RevertSupportedImporter(24906), (string)RevertSupportedImporter(24922), (string)RevertSupportedImporter(24940), (string)RevertSupportedImporter(24964), (string)RevertSupportedImporter(24978), (string)RevertSupportedImporter(24992), (string)RevertSupportedImporter(24790) });
-            variableTransformer.RateParam(new string[] { (string)RevertSupportedImporter(25020), (string)RevertSupportedImporter(25032) });
+            variableTransformer.SetDayNames(new string[] { (string)RevertSupportedImporter(24640), (string)RevertSupportedImporter(24660), (string)RevertSupportedImporter(24678), (string)RevertSupportedImporter(24706), (string)RevertSupportedImporter(24728), (string)RevertSupportedImporter(24748), (string)RevertSupportedImporter(24770) });
+            variableTransformer.SetAbbreviatedDayNames(new string[] { (string)RevertSupportedImporter(24640), (string)RevertSupportedImporter(24660), (string)RevertSupportedImporter(24678), (string)RevertSupportedImporter(24706), (string)RevertSupportedImporter(24728), (string)RevertSupportedImporter(24748), (string)RevertSupportedImporter(24770) });
+            variableTransformer.SetMonthNames(new string[] { string.Empty, (string)RevertSupportedImporter(24808), (string)RevertSupportedImporter(24828), (string)RevertSupportedImporter(24846), (string)RevertSupportedImporter(24864), (string)RevertSupportedImporter(24882), (string)RevertSupportedImporter(24906), (string)RevertSupportedImporter(24922), (string)RevertSupportedImporter(24940), (string)RevertSupportedImporter(24964), (string)RevertSupportedImporter(24978), (string)RevertSupportedImporter(24992), (string)RevertSupportedImporter(24790) });
+            variableTransformer.SetAbbreviatedMonthNames(new string[] { string.Empty, (string)RevertSupportedImporter(24808), (string)RevertSupportedImporter(24828), (string)RevertSupportedImporter(24846), (string)RevertSupportedImporter(24864), (string)RevertSupportedImporter(24882), (string)RevertSupportedImporter(24906), (string)RevertSupportedImporter(24922), (string)RevertSupportedImporter(24940), (string)RevertSupportedImporter(24964), (string)RevertSupportedImporter(24978), (string)RevertSupportedImporter(24992), (string)RevertSupportedImporter(24790) });
+            variableTransformer.SetEraNames(new string[] { (string)RevertSupportedImporter(25020), (string)RevertSupportedImporter(25032) });
             paramsPublisher = variableTransformer;
         }
 
@@ -300,23 +300,23 @@ namespace MyFamilyTree.Classes
         }
         internal static void PostSupportedAuthentication(object a, object b)
         {
-            ((CalendarNameTables)a).StartParam((string[])b);
+            ((CalendarNameTables)a).SetDayNames((string[])b);
         }
         internal static void CompareSupportedAuthentication(object a, object b)
         {
-            ((CalendarNameTables)a).InvokeParam((string[])b);
+            ((CalendarNameTables)a).SetAbbreviatedDayNames((string[])b);
         }
         internal static void CallSupportedAuthentication(object a, object b)
         {
-            ((CalendarNameTables)a).PostBridge((string[])b);
+            ((CalendarNameTables)a).SetMonthNames((string[])b);
         }
         internal static void CreateSupportedAuthentication(object a, object b)
         {
-            ((CalendarNameTables)a).AwakeBridge((string[])b);
+            ((CalendarNameTables)a).SetAbbreviatedMonthNames((string[])b);
         }
         internal static void InterruptSupportedAuthentication(object a, object b)
         {
-            ((CalendarNameTables)a).RateParam((string[])b);
+            ((CalendarNameTables)a).SetEraNames((string[])b);
         }
     }
 }

@@ -207,7 +207,7 @@ namespace MyFamilyTree.Configurations
         internal static Boolean OrderSupportedPrinter(Object calendar, Double year) { return ((CalendarConverterBase)calendar).IsLeapYear(year); }
         internal static Date CancelSupportedPrinter(Object calendar, Double dayNumber) { return ((CalendarConverterBase)calendar).GetDateOfDayNumber(dayNumber); }
         internal static Object CloneSupportedPrinter(Object calendar) { return ((CalendarConverterBase)calendar).FillGenericPublisher(); }
-        internal static Object EnableSupportedPrinter(Object names) { return ((CalendarNameTables)names).ChangeParam(); }
+        internal static Object EnableSupportedPrinter(Object names) { return ((CalendarNameTables)names).GetDayNames(); }
         internal static void RestartSupportedPrinter() { ContextPublisherStub.VerifyFailureUtils(); }
         internal static Object AwakeSupportedPrinter(Int32 id) { return CustomerCustomer.DeleteGenericInitializer(id); }
         internal static void MoveSupportedPrinter(Object era, Object text) { ((CalendarDefinition)era).Abbreviation = (String)text; }
@@ -218,10 +218,10 @@ namespace MyFamilyTree.Configurations
         internal static void CustomizeSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).SetMonthsInYear(value); }
         internal static void ViewSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).SetMonthsInLeapYear(value); }
         internal static void InitSupportedPrinter(Object era, Int32 value) { ((CalendarDefinition)era).SetNamedMonthsInYear(value); }
-        internal static void FindSupportedPrinter(Object names, Object values) { ((CalendarNameTables)names).StartParam((String[])values); }
-        internal static void UpdateSupportedPrinter(Object names, Object values) { ((CalendarNameTables)names).PostBridge((String[])values); }
-        internal static void ValidateSupportedPrinter(Object names, Object values) { ((CalendarNameTables)names).AwakeBridge((String[])values); }
-        internal static void ReflectSupportedPrinter(Object names, Object values) { ((CalendarNameTables)names).RateParam((String[])values); }
+        internal static void FindSupportedPrinter(Object names, Object values) { ((CalendarNameTables)names).SetDayNames((String[])values); }
+        internal static void UpdateSupportedPrinter(Object names, Object values) { ((CalendarNameTables)names).SetMonthNames((String[])values); }
+        internal static void ValidateSupportedPrinter(Object names, Object values) { ((CalendarNameTables)names).SetAbbreviatedMonthNames((String[])values); }
+        internal static void ReflectSupportedPrinter(Object names, Object values) { ((CalendarNameTables)names).SetEraNames((String[])values); }
         internal static void ResetSupportedPrinter(Object location, Double value) { ((GeoLocation)location).Latitude = value; }
         internal static void IncludeSupportedPrinter(Object location, Double value) { ((GeoLocation)location).Longitude = value; }
         internal static void QuerySupportedPrinter(Object location, Double value) { ((GeoLocation)location).SetElevation(value); }

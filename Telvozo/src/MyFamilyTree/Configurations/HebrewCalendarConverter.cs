@@ -570,32 +570,32 @@ namespace MyFamilyTree.Configurations
 
 		internal static void EnableSupportedField(object publisher, object names)
 		{
-			((CalendarNameTables)publisher).AwakeBridge((string[])names);
+			((CalendarNameTables)publisher).SetAbbreviatedMonthNames((string[])names);
 		}
 
 		internal static void RestartSupportedField(object publisher, object names)
 		{
-			((CalendarNameTables)publisher).PostBridge((string[])names);
+			((CalendarNameTables)publisher).SetMonthNames((string[])names);
 		}
 
 		internal static void AwakeSupportedField(object publisher, object names)
 		{
-			((CalendarNameTables)publisher).InvokeParam((string[])names);
+			((CalendarNameTables)publisher).SetAbbreviatedDayNames((string[])names);
 		}
 
 		internal static void MoveSupportedField(object publisher, object names)
 		{
-			((CalendarNameTables)publisher).StartParam((string[])names);
+			((CalendarNameTables)publisher).SetDayNames((string[])names);
 		}
 
 		internal static object ListSupportedField(object publisher)
 		{
-			return ((CalendarNameTables)publisher).EnableParam();
+			return ((CalendarNameTables)publisher).GetEraNames();
 		}
 
 		internal static void DestroySupportedField(object publisher, object names)
 		{
-			((CalendarNameTables)publisher).RateParam((string[])names);
+			((CalendarNameTables)publisher).SetEraNames((string[])names);
 		}
 
 		internal static DateTimeFormatInfo PopSupportedField(CultureInfo culture)
@@ -615,7 +615,7 @@ namespace MyFamilyTree.Configurations
 
 		internal static object ViewSupportedField(object publisher)
 		{
-			return ((CalendarNameTables)publisher).InitBridge();
+			return ((CalendarNameTables)publisher).GetAbbreviatedMonthNames();
 		}
 
 		internal static void InitSupportedField(List<string> names, int index, object target, int targetIndex, int count)
@@ -630,7 +630,7 @@ namespace MyFamilyTree.Configurations
 
 		internal static object UpdateSupportedField(object publisher)
 		{
-			return ((CalendarNameTables)publisher).ReflectBridge();
+			return ((CalendarNameTables)publisher).GetMonthNames();
 		}
 
 		internal static string[] ValidateSupportedField(DateTimeFormatInfo format)
@@ -645,12 +645,12 @@ namespace MyFamilyTree.Configurations
 
 		internal static object ResetSupportedField(object publisher)
 		{
-			return ((CalendarNameTables)publisher).ConcatParam();
+			return ((CalendarNameTables)publisher).GetAbbreviatedDayNames();
 		}
 
 		internal static object IncludeSupportedField(object publisher)
 		{
-			return ((CalendarNameTables)publisher).ChangeParam();
+			return ((CalendarNameTables)publisher).GetDayNames();
 		}
 
 		internal static UIDate QuerySupportedField(CalendarConverterBase calendar, Date date)

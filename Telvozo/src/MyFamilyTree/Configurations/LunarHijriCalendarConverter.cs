@@ -302,32 +302,32 @@ namespace MyFamilyTree.Configurations
 
         internal static void RemoveSupportedField(object a, object b)
         {
-            ((CalendarNameTables) a).AwakeBridge((string[]) b);
+            ((CalendarNameTables) a).SetAbbreviatedMonthNames((string[]) b);
         }
 
         internal static void VerifySupportedField(object a, object b)
         {
-            ((CalendarNameTables) a).PostBridge((string[]) b);
+            ((CalendarNameTables) a).SetMonthNames((string[]) b);
         }
 
         internal static void LoginSupportedField(object a, object b)
         {
-            ((CalendarNameTables) a).InvokeParam((string[]) b);
+            ((CalendarNameTables) a).SetAbbreviatedDayNames((string[]) b);
         }
 
         internal static void WriteSupportedField(object a, object b)
         {
-            ((CalendarNameTables) a).StartParam((string[]) b);
+            ((CalendarNameTables) a).SetDayNames((string[]) b);
         }
 
         internal static object CheckSupportedField(object a)
         {
-            return ((CalendarNameTables) a).EnableParam();
+            return ((CalendarNameTables) a).GetEraNames();
         }
 
         internal static void RateSupportedField(object a, object b)
         {
-            ((CalendarNameTables) a).RateParam((string[]) b);
+            ((CalendarNameTables) a).SetEraNames((string[]) b);
         }
 
         internal static object InstantiateSupportedField(object a)
@@ -347,7 +347,7 @@ namespace MyFamilyTree.Configurations
 
         internal static object InvokeSupportedField(object a)
         {
-            return ((CalendarNameTables) a).InitBridge();
+            return ((CalendarNameTables) a).GetAbbreviatedMonthNames();
         }
 
         /// <summary>
@@ -365,7 +365,7 @@ namespace MyFamilyTree.Configurations
 
         internal static object RevertSupportedField(object a)
         {
-            return ((CalendarNameTables) a).ReflectBridge();
+            return ((CalendarNameTables) a).GetMonthNames();
         }
 
         internal static object AssetSupportedList(object a)
@@ -380,12 +380,12 @@ namespace MyFamilyTree.Configurations
 
         internal static object ChangeSupportedList(object a)
         {
-            return ((CalendarNameTables) a).ConcatParam();
+            return ((CalendarNameTables) a).GetAbbreviatedDayNames();
         }
 
         internal static object DefineSupportedList(object a)
         {
-            return ((CalendarNameTables) a).ChangeParam();
+            return ((CalendarNameTables) a).GetDayNames();
         }
 
         internal static void DeleteSupportedList()

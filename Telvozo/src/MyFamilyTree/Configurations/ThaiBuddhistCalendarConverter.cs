@@ -124,19 +124,19 @@ namespace MyFamilyTree.Configurations {
       ((CalendarDefinition)target).SetNamedMonthsInYear(previousinfo);
     }
     internal static void OrderSupportedFilter(object target, object value) {
-      ((CalendarNameTables)target).StartParam((string[])value);
+      ((CalendarNameTables)target).SetDayNames((string[])value);
     }
     internal static void CancelSupportedFilter(object target, object value) {
-      ((CalendarNameTables)target).InvokeParam((string[])value);
+      ((CalendarNameTables)target).SetAbbreviatedDayNames((string[])value);
     }
     internal static void CloneSupportedFilter(object target, object value) {
-      ((CalendarNameTables)target).PostBridge((string[])value);
+      ((CalendarNameTables)target).SetMonthNames((string[])value);
     }
     internal static void EnableSupportedFilter(object target, object value) {
-      ((CalendarNameTables)target).AwakeBridge((string[])value);
+      ((CalendarNameTables)target).SetAbbreviatedMonthNames((string[])value);
     }
     internal static void RestartSupportedFilter(object target, object value) {
-      ((CalendarNameTables)target).RateParam((string[])value);
+      ((CalendarNameTables)target).SetEraNames((string[])value);
     }
   }
 }

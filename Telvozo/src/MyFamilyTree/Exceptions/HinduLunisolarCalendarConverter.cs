@@ -285,52 +285,52 @@ namespace MyFamilyTree.Exceptions
             _CandidatePublisher = vFailureObj_;
 
             CalendarNameTables methodPublisher = new CalendarNameTables();
-            methodPublisher.StartParam(new string[] {
+            methodPublisher.SetDayNames(new string[] {
                 GetText(24310), GetText(24326), GetText(24342),
                 GetText(24360), GetText(24376), GetText(24394),
                 GetText(24414) });
-            methodPublisher.InvokeParam(new string[] {
+            methodPublisher.SetAbbreviatedDayNames(new string[] {
                 GetText(24310), GetText(24326), GetText(24342),
                 GetText(24360), GetText(24376), GetText(24394),
                 GetText(24414) });
             // Month name lists take an empty first entry so that month 1 is found at index 1.
-            methodPublisher.PostBridge(new string[] {
+            methodPublisher.SetMonthNames(new string[] {
                 string.Empty, GetText(24430), GetText(24444),
                 GetText(24458), GetText(24476), GetText(24488),
                 GetText(24504), GetText(24522), GetText(24540),
                 GetText(24558), GetText(24582), GetText(24592),
                 GetText(24602) });
-            methodPublisher.AwakeBridge(new string[] {
+            methodPublisher.SetAbbreviatedMonthNames(new string[] {
                 string.Empty, GetText(24430), GetText(24444),
                 GetText(24458), GetText(24476), GetText(24488),
                 GetText(24504), GetText(24522), GetText(24540),
                 GetText(24558), GetText(24582), GetText(24592),
                 GetText(24602) });
-            methodPublisher.RateParam(new string[] { GetText(24620), GetText(24632) });
+            methodPublisher.SetEraNames(new string[] { GetText(24620), GetText(24632) });
             _MethodPublisher = methodPublisher;
 
             CalendarNameTables utilsPublisher = new CalendarNameTables();
-            utilsPublisher.StartParam(new string[] {
+            utilsPublisher.SetDayNames(new string[] {
                 GetText(24640), GetText(24660), GetText(24678),
                 GetText(24706), GetText(24728), GetText(24748),
                 GetText(24770) });
-            utilsPublisher.InvokeParam(new string[] {
+            utilsPublisher.SetAbbreviatedDayNames(new string[] {
                 GetText(24640), GetText(24660), GetText(24678),
                 GetText(24706), GetText(24728), GetText(24748),
                 GetText(24770) });
-            utilsPublisher.PostBridge(new string[] {
+            utilsPublisher.SetMonthNames(new string[] {
                 string.Empty, GetText(24790), GetText(24808),
                 GetText(24828), GetText(24846), GetText(24864),
                 GetText(24882), GetText(24906), GetText(24922),
                 GetText(24940), GetText(24964), GetText(24978),
                 GetText(24992) });
-            utilsPublisher.AwakeBridge(new string[] {
+            utilsPublisher.SetAbbreviatedMonthNames(new string[] {
                 string.Empty, GetText(24790), GetText(24808),
                 GetText(24828), GetText(24846), GetText(24864),
                 GetText(24882), GetText(24906), GetText(24922),
                 GetText(24940), GetText(24964), GetText(24978),
                 GetText(24992) });
-            utilsPublisher.RateParam(new string[] { GetText(24620), GetText(24632) });
+            utilsPublisher.SetEraNames(new string[] { GetText(24620), GetText(24632) });
             _UtilsPublisher = utilsPublisher;
         }
 

@@ -660,7 +660,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ConcatSupportedParameter(object a)
         {
-            return ((CalendarNameTables)a).InitBridge();
+            return ((CalendarNameTables)a).GetAbbreviatedMonthNames();
         }
 
         /// <summary>
@@ -671,7 +671,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object PostSupportedParameter(object a)
         {
-            return ((CalendarNameTables)a).ReflectBridge();
+            return ((CalendarNameTables)a).GetMonthNames();
         }
 
         /// <summary>
@@ -682,7 +682,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CompareSupportedParameter(object a, object b)
         {
-            ((CalendarNameTables)a).AwakeBridge((string[])b);
+            ((CalendarNameTables)a).SetAbbreviatedMonthNames((string[])b);
         }
 
         /// <summary>
@@ -693,7 +693,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallSupportedParameter(object a, object b)
         {
-            ((CalendarNameTables)a).PostBridge((string[])b);
+            ((CalendarNameTables)a).SetMonthNames((string[])b);
         }
 
         /// <summary>
@@ -704,7 +704,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CreateSupportedParameter(object a)
         {
-            return ((CalendarNameTables)a).ConcatParam();
+            return ((CalendarNameTables)a).GetAbbreviatedDayNames();
         }
 
         /// <summary>
@@ -715,7 +715,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InterruptSupportedParameter(object a, object b)
         {
-            ((CalendarNameTables)a).InvokeParam((string[])b);
+            ((CalendarNameTables)a).SetAbbreviatedDayNames((string[])b);
         }
 
         /// <summary>
@@ -726,7 +726,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object PublishSupportedParameter(object a)
         {
-            return ((CalendarNameTables)a).ChangeParam();
+            return ((CalendarNameTables)a).GetDayNames();
         }
 
         /// <summary>
@@ -737,7 +737,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AddSupportedParameter(object a, object b)
         {
-            ((CalendarNameTables)a).StartParam((string[])b);
+            ((CalendarNameTables)a).SetDayNames((string[])b);
         }
 
         /// <summary>
@@ -760,7 +760,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CalcSupportedParameter(object a, object b)
         {
-            ((CalendarNameTables)a).RateParam((string[])b);
+            ((CalendarNameTables)a).SetEraNames((string[])b);
         }
 
         /// <summary>
@@ -771,7 +771,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void OrderSupportedParameter(object a, object b)
         {
-            ((CalendarNameTables)a).CloneParam((string[])b);
+            ((CalendarNameTables)a).SetAbbreviatedEraNames((string[])b);
         }
 
         /// <summary>

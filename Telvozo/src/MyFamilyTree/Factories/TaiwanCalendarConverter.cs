@@ -192,37 +192,37 @@ namespace MyFamilyTree.Factories
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void ExcludeSupportedFilter(object a, object b)
     {
-      ((CalendarNameTables) a).AwakeBridge((string[]) b);
+      ((CalendarNameTables) a).SetAbbreviatedMonthNames((string[]) b);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void CustomizeSupportedFilter(object a, object b)
     {
-      ((CalendarNameTables) a).PostBridge((string[]) b);
+      ((CalendarNameTables) a).SetMonthNames((string[]) b);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void ViewSupportedFilter(object a, object b)
     {
-      ((CalendarNameTables) a).InvokeParam((string[]) b);
+      ((CalendarNameTables) a).SetAbbreviatedDayNames((string[]) b);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void InitSupportedFilter(object a, object b)
     {
-      ((CalendarNameTables) a).StartParam((string[]) b);
+      ((CalendarNameTables) a).SetDayNames((string[]) b);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object FindSupportedFilter(object a)
     {
-      return (object) ((CalendarNameTables) a).EnableParam();
+      return (object) ((CalendarNameTables) a).GetEraNames();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void UpdateSupportedFilter(object a, object b)
     {
-      ((CalendarNameTables) a).RateParam((string[]) b);
+      ((CalendarNameTables) a).SetEraNames((string[]) b);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -246,7 +246,7 @@ namespace MyFamilyTree.Factories
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object IncludeSupportedFilter(object a)
     {
-      return (object) ((CalendarNameTables) a).InitBridge();
+      return (object) ((CalendarNameTables) a).GetAbbreviatedMonthNames();
     }
 
     /// <summary>
@@ -268,7 +268,7 @@ namespace MyFamilyTree.Factories
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object TestSupportedFilter(object a)
     {
-      return (object) ((CalendarNameTables) a).ReflectBridge();
+      return (object) ((CalendarNameTables) a).GetMonthNames();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -286,13 +286,13 @@ namespace MyFamilyTree.Factories
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object FlushSupportedFilter(object a)
     {
-      return (object) ((CalendarNameTables) a).ConcatParam();
+      return (object) ((CalendarNameTables) a).GetAbbreviatedDayNames();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object SortSupportedFilter(object a)
     {
-      return (object) ((CalendarNameTables) a).ChangeParam();
+      return (object) ((CalendarNameTables) a).GetDayNames();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

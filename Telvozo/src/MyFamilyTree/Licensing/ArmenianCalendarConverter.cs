@@ -269,31 +269,31 @@ namespace MyFamilyTree.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestartSupportedSystem(object a, object b)
         {
-            ((CalendarNameTables)a).StartParam((string[])b);
+            ((CalendarNameTables)a).SetDayNames((string[])b);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AwakeSupportedSystem(object a, object b)
         {
-            ((CalendarNameTables)a).InvokeParam((string[])b);
+            ((CalendarNameTables)a).SetAbbreviatedDayNames((string[])b);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void MoveSupportedSystem(object a, object b)
         {
-            ((CalendarNameTables)a).PostBridge((string[])b);
+            ((CalendarNameTables)a).SetMonthNames((string[])b);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ListSupportedSystem(object a, object b)
         {
-            ((CalendarNameTables)a).AwakeBridge((string[])b);
+            ((CalendarNameTables)a).SetAbbreviatedMonthNames((string[])b);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DestroySupportedSystem(object a, object b)
         {
-            ((CalendarNameTables)a).RateParam((string[])b);
+            ((CalendarNameTables)a).SetEraNames((string[])b);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -89,9 +89,9 @@ namespace MyFamilyTree.Messages {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object WriteSupportedSchema(object a) { return ((CalendarConverterBase)a).FillGenericPublisher(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object CheckSupportedSchema(object a) { return ((CalendarNameTables)a).EnableParam(); }
+        internal static object CheckSupportedSchema(object a) { return ((CalendarNameTables)a).GetEraNames(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object RateSupportedSchema(object a) { return ((CalendarNameTables)a).ForgotParam(); }
+        internal static object RateSupportedSchema(object a) { return ((CalendarNameTables)a).GetAbbreviatedEraNames(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object InstantiateSupportedSchema(object a) { return ((CalendarConverterBase)a).RemoveGenericPublisher(); }
         /// <summary>
@@ -120,13 +120,13 @@ namespace MyFamilyTree.Messages {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RegisterSupportedSchema(object a, object b) { ((CalendarConverterBase)a).EnableGenericPublisher((System.Globalization.CultureInfo)b); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object RevertSupportedSchema(object a) { return ((CalendarNameTables)a).InitBridge(); }
+        internal static object RevertSupportedSchema(object a) { return ((CalendarNameTables)a).GetAbbreviatedMonthNames(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object AssetSupportedPrinter(object a) { return ((CalendarNameTables)a).ReflectBridge(); }
+        internal static object AssetSupportedPrinter(object a) { return ((CalendarNameTables)a).GetMonthNames(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object PrepareSupportedPrinter(object a) { return ((CalendarNameTables)a).ConcatParam(); }
+        internal static object PrepareSupportedPrinter(object a) { return ((CalendarNameTables)a).GetAbbreviatedDayNames(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ChangeSupportedPrinter(object a) { return ((CalendarNameTables)a).ChangeParam(); }
+        internal static object ChangeSupportedPrinter(object a) { return ((CalendarNameTables)a).GetDayNames(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double DefineSupportedPrinter(object a, Date def) { return ((CalendarConverterBase)a).CallGenericPublisher(def); }
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -178,31 +178,31 @@ namespace MyFamilyTree.Workers
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void LogoutSupportedConfig(object target, object value)
         {
-            ((CalendarNameTables) target).StartParam((string[]) value);
+            ((CalendarNameTables) target).SetDayNames((string[]) value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetSupportedConfig(object target, object value)
         {
-            ((CalendarNameTables) target).InvokeParam((string[]) value);
+            ((CalendarNameTables) target).SetAbbreviatedDayNames((string[]) value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void StartSupportedConfig(object target, object value)
         {
-            ((CalendarNameTables) target).PostBridge((string[]) value);
+            ((CalendarNameTables) target).SetMonthNames((string[]) value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ResolveSupportedConfig(object target, object value)
         {
-            ((CalendarNameTables) target).AwakeBridge((string[]) value);
+            ((CalendarNameTables) target).SetAbbreviatedMonthNames((string[]) value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void NewSupportedConfig(object target, object value)
         {
-            ((CalendarNameTables) target).RateParam((string[]) value);
+            ((CalendarNameTables) target).SetEraNames((string[]) value);
         }
 
     }

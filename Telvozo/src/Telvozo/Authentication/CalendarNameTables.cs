@@ -8,67 +8,67 @@ namespace Telvozo.Authentication
         /// Each of the eight arrays starts as null and stays null until its own setter runs, so
         /// every getter can return null.
         /// </summary>
-        private string[] m_ConfigPublisher;
-        private string[] m_BasePublisher;
-        private string[] refPublisher;
-        private string[] _FacadePublisher;
+        private string[] m_DayNames;
+        private string[] m_AbbreviatedDayNames;
+        private string[] m_EraNames;
+        private string[] m_AbbreviatedEraNames;
         private string[] m_ProductPublisher;
         private string[] m_ManagerPublisher;
-        private string[] m_WatcherPublisher;
-        private string[] _ValPublisher;
+        private string[] m_AbbreviatedMonthNames;
+        private string[] m_MonthNames;
 
         /// <summary>
         /// NoInlining keeps each accessor a real call, so call stacks and anything that swaps or
         /// counts these methods see it as its own frame.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public string[] ChangeParam()
+        public string[] GetDayNames()
         {
-            return m_ConfigPublisher;
+            return m_DayNames;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal void StartParam(string[] key)
+        internal void SetDayNames(string[] value)
         {
             // The setter stores the caller's array reference and does not copy it, so later edits
             // to that array show through the getter.
-            m_ConfigPublisher = key;
+            m_DayNames = value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public string[] ConcatParam()
+        public string[] GetAbbreviatedDayNames()
         {
-            return m_BasePublisher;
+            return m_AbbreviatedDayNames;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal void InvokeParam(string[] spec)
+        internal void SetAbbreviatedDayNames(string[] value)
         {
-            m_BasePublisher = spec;
+            m_AbbreviatedDayNames = value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public string[] EnableParam()
+        public string[] GetEraNames()
         {
-            return refPublisher;
+            return m_EraNames;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal void RateParam(string[] item)
+        internal void SetEraNames(string[] value)
         {
-            refPublisher = item;
+            m_EraNames = value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public string[] ForgotParam()
+        public string[] GetAbbreviatedEraNames()
         {
-            return _FacadePublisher;
+            return m_AbbreviatedEraNames;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal void CloneParam(string[] i)
+        internal void SetAbbreviatedEraNames(string[] value)
         {
-            _FacadePublisher = i;
+            m_AbbreviatedEraNames = value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -96,27 +96,27 @@ namespace Telvozo.Authentication
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public string[] InitBridge()
+        public string[] GetAbbreviatedMonthNames()
         {
-            return m_WatcherPublisher;
+            return m_AbbreviatedMonthNames;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal void AwakeBridge(string[] config)
+        internal void SetAbbreviatedMonthNames(string[] value)
         {
-            m_WatcherPublisher = config;
+            m_AbbreviatedMonthNames = value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public string[] ReflectBridge()
+        public string[] GetMonthNames()
         {
-            return _ValPublisher;
+            return m_MonthNames;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal void PostBridge(string[] last)
+        internal void SetMonthNames(string[] value)
         {
-            _ValPublisher = last;
+            m_MonthNames = value;
         }
 
         /// <summary>

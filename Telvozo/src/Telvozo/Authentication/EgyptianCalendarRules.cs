@@ -307,13 +307,13 @@ namespace Telvozo.Authentication
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object QuerySupportedSystem(object a)
     {
-      return ((CalendarNameTables) a).InitBridge();
+      return ((CalendarNameTables) a).GetAbbreviatedMonthNames();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object ConnectSupportedSystem(object a)
     {
-      return ((CalendarNameTables) a).ReflectBridge();
+      return ((CalendarNameTables) a).GetMonthNames();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -379,19 +379,19 @@ namespace Telvozo.Authentication
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void PushSupportedSystem(object a, object b)
     {
-      ((CalendarNameTables) a).StartParam((string[]) b);
+      ((CalendarNameTables) a).SetDayNames((string[]) b);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void RunSupportedSystem(object a, object b)
     {
-      ((CalendarNameTables) a).PostBridge((string[]) b);
+      ((CalendarNameTables) a).SetMonthNames((string[]) b);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void FillSupportedSystem(object a, object b)
     {
-      ((CalendarNameTables) a).AwakeBridge((string[]) b);
+      ((CalendarNameTables) a).SetAbbreviatedMonthNames((string[]) b);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -409,7 +409,7 @@ namespace Telvozo.Authentication
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void LogoutSupportedSystem(object a, object b)
     {
-      ((CalendarNameTables) a).RateParam((string[]) b);
+      ((CalendarNameTables) a).SetEraNames((string[]) b);
     }
   }
 }

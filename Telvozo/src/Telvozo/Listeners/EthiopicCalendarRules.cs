@@ -186,19 +186,19 @@ namespace Telvozo.Listeners {
             => ((global::MyFamilyTree.Messages.CalendarDefinition)info).SetNamedMonthsInYear(value);
 
         internal static void InvokeSupportedSystem(object names, object values)
-            => ((CalendarNameTables)names).StartParam((string[])values);
+            => ((CalendarNameTables)names).SetDayNames((string[])values);
 
         internal static void CountSupportedSystem(object names, object values)
-            => ((CalendarNameTables)names).InvokeParam((string[])values);
+            => ((CalendarNameTables)names).SetAbbreviatedDayNames((string[])values);
 
         internal static void RegisterSupportedSystem(object names, object values)
-            => ((CalendarNameTables)names).PostBridge((string[])values);
+            => ((CalendarNameTables)names).SetMonthNames((string[])values);
 
         internal static void RevertSupportedSystem(object names, object values)
-            => ((CalendarNameTables)names).AwakeBridge((string[])values);
+            => ((CalendarNameTables)names).SetAbbreviatedMonthNames((string[])values);
 
         internal static void AssetSupportedRole(object names, object values)
-            => ((CalendarNameTables)names).RateParam((string[])values);
+            => ((CalendarNameTables)names).SetEraNames((string[])values);
 
     }
 

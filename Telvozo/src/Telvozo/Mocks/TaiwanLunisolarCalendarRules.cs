@@ -28,16 +28,16 @@ namespace Telvozo.Mocks
             orderBridge.SetNamedMonthsInYear(12);
             m_StubCode = orderBridge;
             CalendarNameTables param = new CalendarNameTables();
-            param.StartParam(new string[] { Text(26226), Text(26236), Text(26246), Text(26256), Text(26266), Text(26276), Text(26286) });
-            param.InvokeParam(new string[] { Text(26296), Text(26304), Text(26312), Text(26320), Text(26328), Text(26336), Text(26344) });
+            param.SetDayNames(new string[] { Text(26226), Text(26236), Text(26246), Text(26256), Text(26266), Text(26276), Text(26286) });
+            param.SetAbbreviatedDayNames(new string[] { Text(26296), Text(26304), Text(26312), Text(26320), Text(26328), Text(26336), Text(26344) });
             // Month label arrays keep string.Empty at index 0 so a month number from 1 to 12
             // indexes them directly, with no subtraction.
-            param.PostBridge(new string[] { string.Empty, Text(25620), Text(25628), Text(25636), Text(25644), Text(25652), Text(25660), Text(25668), Text(25676), Text(25684), Text(25692), Text(26352), Text(26360) });
-            param.AwakeBridge(new string[] { string.Empty, Text(25620), Text(25628), Text(25636), Text(25644), Text(25652), Text(25660), Text(25668), Text(25676), Text(25684), Text(25692), Text(26352), Text(26360) });
+            param.SetMonthNames(new string[] { string.Empty, Text(25620), Text(25628), Text(25636), Text(25644), Text(25652), Text(25660), Text(25668), Text(25676), Text(25684), Text(25692), Text(26352), Text(26360) });
+            param.SetAbbreviatedMonthNames(new string[] { string.Empty, Text(25620), Text(25628), Text(25636), Text(25644), Text(25652), Text(25660), Text(25668), Text(25676), Text(25684), Text(25692), Text(26352), Text(26360) });
             // This array is also 1-based with 13 slots, so month 12 maps to the last entry.
             param.SetupBridge(new string[] { string.Empty, Text(25720), Text(25726), Text(25732), Text(25738), Text(25744), Text(25750), Text(25756), Text(25762), Text(25768), Text(25774), Text(26368), Text(26374) });
             param.ComputeParam(new string[] { string.Empty, Text(25720), Text(25726), Text(25732), Text(25738), Text(25744), Text(25750), Text(25756), Text(25762), Text(25768), Text(25774), Text(26368), Text(26374) });
-            param.RateParam(new string[] { Text(26380), Text(26390) });
+            param.SetEraNames(new string[] { Text(26380), Text(26390) });
             paramCode = param;
             // Index 0 is unused so lookups can use a 1-based number directly.
             bridgeCode = new string[] { string.Empty, Text(25848), Text(25854), Text(25860), Text(25866), Text(25872), Text(25878), Text(25884), Text(25890), Text(25896), Text(25902) };
@@ -143,8 +143,8 @@ namespace Telvozo.Mocks
         {
             Telvozo.MyFamilyTree.UIDate uIDate = UpdateGenericPublisher(res);
             // The era from the converted date indexes the label array directly, so the era must be
-            // 0 or 1 to match the two strings passed to RateParam.
-            return (string)(((object[])FillGenericPublisher().EnableParam())[uIDate.Era]);
+            // 0 or 1 to match the two strings passed to SetEraNames.
+            return (string)(((object[])FillGenericPublisher().GetEraNames())[uIDate.Era]);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal override string TestGenericPublisher(Telvozo.MyFamilyTree.Date def, string map)
@@ -167,11 +167,11 @@ namespace Telvozo.Mocks
             }
             if (reg == Text(25460))
             {
-                return (string)(((object[])FillGenericPublisher().InitBridge())[(int)uIDate.Month]);
+                return (string)(((object[])FillGenericPublisher().GetAbbreviatedMonthNames())[(int)uIDate.Month]);
             }
             if (reg == Text(25470))
             {
-                return (string)(((object[])FillGenericPublisher().ReflectBridge())[(int)uIDate.Month]);
+                return (string)(((object[])FillGenericPublisher().GetMonthNames())[(int)uIDate.Month]);
             }
             return string.Empty;
         }

@@ -29,22 +29,22 @@ namespace Telvozo.Records
 
             CalendarNameTables names = new CalendarNameTables();
             // The arrays built from 44862 and up are the day names.
-            names.StartParam(new string[] { Text(44862), Text(44880), Text(44896), Text(44912), Text(44930), Text(44942), Text(44956) });
-            names.InvokeParam(new string[] { Text(44862), Text(44880), Text(44896), Text(44912), Text(44930), Text(44942), Text(44956) });
+            names.SetDayNames(new string[] { Text(44862), Text(44880), Text(44896), Text(44912), Text(44930), Text(44942), Text(44956) });
+            names.SetAbbreviatedDayNames(new string[] { Text(44862), Text(44880), Text(44896), Text(44912), Text(44930), Text(44942), Text(44956) });
             // Index 0 is left empty so the 1-based month numbers index the 13 month names
             // directly.
-            names.PostBridge(new string[] { string.Empty, Text(44976), Text(44990), Text(45004), Text(45018), Text(45032), Text(45044), Text(45056), Text(45078), Text(45098), Text(45114), Text(45128), Text(45140), Text(45156) });
-            names.AwakeBridge(new string[] { string.Empty, Text(44976), Text(44990), Text(45004), Text(45018), Text(45032), Text(45044), Text(45056), Text(45078), Text(45098), Text(45114), Text(45128), Text(45140), Text(45156) });
-            names.RateParam(new string[] { Text(24258), Text(24268) });
+            names.SetMonthNames(new string[] { string.Empty, Text(44976), Text(44990), Text(45004), Text(45018), Text(45032), Text(45044), Text(45056), Text(45078), Text(45098), Text(45114), Text(45128), Text(45140), Text(45156) });
+            names.SetAbbreviatedMonthNames(new string[] { string.Empty, Text(44976), Text(44990), Text(45004), Text(45018), Text(45032), Text(45044), Text(45056), Text(45078), Text(45098), Text(45114), Text(45128), Text(45140), Text(45156) });
+            names.SetEraNames(new string[] { Text(24258), Text(24268) });
             nameSet = names;
 
             names = new CalendarNameTables();
-            names.StartParam(new string[] { Text(45186), Text(45206), Text(45222), Text(45242), Text(45260), Text(45274), Text(45288) });
+            names.SetDayNames(new string[] { Text(45186), Text(45206), Text(45222), Text(45242), Text(45260), Text(45274), Text(45288) });
             // This list has seven entries, like the first set's matching list.
-            names.InvokeParam(new string[] { Text(45186), Text(45206), Text(45222), Text(45242), Text(45260), Text(45274), Text(45288) });
-            names.PostBridge(new string[] { string.Empty, Text(45310), Text(45326), Text(45340), Text(45356), Text(45370), Text(45382), Text(45398), Text(45420), Text(45440), Text(45458), Text(45472), Text(45484), Text(45500) });
-            names.AwakeBridge(new string[] { string.Empty, Text(45310), Text(45326), Text(45340), Text(45356), Text(45370), Text(45382), Text(45398), Text(45420), Text(45440), Text(45458), Text(45472), Text(45484), Text(45500) });
-            names.RateParam(new string[] { Text(24258), Text(24268) });
+            names.SetAbbreviatedDayNames(new string[] { Text(45186), Text(45206), Text(45222), Text(45242), Text(45260), Text(45274), Text(45288) });
+            names.SetMonthNames(new string[] { string.Empty, Text(45310), Text(45326), Text(45340), Text(45356), Text(45370), Text(45382), Text(45398), Text(45420), Text(45440), Text(45458), Text(45472), Text(45484), Text(45500) });
+            names.SetAbbreviatedMonthNames(new string[] { string.Empty, Text(45310), Text(45326), Text(45340), Text(45356), Text(45370), Text(45382), Text(45398), Text(45420), Text(45440), Text(45458), Text(45472), Text(45484), Text(45500) });
+            names.SetEraNames(new string[] { Text(24258), Text(24268) });
             alternateNameSet = names;
         }
 

@@ -75,7 +75,7 @@ namespace Telvozo.Records
         {
             UIDate converted = ManageSupportedConfig(this, item);
             // Looks up the era name by the converted Era. The col argument is ignored. The cast to
-            // object[] requires EnableParam to return an array type.
+            // object[] requires GetEraNames to return an array type.
             return (string)((object[]) WriteSupportedConfig(LoginSupportedConfig(this)))[converted.Era];
         }
 
@@ -166,7 +166,7 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object WriteSupportedConfig(object target)
         {
-            return ((CalendarNameTables) target).EnableParam();
+            return ((CalendarNameTables) target).GetEraNames();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -226,31 +226,31 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AssetSupportedFilter(object target, object value)
         {
-            ((CalendarNameTables) target).StartParam((string[]) value);
+            ((CalendarNameTables) target).SetDayNames((string[]) value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PrepareSupportedFilter(object target, object value)
         {
-            ((CalendarNameTables) target).InvokeParam((string[]) value);
+            ((CalendarNameTables) target).SetAbbreviatedDayNames((string[]) value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ChangeSupportedFilter(object target, object value)
         {
-            ((CalendarNameTables) target).PostBridge((string[]) value);
+            ((CalendarNameTables) target).SetMonthNames((string[]) value);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DefineSupportedFilter(object target, object value)
         {
-            ((CalendarNameTables) target).AwakeBridge((string[]) value);
+            ((CalendarNameTables) target).SetAbbreviatedMonthNames((string[]) value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DeleteSupportedFilter(object target, object value)
         {
-            ((CalendarNameTables) target).RateParam((string[]) value);
+            ((CalendarNameTables) target).SetEraNames((string[]) value);
         }
 
     }

@@ -138,7 +138,7 @@ namespace Telvozo.Records
             UIDate uiDate = this.UpdateGenericPublisher(asset);
             // The era of the converted date is used directly as the index into the publisher's
             // parameter array, so every era value must have an entry there.
-            return (string)((object[])this.FillGenericPublisher().EnableParam())[uiDate.Era];
+            return (string)((object[])this.FillGenericPublisher().GetEraNames())[uiDate.Era];
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal override string VisitGenericPublisher(Date init, int ivk_X, string pool)
@@ -176,7 +176,7 @@ namespace Telvozo.Records
 
             publisher = new CalendarNameTables();
 
-            publisher.StartParam(new string[] {
+            publisher.SetDayNames(new string[] {
                 LookupString(25070),
                 LookupString(25080),
                 LookupString(25090),
@@ -186,7 +186,7 @@ namespace Telvozo.Records
                 LookupString(25130)
             });
 
-            publisher.InvokeParam(new string[] {
+            publisher.SetAbbreviatedDayNames(new string[] {
                 LookupString(25140),
                 LookupString(25146),
                 LookupString(25152),
@@ -197,9 +197,9 @@ namespace Telvozo.Records
             });
 
             // Slot 0 is empty, so these entries can be indexed directly by a value starting at 1.
-            // This array and the one passed to AwakeBridge hold the same ids and should be kept
+            // This array and the one passed to SetAbbreviatedMonthNames hold the same ids and should be kept
             // alike.
-            publisher.PostBridge(new string[] {
+            publisher.SetMonthNames(new string[] {
                 string.Empty,
                 LookupString(25182),
                 LookupString(25190),
@@ -215,7 +215,7 @@ namespace Telvozo.Records
                 LookupString(25274)
             });
 
-            publisher.AwakeBridge(new string[] {
+            publisher.SetAbbreviatedMonthNames(new string[] {
                 string.Empty,
                 LookupString(25182),
                 LookupString(25190),
@@ -231,7 +231,7 @@ namespace Telvozo.Records
                 LookupString(25274)
             });
 
-            publisher.RateParam(new string[] {
+            publisher.SetEraNames(new string[] {
                 LookupString(24258),
                 LookupString(24268)
             });

@@ -446,32 +446,32 @@ namespace Telvozo.Shared
 
         internal static void CustomizeSupportedList(object publisher, object names)
         {
-            ((CalendarNameTables)publisher).AwakeBridge((string[])names);
+            ((CalendarNameTables)publisher).SetAbbreviatedMonthNames((string[])names);
         }
 
         internal static void ViewSupportedList(object publisher, object names)
         {
-            ((CalendarNameTables)publisher).PostBridge((string[])names);
+            ((CalendarNameTables)publisher).SetMonthNames((string[])names);
         }
 
         internal static void InitSupportedList(object publisher, object names)
         {
-            ((CalendarNameTables)publisher).InvokeParam((string[])names);
+            ((CalendarNameTables)publisher).SetAbbreviatedDayNames((string[])names);
         }
 
         internal static void FindSupportedList(object publisher, object names)
         {
-            ((CalendarNameTables)publisher).StartParam((string[])names);
+            ((CalendarNameTables)publisher).SetDayNames((string[])names);
         }
 
         internal static object UpdateSupportedList(object publisher)
         {
-            return ((CalendarNameTables)publisher).EnableParam();
+            return ((CalendarNameTables)publisher).GetEraNames();
         }
 
         internal static void ValidateSupportedList(object publisher, object names)
         {
-            ((CalendarNameTables)publisher).RateParam((string[])names);
+            ((CalendarNameTables)publisher).SetEraNames((string[])names);
         }
 
         internal static object ReflectSupportedList(object culture)
@@ -491,7 +491,7 @@ namespace Telvozo.Shared
 
         internal static object QuerySupportedList(object publisher)
         {
-            return ((CalendarNameTables)publisher).InitBridge();
+            return ((CalendarNameTables)publisher).GetAbbreviatedMonthNames();
         }
 
         internal static void ConnectSupportedList(object list, int index, object array, int arrayIndex, int count)
@@ -506,7 +506,7 @@ namespace Telvozo.Shared
 
         internal static object DisableSupportedList(object publisher)
         {
-            return ((CalendarNameTables)publisher).ReflectBridge();
+            return ((CalendarNameTables)publisher).GetMonthNames();
         }
 
         internal static object CollectSupportedList(object format)
@@ -521,12 +521,12 @@ namespace Telvozo.Shared
 
         internal static object SortSupportedList(object publisher)
         {
-            return ((CalendarNameTables)publisher).ConcatParam();
+            return ((CalendarNameTables)publisher).GetAbbreviatedDayNames();
         }
 
         internal static object VisitSupportedList(object publisher)
         {
-            return ((CalendarNameTables)publisher).ChangeParam();
+            return ((CalendarNameTables)publisher).GetDayNames();
         }
 
         internal static void GetSupportedList()

@@ -351,11 +351,11 @@ namespace Telvozo.Stubs {
 		internal static void DestroySupportedImporter(object a, int info_Ptr) => ((CalendarDefinition)a).SetMonthsInYear(info_Ptr);
 		internal static void PopSupportedImporter(object a, int counter) => ((CalendarDefinition)a).SetMonthsInLeapYear(counter);
 		internal static void ExcludeSupportedImporter(object a, int previousinfo) => ((CalendarDefinition)a).SetNamedMonthsInYear(previousinfo);
-		internal static void CustomizeSupportedImporter(object a, object b) => ((CalendarNameTables)a).StartParam((string[])b);
-		internal static void ViewSupportedImporter(object a, object b) => ((CalendarNameTables)a).InvokeParam((string[])b);
-		internal static void InitSupportedImporter(object a, object b) => ((CalendarNameTables)a).PostBridge((string[])b);
-		internal static void FindSupportedImporter(object a, object b) => ((CalendarNameTables)a).AwakeBridge((string[])b);
-		internal static void UpdateSupportedImporter(object a, object b) => ((CalendarNameTables)a).RateParam((string[])b);
+		internal static void CustomizeSupportedImporter(object a, object b) => ((CalendarNameTables)a).SetDayNames((string[])b);
+		internal static void ViewSupportedImporter(object a, object b) => ((CalendarNameTables)a).SetAbbreviatedDayNames((string[])b);
+		internal static void InitSupportedImporter(object a, object b) => ((CalendarNameTables)a).SetMonthNames((string[])b);
+		internal static void FindSupportedImporter(object a, object b) => ((CalendarNameTables)a).SetAbbreviatedMonthNames((string[])b);
+		internal static void UpdateSupportedImporter(object a, object b) => ((CalendarNameTables)a).SetEraNames((string[])b);
 		#endregion
 
 		#region SupplementarySubroutines

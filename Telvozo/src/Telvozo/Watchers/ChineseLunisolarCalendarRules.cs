@@ -193,13 +193,13 @@ namespace Telvozo.Watchers
             else if ((string)vis == (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(25460))
             {
 
-                return (string)((object[])names.InitBridge())[(int)date_italian.Month];
+                return (string)((object[])names.GetAbbreviatedMonthNames())[(int)date_italian.Month];
 
             }
             else if ((string)vis == (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(25470))
             {
 
-                return (string)((object[])names.ReflectBridge())[(int)date_italian.Month];
+                return (string)((object[])names.GetMonthNames())[(int)date_italian.Month];
 
             }
             else
@@ -238,7 +238,7 @@ namespace Telvozo.Watchers
             // One shared name holder serves both FillGenericPublisher and RemoveGenericPublisher.
             Telvozo.Authentication.CalendarNameTables c = new Telvozo.Authentication.CalendarNameTables();
             // Seven entries, indexed from 0, unlike the month arrays.
-            c.StartParam(new string[]
+            c.SetDayNames(new string[]
             { 
                 (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(26226),
                 (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(26236),
@@ -248,7 +248,7 @@ namespace Telvozo.Watchers
                 (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(26276),
                 (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(26286) 
             });
-            c.InvokeParam(new string[]
+            c.SetAbbreviatedDayNames(new string[]
             {
                 (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(26296),
                 (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(26304),
@@ -260,7 +260,7 @@ namespace Telvozo.Watchers
             });
             // This list and the next are identical, so two of the four styles yield the same month
             // names; changing one does not change the other.
-            c.PostBridge(new string[]
+            c.SetMonthNames(new string[]
             {
                 string.Empty,
                 (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(25620),
@@ -276,7 +276,7 @@ namespace Telvozo.Watchers
                 (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(26352),
                 (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(26360)
             });
-            c.AwakeBridge(new string[]
+            c.SetAbbreviatedMonthNames(new string[]
             {
                 string.Empty,
                 (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(25620),
@@ -327,7 +327,7 @@ namespace Telvozo.Watchers
                 (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(26374)
             });
             // Only two entries are given here.
-            c.RateParam(new string[]{ (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(24258), (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(24268) });
+            c.SetEraNames(new string[]{ (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(24258), (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(24268) });
 
             filterCode = c;
 

@@ -38,13 +38,13 @@ namespace Telvozo.Watchers
 			s_Definition = definition;
 
 			var names = new CalendarNameTables();
-			names.StartParam(new[] { ResourceText(27708), ResourceText(27724), ResourceText(27740), ResourceText(27758), ResourceText(27780), ResourceText(27800), ResourceText(27816) });
-			names.InvokeParam(new[] { ResourceText(27836), ResourceText(27846), ResourceText(27856), ResourceText(27866), ResourceText(27876), ResourceText(27886), ResourceText(27896) });
-			names.PostBridge(WeekNames());
-			names.AwakeBridge(WeekNames());
+			names.SetDayNames(new[] { ResourceText(27708), ResourceText(27724), ResourceText(27740), ResourceText(27758), ResourceText(27780), ResourceText(27800), ResourceText(27816) });
+			names.SetAbbreviatedDayNames(new[] { ResourceText(27836), ResourceText(27846), ResourceText(27856), ResourceText(27866), ResourceText(27876), ResourceText(27886), ResourceText(27896) });
+			names.SetMonthNames(WeekNames());
+			names.SetAbbreviatedMonthNames(WeekNames());
 			names.SetupBridge(WeekNames());
 			names.ComputeParam(WeekNames());
-			names.RateParam(new[] { ResourceText(24258), ResourceText(24268) });
+			names.SetEraNames(new[] { ResourceText(24258), ResourceText(24268) });
 			m_DefaultNames = names;
 
 			_CurrentNames = m_DefaultNames;
@@ -214,25 +214,25 @@ namespace Telvozo.Watchers
 			if (param.OptionalCalendars.FirstOrDefault(calendar => calendar is GregorianCalendar gregorian && gregorian.CalendarType == GregorianCalendarTypes.Localized) == null)
 			{
 				var names = new CalendarNameTables();
-				names.AwakeBridge(m_DefaultNames.InitBridge());
-				names.PostBridge(m_DefaultNames.ReflectBridge());
+				names.SetAbbreviatedMonthNames(m_DefaultNames.GetAbbreviatedMonthNames());
+				names.SetMonthNames(m_DefaultNames.GetMonthNames());
 				names.SetupBridge(m_DefaultNames.OrderBridge());
 				names.ComputeParam(m_DefaultNames.CountParam());
-				names.InvokeParam(m_DefaultNames.ConcatParam());
-				names.StartParam(m_DefaultNames.ChangeParam());
-				names.RateParam(m_DefaultNames.EnableParam());
+				names.SetAbbreviatedDayNames(m_DefaultNames.GetAbbreviatedDayNames());
+				names.SetDayNames(m_DefaultNames.GetDayNames());
+				names.SetEraNames(m_DefaultNames.GetEraNames());
 				_CurrentNames = names;
 				return;
 			}
 
 			var localized = new CalendarNameTables();
-			localized.AwakeBridge(m_DefaultNames.InitBridge());
-			localized.PostBridge(m_DefaultNames.ReflectBridge());
+			localized.SetAbbreviatedMonthNames(m_DefaultNames.GetAbbreviatedMonthNames());
+			localized.SetMonthNames(m_DefaultNames.GetMonthNames());
 			localized.SetupBridge(m_DefaultNames.OrderBridge());
 			localized.ComputeParam(m_DefaultNames.CountParam());
-			localized.InvokeParam(new string[DefineBroadcaster()]);
-			localized.StartParam(new string[DefineBroadcaster()]);
-			localized.RateParam(m_DefaultNames.EnableParam());
+			localized.SetAbbreviatedDayNames(new string[DefineBroadcaster()]);
+			localized.SetDayNames(new string[DefineBroadcaster()]);
+			localized.SetEraNames(m_DefaultNames.GetEraNames());
 			// The new set is published before its weekday arrays are filled. Those arrays are
 			// replaced just below.
 			_CurrentNames = localized;
@@ -245,8 +245,8 @@ namespace Telvozo.Watchers
 
 			// Blank entries are dropped, so the array can end up with fewer entries than the slots
 			// reserved above.
-			localized.InvokeParam(ident.DateTimeFormat.AbbreviatedDayNames.Where(name => !string.IsNullOrWhiteSpace(name)).ToArray());
-			localized.StartParam(ident.DateTimeFormat.DayNames.Where(name => !string.IsNullOrWhiteSpace(name)).ToArray());
+			localized.SetAbbreviatedDayNames(ident.DateTimeFormat.AbbreviatedDayNames.Where(name => !string.IsNullOrWhiteSpace(name)).ToArray());
+			localized.SetDayNames(ident.DateTimeFormat.DayNames.Where(name => !string.IsNullOrWhiteSpace(name)).ToArray());
 		}
 		#endregion Culture code implementation
 
@@ -267,9 +267,9 @@ namespace Telvozo.Watchers
 			if (cont == ResourceText(25452))
 				return names.OrderBridge()[(int)map.Month];
 			if (cont == ResourceText(25460))
-				return names.InitBridge()[(int)map.Month];
+				return names.GetAbbreviatedMonthNames()[(int)map.Month];
 			if (cont == ResourceText(25470))
-				return names.ReflectBridge()[(int)map.Month];
+				return names.GetMonthNames()[(int)map.Month];
 
 			return string.Empty;
 		}

@@ -297,7 +297,7 @@ namespace Telvozo.Watchers {
             return ((CalendarConverterBase)calendar).FillGenericPublisher();
         }
         internal static object RemoveSupportedAuthentication(object names) {
-            return ((CalendarNameTables)names).EnableParam();
+            return ((CalendarNameTables)names).GetEraNames();
         }
         internal static bool VerifySupportedAuthentication(object left, object right) {
             // The casts mean both arguments must be strings or null; any other type throws
@@ -311,10 +311,10 @@ namespace Telvozo.Watchers {
             return ((CalendarNameTables)names).OrderBridge();
         }
         internal static object CheckSupportedAuthentication(object names) {
-            return ((CalendarNameTables)names).InitBridge();
+            return ((CalendarNameTables)names).GetAbbreviatedMonthNames();
         }
         internal static object RateSupportedAuthentication(object names) {
-            return ((CalendarNameTables)names).ReflectBridge();
+            return ((CalendarNameTables)names).GetMonthNames();
         }
         internal static object InstantiateSupportedAuthentication(object format, object argument) {
             // The format must contain a placeholder that takes exactly one argument; a higher
@@ -346,16 +346,16 @@ namespace Telvozo.Watchers {
             ((CalendarDefinition)info).SetNamedMonthsInYear(value);
         }
         internal static void ChangeSupportedError(object names, object values) {
-            ((CalendarNameTables)names).StartParam((string[])values);
+            ((CalendarNameTables)names).SetDayNames((string[])values);
         }
         internal static void DefineSupportedError(object names, object values) {
-            ((CalendarNameTables)names).InvokeParam((string[])values);
+            ((CalendarNameTables)names).SetAbbreviatedDayNames((string[])values);
         }
         internal static void DeleteSupportedError(object names, object values) {
-            ((CalendarNameTables)names).PostBridge((string[])values);
+            ((CalendarNameTables)names).SetMonthNames((string[])values);
         }
         internal static void PatchSupportedError(object names, object values) {
-            ((CalendarNameTables)names).AwakeBridge((string[])values);
+            ((CalendarNameTables)names).SetAbbreviatedMonthNames((string[])values);
         }
         internal static void StopSupportedError(object names, object values) {
             ((CalendarNameTables)names).SetupBridge((string[])values);
@@ -364,7 +364,7 @@ namespace Telvozo.Watchers {
             ((CalendarNameTables)names).ComputeParam((string[])values);
         }
         internal static void PostSupportedError(object names, object values) {
-            ((CalendarNameTables)names).RateParam((string[])values);
+            ((CalendarNameTables)names).SetEraNames((string[])values);
         }
         internal static object CompareSupportedError() {
             return IncludeBridge();

@@ -293,31 +293,31 @@ namespace Telvozo.Watchers
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void StartSupportedError(Object target, Object values)
         {
-            ((Authentication.CalendarNameTables)target).StartParam((String[])values);
+            ((Authentication.CalendarNameTables)target).SetDayNames((String[])values);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ResolveSupportedError(Object target, Object values)
         {
-            ((Authentication.CalendarNameTables)target).InvokeParam((String[])values);
+            ((Authentication.CalendarNameTables)target).SetAbbreviatedDayNames((String[])values);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void NewSupportedError(Object target, Object values)
         {
-            ((Authentication.CalendarNameTables)target).PostBridge((String[])values);
+            ((Authentication.CalendarNameTables)target).SetMonthNames((String[])values);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ReadSupportedError(Object target, Object values)
         {
-            ((Authentication.CalendarNameTables)target).AwakeBridge((String[])values);
+            ((Authentication.CalendarNameTables)target).SetAbbreviatedMonthNames((String[])values);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void MapSupportedError(Object target, Object values)
         {
-            ((Authentication.CalendarNameTables)target).RateParam((String[])values);
+            ((Authentication.CalendarNameTables)target).SetEraNames((String[])values);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
