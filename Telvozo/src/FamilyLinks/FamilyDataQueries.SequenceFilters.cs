@@ -41,7 +41,7 @@ namespace FamilyLinks
 			{
 				if (!SkipFiltering)
 				{
-					DeferredSequence<Association> result = new DeferredSequence<Association> { Item = association, IsReadOnly = person.Privacy.IsReadOnly, IsPrivate = PersonVisibility.PrivacyFilter.IsPersonVisible(person) };
+					DeferredSequence<Association> result = new DeferredSequence<Association> { Item = association, IsReadOnly = person.Privacy.IsReadOnly, IsPrivate = !PersonVisibility.PrivacyFilter.IsPersonVisible(person) };
 					result.WriteHidden(false);
 					return result;
 				}
@@ -56,7 +56,7 @@ namespace FamilyLinks
 					// A spouse link is read-only when either partner or the link itself is
 					// read-only.
 					result.IsReadOnly = spouseLink.Person.Privacy.IsReadOnly || spouseLink.Spouse.Privacy.IsReadOnly || spouseLink.Privacy.IsReadOnly;
-					result.IsPrivate = PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(spouseLink);
+					result.IsPrivate = !PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(spouseLink);
 					result.WriteHidden(false);
 					return result;
 				}
@@ -76,7 +76,7 @@ namespace FamilyLinks
 			{
 				if (!SkipFiltering)
 				{
-					DeferredSequence<Citation> result = new DeferredSequence<Citation> { Item = citation, IsReadOnly = pair.p.Privacy.IsReadOnly, IsPrivate = PersonVisibility.PrivacyFilter.IsPersonVisible(pair.p) };
+					DeferredSequence<Citation> result = new DeferredSequence<Citation> { Item = citation, IsReadOnly = pair.p.Privacy.IsReadOnly, IsPrivate = !PersonVisibility.PrivacyFilter.IsPersonVisible(pair.p) };
 					result.WriteHidden(false);
 					return result;
 				}
@@ -112,7 +112,7 @@ namespace FamilyLinks
 			{
 				if (!SkipFiltering)
 				{
-					DeferredSequence<Citation> result = new DeferredSequence<Citation> { Item = citation, IsReadOnly = pair.p.Privacy.IsReadOnly, IsPrivate = PersonVisibility.PrivacyFilter.IsPersonVisible(pair.p) };
+					DeferredSequence<Citation> result = new DeferredSequence<Citation> { Item = citation, IsReadOnly = pair.p.Privacy.IsReadOnly, IsPrivate = !PersonVisibility.PrivacyFilter.IsPersonVisible(pair.p) };
 					result.WriteHidden(false);
 					return result;
 				}
@@ -125,7 +125,7 @@ namespace FamilyLinks
 				{
 					DeferredSequence<Citation> result = new DeferredSequence<Citation> { Item = citation };
 					result.IsReadOnly = pair.r.Person.Privacy.IsReadOnly || pair.r.Spouse.Privacy.IsReadOnly || pair.r.Privacy.IsReadOnly;
-					result.IsPrivate = PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(pair.r);
+					result.IsPrivate = !PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(pair.r);
 					result.WriteHidden(false);
 					return result;
 				}
@@ -136,7 +136,7 @@ namespace FamilyLinks
 			{
 				if (!SkipFiltering)
 				{
-					DeferredSequence<Citation> result = new DeferredSequence<Citation> { Item = citation, IsReadOnly = person.Privacy.IsReadOnly, IsPrivate = PersonVisibility.PrivacyFilter.IsPersonVisible(person) };
+					DeferredSequence<Citation> result = new DeferredSequence<Citation> { Item = citation, IsReadOnly = person.Privacy.IsReadOnly, IsPrivate = !PersonVisibility.PrivacyFilter.IsPersonVisible(person) };
 					result.WriteHidden(false);
 					return result;
 				}
@@ -149,7 +149,7 @@ namespace FamilyLinks
 				{
 					DeferredSequence<Citation> result = new DeferredSequence<Citation> { Item = citation };
 					result.IsReadOnly = spouseLink.Person.Privacy.IsReadOnly || spouseLink.Spouse.Privacy.IsReadOnly || spouseLink.Privacy.IsReadOnly;
-					result.IsPrivate = PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(spouseLink);
+					result.IsPrivate = !PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(spouseLink);
 					result.WriteHidden(false);
 					return result;
 				}
@@ -160,9 +160,9 @@ namespace FamilyLinks
 			{
 				if (!SkipFiltering)
 				{
-					// False is passed as the second argument of IsPackagedFileVisible, and the
-					// result is used as the private flag, not as hidden.
-					DeferredSequence<Citation> result = new DeferredSequence<Citation> { Item = citation, IsReadOnly = file.Privacy.IsReadOnly, IsPrivate = PersonVisibility.PrivacyFilter.IsPackagedFileVisible(file, false) };
+					// False is passed as the second argument of IsPackagedFileVisible, and its
+					// inverse is used as the private flag, not as hidden.
+					DeferredSequence<Citation> result = new DeferredSequence<Citation> { Item = citation, IsReadOnly = file.Privacy.IsReadOnly, IsPrivate = !PersonVisibility.PrivacyFilter.IsPackagedFileVisible(file, false) };
 					result.WriteHidden(false);
 					return result;
 				}
