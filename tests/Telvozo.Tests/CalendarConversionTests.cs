@@ -81,6 +81,18 @@ namespace Telvozo.Tests
 			AssertDate(5761, 12, 15, hebrew.FromJulianDay(day));
 		}
 
+		// The Bahá'í intercalary days (stored month 0) show as month 19 each time the date is
+		// shown, and the stored date keeps its month.
+		[Fact]
+		public void BahaiIntercalaryDayShowsAsMonth19EachTime()
+		{
+			var bahai = CalendarRegistry.GetCalendarSystem(CalendarDescriptor.BahaiCalendar);
+			var date = new CalendarDate(180, 0, 2);
+			Assert.Equal(19, bahai.ToUIDate(date).Month);
+			Assert.Equal(19, bahai.ToUIDate(date).Month);
+			Assert.Equal(0, date.Month);
+		}
+
 		// The month ordinal of a Hindu lunisolar date counts the date's own month even on its
 		// first day, which the 28-day steps through the year pass over.
 		[Fact]

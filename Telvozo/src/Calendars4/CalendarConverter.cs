@@ -331,11 +331,11 @@ namespace Calendars4
 				year = (year * -1) + 1;
 			}
 
-			// This overwrites Month on the caller's CalendarDate with the displayed number. The
-			// clamp keeps the value inside keys 0–19.
-			CalendarDate.Month = daysToMonth[MathHelper.Clamp(CalendarDate.Month, 0, 19)];
+			// The displayed number goes to the UIDate only; the caller's CalendarDate keeps its
+			// month. The clamp keeps the value inside keys 0–19.
+			var month = daysToMonth[MathHelper.Clamp(CalendarDate.Month, 0, 19)];
 
-			return new UIDate(year, CalendarDate.Month, CalendarDate.Day, CalendarDate.Era, CalendarDate.IsLeapMonth, CalendarDate.IsLeapDay);
+			return new UIDate(year, month, CalendarDate.Day, CalendarDate.Era, CalendarDate.IsLeapMonth, CalendarDate.IsLeapDay);
 		}
 
 		/// <summary>

@@ -405,8 +405,8 @@ namespace MyFamilyTree.Configurations
 				resultYear--;
 				resultYear *= -1;
 			}
-			instance.Month = CalcSupportedField(instance.Month + PrintBroadcaster(), SearchBroadcaster());
-			return new UIDate(resultYear, instance.Month, instance.Day, instance.Era, instance.IsLeapMonth, instance.IsLeapDay);
+			var month = CalcSupportedField(instance.Month + PrintBroadcaster(), SearchBroadcaster());
+			return new UIDate(resultYear, month, instance.Day, instance.Era, instance.IsLeapMonth, instance.IsLeapDay);
 		}
 
 		/// <summary>

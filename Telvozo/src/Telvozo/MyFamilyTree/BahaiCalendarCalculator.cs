@@ -150,7 +150,7 @@ namespace Telvozo.MyFamilyTree
 		}
 		internal override UIDate GetUIDateFromDate(Date a)
 		{
-			a.Month = itMonths[(int)a.Month];
+			double month = itMonths[(int)a.Month];
 			double year = a.Year;
 			// This undoes the step in DateFromStrings. Stored year 0 shows as 1, and -1 shows as
 			// 2.
@@ -159,7 +159,7 @@ namespace Telvozo.MyFamilyTree
 				--year;
 				year *= -1;
 			}
-			return new UIDate(year, a.Month, a.Day, a.Era, a.IsLeapMonth, a.IsLeapDay);
+			return new UIDate(year, month, a.Day, a.Era, a.IsLeapMonth, a.IsLeapDay);
 		}
 		/// <summary>
 		/// The intercalary days sort between months 18 and 19.

@@ -365,8 +365,8 @@ namespace Telvozo.MyFamilyTree
                 year--;
                 year *= -1.0d;
             }
-            date.Month = MathExtensions.Modulo_Ruby(date.Month + FirstMonthOfYear, MonthsInCalendarLeapYear);
-            return new UIDate(year, date.Month, date.Day, date.Era, date.IsLeapMonth, date.IsLeapDay);
+            double month = MathExtensions.Modulo_Ruby(date.Month + FirstMonthOfYear, MonthsInCalendarLeapYear);
+            return new UIDate(year, month, date.Day, date.Era, date.IsLeapMonth, date.IsLeapDay);
         }
 
         internal override void LoadLocalization(CultureInfo culture)

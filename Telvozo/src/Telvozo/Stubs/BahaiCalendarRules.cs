@@ -136,9 +136,10 @@ namespace Telvozo.Stubs
                 k--;
                 k *= -1;
             }
-            // This changes the passed-in Date's Month as well as the returned UIDate.
-            setup.Month = m_InfoPublisher[(int)setup.Month];
-            return new UIDate(k, setup.Month, setup.Day, setup.Era, setup.IsLeapMonth, setup.IsLeapDay);
+            // The displayed month goes to the returned UIDate only; the passed-in Date keeps its
+            // Month.
+            double month = m_InfoPublisher[(int)setup.Month];
+            return new UIDate(k, month, setup.Day, setup.Era, setup.IsLeapMonth, setup.IsLeapDay);
         }
 
         internal override double CallGenericPublisher(Date setup)
