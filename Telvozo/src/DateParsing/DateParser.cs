@@ -574,21 +574,27 @@ namespace DateParsing
                 if (year == null)
                     return false;
 
-                // Year lengths are taken as differences between consecutive year starts, so three
-                // epoch values are needed to measure the year and check the one before it.
+                // Year lengths are taken as differences between consecutive year starts, so four
+                // epoch values are needed to place this year's start and the next one's.
                 int thisYear = DaysSinceEpoch(year.Value);
                 int lastYear = DaysSinceEpoch(year.Value - 1);
                 int nextYear = DaysSinceEpoch(year.Value + 1);
+                int yearAfter = DaysSinceEpoch(year.Value + 2);
                 int correction = 0;
-                // A 356-day gap is adjusted by 2 when it follows this year and by 1 when it
-                // precedes it; the second check runs last and wins when both hold.
+                int nextCorrection = 0;
+                // A year's start is delayed by 2 when the gap after it is 356 days and by 1 when
+                // the gap before it is 382 days; the same holds for the next year's start.
                 if (nextYear - thisYear == 356)
                     correction = 2;
-                if (thisYear - lastYear == 356)
+                if (thisYear - lastYear == 382)
                     correction = 1;
+                if (yearAfter - nextYear == 356)
+                    nextCorrection = 2;
+                if (nextYear - thisYear == 382)
+                    nextCorrection = 1;
                 // The resulting length is the key into MonthDays, so each reachable length needs
                 // its own row of month sizes.
-                int yearLength = nextYear - thisYear + correction;
+                int yearLength = nextYear + nextCorrection - thisYear - correction;
 
                 if (month.HasValue && (month <= 0 || month > 13))
                     return false;
