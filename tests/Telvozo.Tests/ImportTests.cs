@@ -133,6 +133,19 @@ namespace Telvozo.Tests
 			Assert.Equal(Quality.Excellent, FamilyTreeImport3.FamilyTreeImporter.ParseQuality("PDO"));
 		}
 
+		// A TMG date range longer than 11 characters keeps the dual-year flag of its end part
+		// (the character after the end's descriptor), as the start part keeps its own.
+		[Fact]
+		public void TmgDateRangeKeepsTheEndDualYear()
+		{
+			var read = typeof(global::Accessors.Accessors2).GetMethod("ReadCustomDate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			var date = (CustomDate)read.Invoke(null, new object[] { "117000312051701020131" });
+
+			Assert.Equal(new int?[] { 1700, 1701 }, new[] { date.StartYear, date.EndYear });
+			Assert.False(date.IsStartYearDual);
+			Assert.True(date.IsEndYearDual);
+		}
+
 		private static DataCollection AssertImported(string file, DatabaseFileType type, Encoding encoding, string birthTag)
 		{
 			var family = new DataCollection();

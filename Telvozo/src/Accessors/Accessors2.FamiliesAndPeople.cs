@@ -304,7 +304,7 @@ namespace Accessors
                         ParseStartDate(source, 19);
                     }
 
-                    GetCharAt(source, 20);
+                    mDate.IsEndYearDual = GetCharAt(source, 20) == '1';
                 }
             }
 
