@@ -128,7 +128,7 @@ namespace App.FamilyImport
 				customDate.EndMonth = TryParseSubstringInt(a, 15, 2).GetValueOrDefault();
 				customDate.EndDay = TryParseSubstringInt(a, 17, 2);
 				GetDateDescriptorAt(a, 19);
-				_ = ((string)a)[20];
+				customDate.IsEndYearDual = ((string)a)[20] == '1';
 			}
 			return customDate;
 		}
