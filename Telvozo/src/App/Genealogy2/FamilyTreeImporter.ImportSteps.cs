@@ -525,7 +525,7 @@ namespace App.Genealogy2
                         childSealing.FactDate = ConvertDate(childLink.GetLinkDate());
                         childSealing.Temple = TranslateTemple(childLink.GetLinkOrdinal());
                         childSealing.Citations.AddCitations(ConvertCitations(childLink.GetLinkFormat()));
-                        facts.Add(childSealing);
+                        child.Facts.Add(childSealing);
                     }
                 }
             }

@@ -158,10 +158,7 @@ namespace FamilyTree.Import
                         SetFactDate(childSealing, ParseCustomDate(GetChildLinkField3(childLink)));
                         childSealing.Temple = ReadTemple(GetChildLinkField4(childLink));
                         childSealing.Citations.AddCitations(BuildCitations(childLink.GetOrder()));
-                        // The child sealing is added to the family fact list after the family was
-                        // already written, so this call does not change the facts passed to
-                        // AddFamily.
-                        facts.Add(childSealing);
+                        child.Facts.Add(childSealing);
                     }
                 }
             }
