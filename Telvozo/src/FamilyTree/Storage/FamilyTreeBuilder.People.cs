@@ -86,7 +86,7 @@ namespace FamilyTree.Storage
 				// Other events...
 				FamilyTree2.Fact f10 = CreateFact(pp?.Field1(), pnr?.Field3(), pp?.Field8(), pcs?.Field1(), 10, false);
 				FamilyTree2.Fact f11 = CreateFact(pp?.Field2(), pnr?.Field4(), pp?.Field9(), pcs?.Field2(), 11, false);
-				CreateFact(pp?.Field3(), pnr?.Field5(), pp?.Field10(), pcs?.Field3(), 12, false);
+				FamilyTree2.Fact f12 = CreateFact(pp?.Field3(), pnr?.Field5(), pp?.Field10(), pcs?.Field3(), 12, false);
 				FamilyTree2.Fact f13 = CreateFact(pp?.Field4(), pnr?.Field6(), pp?.Field11(), pcs?.Field4(), 13, false);
 				FamilyTree2.Fact f14 = CreateFact(pp?.Field5(), pnr?.Field7(), pp?.Field12(), pcs?.Field5(), 14, false);
 				FamilyTree2.Fact f15 = CreateFact(pp?.Field6(), pnr?.Field8(), pp?.Field13(), pcs?.Field6(), 15, false);
@@ -100,6 +100,7 @@ namespace FamilyTree.Storage
 				FamilyTree2.Fact f22 = CreateFact(ps?.Field6(), pnk?.Field2(), ps?.Field12(), pcs?.Field13(), 22, false);
 				af.Add(f10);
 				af.Add(f11);
+				af.Add(f12);
 				af.Add(f13);
 				af.Add(f14);
 				af.Add(f15);
