@@ -305,11 +305,11 @@ namespace FamilyTreeExport
                 switch (definition.Kind)
                 {
                     case TagTables.CharacterEncoding.Metadata_Gedcom:
-                        ((Gedcom5.Header2)currentContext).GedcomVersion = (string)ReadNextValue();
+                        ((Gedcom5.Header2)currentContext).SetCharsetVersion((string)ReadNextValue());
                         break;
 
                     case TagTables.CharacterEncoding.Metadata_GedcomVers:
-                        ((Gedcom5.Header2)currentContext).SetCharsetVersion((string)ReadNextValue());
+                        ((Gedcom5.Header2)currentContext).GedcomVersion = (string)ReadNextValue();
                         break;
 
                     // The value is read to consume the line, but it is not stored.
