@@ -66,14 +66,12 @@ namespace Gedcom.Export
                                             {
                                                 int left = multimediaLink.Left ?? 0;
                                                 int top = multimediaLink.Top ?? 0;
-                                                // A missing Width or Height falls back to the
-                                                // photo's own size, and the left or top offset is
-                                                // then subtracted, so Width and Height act as right
-                                                // and bottom edges rather than sizes. For example,
-                                                // Left 100 and Width 400 on a 1000-pixel photo give
-                                                // a crop 300 pixels wide starting at x = 100.
-                                                int cropWidth = (multimediaLink.Width ?? photoWidth.Value) - left;
-                                                int cropHeight = (multimediaLink.Height ?? photoHeight.Value) - top;
+                                                // Width and Height are the crop's sizes; a missing
+                                                // one runs to the photo's right or bottom edge. For
+                                                // example, Left 100 and no Width on a 1000-pixel
+                                                // photo give a crop 900 pixels wide at x = 100.
+                                                int cropWidth = multimediaLink.Width ?? photoWidth.Value - left;
+                                                int cropHeight = multimediaLink.Height ?? photoHeight.Value - top;
 
                                                 // Validate the crop region is within photo bounds
                                                 if (cropWidth > 0 && cropWidth <= photoWidth.Value - left &&
