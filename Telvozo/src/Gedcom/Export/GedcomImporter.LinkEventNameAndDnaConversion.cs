@@ -78,6 +78,7 @@ namespace Gedcom.Export
                                                     cropHeight > 0 && cropHeight <= photoHeight.Value - top &&
                                                     top < photoHeight.Value && left < photoWidth.Value)
                                                 {
+                                                    individual.HasFace = true;
                                                     individual.Face = new FaceBox
                                                     {
                                                         X = left,
