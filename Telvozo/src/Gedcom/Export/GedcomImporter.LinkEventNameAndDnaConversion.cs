@@ -27,8 +27,12 @@ namespace Gedcom.Export
                 if (MediaLookup.TryGetValue(multimediaLink.Multimedia.Href, out string multimediaRef))
                 {
                     // The link is added before the individual checks, so media on citations and
-                    // facts are attached even though no individual is passed for them.
+                    // facts are attached even though no individual is passed for them. A record
+                    // with several files links each of them by the ids recorded when they were read.
                     targetCollection.Add(multimediaRef);
+                    if (TasksById.TryGetValue(multimediaLink.Multimedia.Href, out var mediaRecord))
+                        foreach (string fileId in mediaRecord.ParentIds)
+                            targetCollection.Add(fileId);
 
                     // This is a linear scan of the packaged files for each link. If no item
                     // matches, it yields null, and the pattern test below then skips the flag

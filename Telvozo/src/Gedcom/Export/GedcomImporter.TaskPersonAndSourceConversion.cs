@@ -278,9 +278,11 @@ namespace Gedcom.Export
                         }
                     }
 
-                    // Every file produced from this media record gets its Id from the same record
-                    // id lookup.
-                    file.Id = LookupOrUnknown(mediaRecord.Id, MediaLookup);
+                    // The first file produced from this media record gets its Id from the record
+                    // id lookup, which links to the record resolve to; any later file keeps its
+                    // own new Id.
+                    if (result.Count == 0)
+                        file.Id = LookupOrUnknown(mediaRecord.Id, MediaLookup);
                     file.Privacy = ImportPrivacy(mediaRecord.Identifiers);
                     ReadNotes(mediaRecord.Notes, file.Notes);
                     ReadNotesByLink(mediaRecord.Sources, file.Notes);
