@@ -171,8 +171,9 @@ namespace Genealogy10 {
 						status = Telvozo.MyFamilyTree.SpouseRelationshipStatus.Separated;
 					}
 				}
-				SetPrivacyIsPrivate(new Telvozo.MyFamilyTree.Privacy(), family.Private > 0);
-				FileIo2.FamilyTreeWriter.BuildAndAddCouple(LockObject, husband, wife, status, facts, null, null, null, null, null, null, default(DateTime?), null, default(DateTime?), null, null, null, null);
+				Telvozo.MyFamilyTree.Privacy privacy = new Telvozo.MyFamilyTree.Privacy();
+				SetPrivacyIsPrivate(privacy, family.Private > 0);
+				FileIo2.FamilyTreeWriter.BuildAndAddCouple(LockObject, husband, wife, status, facts, null, null, null, null, null, privacy, default(DateTime?), null, default(DateTime?), null, null, null, null);
 				// ToList takes a snapshot of the matching child records before the loop starts.
 				foreach (EventEntry child in EventRecords.Values.Where(state.MatchesTypeRecord).ToList()) {
 					string childKey;

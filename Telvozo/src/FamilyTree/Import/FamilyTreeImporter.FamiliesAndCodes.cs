@@ -99,7 +99,8 @@ namespace FamilyTree.Import
                     ((DataCollection) dataCollection).PeopleCollection.AddWithoutUpdate(wife);
                 }
 
-                SetPrivacyIsPrivate(new Privacy(), family.Private);
+                Privacy privacy = new Privacy();
+                SetPrivacyIsPrivate(privacy, family.Private);
 
                 // The status is derived from the collected facts and two status-text matches
                 // before the family is written.
@@ -108,7 +109,7 @@ namespace FamilyTree.Import
                     TextEquals(GetFamilyStatus(family), GetConstantText(38602)),
                     TextEquals(GetFamilyStatus(family), GetConstantText(79008)), null, out status);
                 FileIo2.FamilyTreeWriter.AddFamily(dataCollection, husband, wife, status, facts, null, null, null, null,
-                    null, null, default(DateTime?), null, default(DateTime?), null, null, null, null);
+                    null, privacy, default(DateTime?), null, default(DateTime?), null, null, null, null);
 
                 // The match predicate is built once and reused for every family in this import
                 // run.
