@@ -493,8 +493,8 @@ namespace App.Genealogy2
 
                 SpouseRelationshipStatus status;
                 FileIo2.FamilyTreeWriter.GetSpouseStatus(facts, family.Status == GetString(38602), family.Status == GetString(79008), null, out status);
-                FileIo2.FamilyTreeWriter.AddFamily(TreeData, husband, wife, status, facts, null, null, null, null,
-                    null, null, default(DateTime?), null, default(DateTime?), null, null, null, null);
+                familyId = FileIo2.FamilyTreeWriter.AddFamily(TreeData, husband, wife, status, facts, null, null, null, null,
+                    null, null, default(DateTime?), null, default(DateTime?), null, null, null, null).Id;
 
                 foreach (Registry2.SpouseLink2 childLink in spouseLinks.Where(l => l.Marriage == familyNumber).ToList())
                 {

@@ -108,8 +108,8 @@ namespace FamilyTree.Import
                 FileIo2.FamilyTreeWriter.GetSpouseStatus(facts,
                     TextEquals(GetFamilyStatus(family), GetConstantText(38602)),
                     TextEquals(GetFamilyStatus(family), GetConstantText(79008)), null, out status);
-                FileIo2.FamilyTreeWriter.AddFamily(dataCollection, husband, wife, status, facts, null, null, null, null,
-                    null, privacy, default(DateTime?), null, default(DateTime?), null, null, null, null);
+                familyId = FileIo2.FamilyTreeWriter.AddFamily(dataCollection, husband, wife, status, facts, null, null, null, null,
+                    null, privacy, default(DateTime?), null, default(DateTime?), null, null, null, null).Id;
 
                 // The match predicate is built once and reused for every family in this import
                 // run.
