@@ -66,5 +66,38 @@ namespace Telvozo.Tests
 			Assert.Same(existing, match.ExistingItem);
 			Assert.Equal(1, match.Rank);
 		}
+
+		// Two records of one person whose names differ only in case and whose relatives differ,
+		// but who share a child: the shared child is the last chance of a match.
+		[Fact]
+		public void PersonMatcherPairsRecordsSharingAChild()
+		{
+			var open = new DataCollection();
+			var incoming = new DataCollection();
+			Person existing = new Person("John", "Smith");
+			Person same = new Person("JOHN", "SMITH");
+			Person ownChild = new Person("Bill", "Smith");
+			Person sharedChild = new Person("Bill", "Smith");
+			Person otherChild = new Person("Kate", "Smith");
+			Person father = new Person("Tom", "Smith");
+			Person sister = new Person("Sue", "Smith");
+			Person wife = new Person("Ann", "Brown");
+			foreach (Person person in new[] { existing, sharedChild, otherChild })
+				open.PeopleCollection.Add(person);
+			foreach (Person person in new[] { same, ownChild, father, sister, wife })
+				incoming.PeopleCollection.Add(person);
+			open.RelationshipCollection.Add(new ParentChildLink(existing, sharedChild, ParentChildModifier.Natural, null));
+			open.RelationshipCollection.Add(new ParentChildLink(existing, otherChild, ParentChildModifier.Natural, null));
+			incoming.RelationshipCollection.Add(new ParentChildLink(same, ownChild, ParentChildModifier.Natural, null));
+			incoming.RelationshipCollection.Add(new ParentChildLink(father, same, ParentChildModifier.Natural, null));
+			incoming.RelationshipCollection.Add(new ParentChildLink(father, sister, ParentChildModifier.Natural, null));
+			incoming.RelationshipCollection.Add(new SpouseLink(same, wife, SpouseRelationshipStatus.Current));
+			FamilyTreeLoading.FamilyTreeLoader2.LoadFamilyTree(open);
+			FamilyTreeLoading.FamilyTreeLoader2.LoadFamilyTree(incoming);
+
+			MergeMatch match = new global::MyFamilyTree.Filter.PersonMergeMatcher().GetMatchRank(same, existing);
+
+			Assert.Equal(5, match.Rank);
+		}
 	}
 }

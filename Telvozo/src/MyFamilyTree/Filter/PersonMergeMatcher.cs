@@ -194,13 +194,12 @@ namespace MyFamilyTree.Filter
 
             // This is a last chance before the fallback. Any single relative whose name matches
             // under the same comparer gives rank 5, the same rank as the alternate-name test
-            // above. Note that the incoming person's children are checked against the existing
-            // person's parents, not its children.
+            // above.
             bool sharedSpouse = keySpouses.Intersect(existingSpouses, _RepositoryPrototype).Any();
             bool sharedParent = keyParents.Intersect(existingParents, _RepositoryPrototype).Any();
-            bool sharedChildParent = keyChildren.Intersect(existingParents, _RepositoryPrototype).Any();
+            bool sharedChild = keyChildren.Intersect(existingChildren, _RepositoryPrototype).Any();
             bool sharedSibling = keySiblings.Intersect(existingSiblings, _RepositoryPrototype).Any();
-            if (alternateNameMatch && (sharedSpouse | sharedParent | sharedChildParent | sharedSibling))
+            if (alternateNameMatch && (sharedSpouse | sharedParent | sharedChild | sharedSibling))
             {
                 return new MergeMatch
                 {
