@@ -99,5 +99,20 @@ namespace Telvozo.Tests
 
 			Assert.Equal(5, match.Rank);
 		}
+
+		// Facts of a person to merge are told apart by every member their hash reads, so a changed
+		// ordinance status date or religion is not taken for an unchanged fact.
+		[Fact]
+		public void FactComparerTellsApartStatusDatesAndReligions()
+		{
+			var comparer = new FactEquality.FactComparer();
+			Fact baptism = new Fact("Baptism (LDS)", FactType.LDS) { StatusDate = new System.DateTime(1990, 1, 1) };
+			Fact laterBaptism = new Fact("Baptism (LDS)", FactType.LDS) { StatusDate = new System.DateTime(2000, 1, 1) };
+			Fact religion = new Fact("RELI", FactType.Attribute) { ReligiousAffiliation = "Catholic" };
+			Fact otherReligion = new Fact("RELI", FactType.Attribute) { ReligiousAffiliation = "Methodist" };
+
+			Assert.False(comparer.Equals(baptism, laterBaptism));
+			Assert.False(comparer.Equals(religion, otherReligion));
+		}
 	}
 }

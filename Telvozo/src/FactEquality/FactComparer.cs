@@ -41,7 +41,7 @@ namespace FactEquality
             if (x.DidNotHappen && !dates.Equals(x.FactDatePeriod, y.FactDatePeriod))
                 return false;
 
-            if (x.IsLdsFact && (!strings.Equals(x.Temple, y.Temple) || x.DateStatus != y.DateStatus))
+            if (x.IsLdsFact && (!strings.Equals(x.Temple, y.Temple) || x.DateStatus != y.DateStatus || x.StatusDate != y.StatusDate))
                 return false;
 
             // FamilyId counts only when FactValidator.MayNameChildFamily accepts x; y's flags already match x at
@@ -54,7 +54,8 @@ namespace FactEquality
 
             if (!strings.Equals(x.Details, y.Details)
                 || !strings.Equals(x.Cause, y.Cause)
-                || !strings.Equals(x.ResponsibleAgency, y.ResponsibleAgency))
+                || !strings.Equals(x.ResponsibleAgency, y.ResponsibleAgency)
+                || !strings.Equals(x.ReligiousAffiliation, y.ReligiousAffiliation))
                 return false;
 
             var places = (PlaceEquality.PlaceComparer)Comparers2.ComparerRegistry.GetCitationComparer();
@@ -118,8 +119,6 @@ namespace FactEquality
 
             if (x.IsLdsFact)
             {
-                // StatusDate is hashed but Equals never compares it, so two facts that Equals
-                // treats as equal can hash differently.
                 Fnv1aHasher.Combine(ref hash, x.DateStatus.GetHashCode());
                 Fnv1aHasher.Combine(ref hash, x.StatusDate.GetHashCode());
                 return hash;
@@ -131,8 +130,6 @@ namespace FactEquality
             Fnv1aHasher.Combine(ref hash, dates.GetHashCode(x.FactDate));
             Fnv1aHasher.Combine(ref hash, strings.GetHashCode(x.Cause));
             Fnv1aHasher.Combine(ref hash, strings.GetHashCode(x.ResponsibleAgency));
-            // Equals never compares ReligiousAffiliation, so hashing it can split facts that
-            // Equals treats as equal.
             Fnv1aHasher.Combine(ref hash, strings.GetHashCode(x.ReligiousAffiliation));
             Fnv1aHasher.Combine(ref hash, x.IsPrimary.GetHashCode());
             Fnv1aHasher.Combine(ref hash, App.Comparers.ComparerRegistry.GetAssociationComparer().GetHashCode(x.Associations));
