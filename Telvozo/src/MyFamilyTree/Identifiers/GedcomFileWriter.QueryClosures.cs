@@ -498,17 +498,17 @@ namespace MyFamilyTree.Identifiers
                 else
                 {
                     AgeAtEvent firstAge = productPolicy.Ages.FirstOrDefault<AgeAtEvent>(ConcatConsumer);
-                    // A missing age entry counts as content here, as does an entry whose Type is
-                    // not the default; only an entry present with the default Type leaves agesSet
-                    // unchanged.
-                    if (firstAge == null || firstAge.Type != default(AgeAtEventType))
+                    // Only an age entry present with a Type other than the default counts as
+                    // content; a missing entry leaves agesSet unchanged.
+                    if (firstAge != null && firstAge.Type != default(AgeAtEventType))
                     {
                         agesSet = true;
                     }
 
                     AgeAtEvent secondAge = productPolicy.Ages.FirstOrDefault<AgeAtEvent>(InvokeConsumer);
-                    // Same rule as the first age: no match, or a non-default Type, sets agesSet.
-                    if (secondAge == null || secondAge.Type != default(AgeAtEventType))
+                    // Same rule as the first age: only a present entry with a non-default Type
+                    // sets agesSet.
+                    if (secondAge != null && secondAge.Type != default(AgeAtEventType))
                     {
                         agesSet = true;
                     }
