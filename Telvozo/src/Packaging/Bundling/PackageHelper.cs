@@ -349,10 +349,13 @@ namespace Packaging.Bundling
             // Path.GetFullPath resolves any ".." segments before the directory is created.
             var outputPath = (string)GetFullPath(CombinePaths(targetDirectory, relativePath));
             var outDir = Path.GetDirectoryName(outputPath);
+            // The trailing separator keeps a sibling folder such as "C:\Data2" from passing as
+            // target "C:\Data".
+            var targetPrefix = ((string)GetFullPath(targetDirectory)).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
 
-            // Parts with an excluded extension, or without a directory, are skipped rather than
-            // written.
-            if (IsBlankText(outDir) || !IsAllowedExtension(outputPath))
+            // Parts with an excluded extension, without a directory, or whose path resolves
+            // outside the target directory are skipped rather than written.
+            if (IsBlankText(outDir) || !IsAllowedExtension(outputPath) || !outputPath.StartsWith(targetPrefix, StringComparison.OrdinalIgnoreCase))
             {
                 return;
             }
