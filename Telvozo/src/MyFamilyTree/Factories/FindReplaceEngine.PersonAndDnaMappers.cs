@@ -49,7 +49,7 @@ namespace MyFamilyTree.Factories
             foreach (var atDna in ((Biology)ChangeDistributedRules(init)).AtDNA)
             {
                 SearchAtDna(atDna, ref attr, init);
-                foreach (var note in ((NoteCollection)PrepareDistributedRules(ChangeDistributedRules(init))).Notes)
+                foreach (var note in ((NoteCollection)PrepareDistributedRules(atDna)).Notes)
                 {
                     SearchNote(note, ref attr, init);
                 }
@@ -57,7 +57,7 @@ namespace MyFamilyTree.Factories
             foreach (var mtDna in ((Biology)ChangeDistributedRules(init)).MtDNA)
             {
                 SearchMtDna(mtDna, ref attr, init);
-                foreach (var note in ((NoteCollection)PrepareDistributedRules(ChangeDistributedRules(init))).Notes)
+                foreach (var note in ((NoteCollection)PrepareDistributedRules(mtDna)).Notes)
                 {
                     SearchNote(note, ref attr, init);
                 }
@@ -65,7 +65,7 @@ namespace MyFamilyTree.Factories
             foreach (var yDna in ((Biology)ChangeDistributedRules(init)).YDNA)
             {
                 SearchYDna(yDna, ref attr, init);
-                foreach (var note in ((NoteCollection)PrepareDistributedRules(ChangeDistributedRules(init))).Notes)
+                foreach (var note in ((NoteCollection)PrepareDistributedRules(yDna)).Notes)
                 {
                     SearchNote(note, ref attr, init);
                 }
