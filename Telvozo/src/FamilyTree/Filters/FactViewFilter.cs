@@ -77,13 +77,13 @@ namespace FamilyTree.Filters
                 { return true; }
             }
 
-            if (MatchSources)
+            if (MatchAgencies)
             {
                 if (MatchesSimple(fact.ResponsibleAgency))
                 { return true; }
             }
 
-            if (MatchAgencies)
+            if (MatchReligions)
             {
                 if (MatchesSimple(fact.ReligiousAffiliation))
                 { return true; }
