@@ -316,8 +316,8 @@ namespace Model
                 else
                     options = NameTypeOption.Enumerate;
 
-                // This check runs first, so a name hidden here is formatted directly and skips the
-                // private and living checks below.
+                // This check runs first, so a name the filter shows is formatted directly and skips
+                // the private and living checks below.
                 if (PrivacyFilter.IsNameVisible(person))
                     return NameFormatter.FormattedName(((Person)person).PrimaryName, options, false, false, "");
 
