@@ -146,5 +146,13 @@ namespace Telvozo.Tests
 			Date moved = weeks.GetDateFromJulianDayNumber(weeks.GetJulianDayNumberInYear(weeks.GetJulianDayNumberFrom(new Date(2020, 53, 3, null, null, null)), 2021));
 			Assert.Equal(new[] { 2021d, 52d, 3d }, new[] { moved.Year, moved.Month, moved.Day });
 		}
+
+		// An Armenian year is written in Armenian numerals, its units digit last: 5 is Ե.
+		[Fact]
+		public void ArmenianYearEndsWithTheNumeralOfItsUnitsDigit()
+		{
+			string year = new ArmenianCalendarCalculator().GetYearString(new Date(5, 1, 1, null, null, null), 1, "yyyy");
+			Assert.EndsWith("\u0535", year);
+		}
 	}
 }

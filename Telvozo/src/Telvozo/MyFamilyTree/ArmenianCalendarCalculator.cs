@@ -19,7 +19,7 @@ namespace Telvozo.MyFamilyTree
 		};
 		private static readonly CalendarLocalizationData ADCCalendarLocalizedData;
 		private static readonly CalendarLocalizationData ADCCalendarPreferredData;
-		private static readonly int[] Powers = { 1, 10, 100, 1000, 10000, 100000, 1000000, 10000000, 100000000 };
+		private static readonly int[] Powers = { 10, 10, 10, 10, 10, 10, 10 };
 		private static readonly Dictionary<int, char> Digits = new Dictionary<int, char> {
 			{ 0, '\u0531' },
 			{ 1000, '\u0561' },
@@ -41,6 +41,14 @@ namespace Telvozo.MyFamilyTree
 			{ 3000, '\u0537' },
 			{ 2000, '\u0567' },
 			{ 1, '\u056F' },
+			{ 2, '\u0532' },
+			{ 3, '\u0533' },
+			{ 4, '\u0534' },
+			{ 5, '\u0535' },
+			{ 6, '\u0536' },
+			{ 7, '\u0537' },
+			{ 8, '\u0538' },
+			{ 9, '\u0539' },
 			{ 10, '\u0570' },
 			{ 20, '\u056B' },
 			{ 30, '\u0571' },
@@ -97,8 +105,8 @@ namespace Telvozo.MyFamilyTree
 			if (date.Year > 10000000)
 				return base.GetYearString(value, pattern, tag);
 
-			// The year is scaled so the decomposition against Powers yields its eight decimal
-			// digits, most significant first.
+			// The year is scaled so the decomposition against Powers, seven radices of ten, yields
+			// its eight decimal digits, most significant first.
 			double[] dec = MathExtensions.Sqrts(date.Year / 10000000d, Powers, false);
 
 			// The first four digits are looked up as thousands, hundreds, tens and units, and each
