@@ -154,5 +154,16 @@ namespace Telvozo.Tests
 			string year = new ArmenianCalendarCalculator().GetYearString(new Date(5, 1, 1, null, null, null), 1, "yyyy");
 			Assert.EndsWith("\u0535", year);
 		}
+
+		// The clock correction of the 1600s meets that of the 1700s, so the sun's longitude
+		// moves alike over the last day of 1699 and the first day of 1700.
+		[Fact]
+		public void SolarLongitudeRunsOnEvenlyInto1700()
+		{
+			double newYear1700 = new GregorianCalendarCalculator().GetJulianDayNumberFrom(new Date(1700, 1, 1, null, null, null));
+			double lastDay = AstronomicalCalendarCalculator.SolarLongitude(newYear1700) - AstronomicalCalendarCalculator.SolarLongitude(newYear1700 - 1);
+			double dayBefore = AstronomicalCalendarCalculator.SolarLongitude(newYear1700 - 1) - AstronomicalCalendarCalculator.SolarLongitude(newYear1700 - 2);
+			Assert.InRange(lastDay - dayBefore, -0.0005, 0.0005);
+		}
 	}
 }

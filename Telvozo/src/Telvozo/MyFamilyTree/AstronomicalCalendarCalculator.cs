@@ -137,8 +137,8 @@ namespace Telvozo.MyFamilyTree
             }
             if (1600.0 <= year && year <= 1699.0)
             {
-                double yearsSince1700 = year - 1700.0;
-                return 1.1574074074074073E-05 * MathExtensions.Polynomial(yearsSince1700, 120.0, -0.9808, -0.01532, 0.000140272128);
+                double yearsSince1600 = year - 1600.0;
+                return 1.1574074074074073E-05 * MathExtensions.Polynomial(yearsSince1600, 120.0, -0.9808, -0.01532, 0.000140272128);
             }
             if (500.0 <= year && year <= 1599.0)
             {
