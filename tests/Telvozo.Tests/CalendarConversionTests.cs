@@ -165,5 +165,18 @@ namespace Telvozo.Tests
 			double dayBefore = AstronomicalCalendarCalculator.SolarLongitude(newYear1700 - 1) - AstronomicalCalendarCalculator.SolarLongitude(newYear1700 - 2);
 			Assert.InRange(lastDay - dayBefore, -0.0005, 0.0005);
 		}
+
+		// The Hindu sine table holds the sines of every 225 arc minutes in arc minutes of a
+		// 3438-minute radius, as the Surya Siddhanta gives them: 225, 449, ... 3438 at 90 degrees.
+		[Fact]
+		public void HinduSineTableStepsBy225ArcMinutes()
+		{
+			var tabularSine = typeof(HinduAstronomicalCalculator).GetMethod("TabularSine", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			var table = new double[24];
+			for (int k = 1; k <= 24; k++)
+				table[k - 1] = System.Math.Round(3438 * (double)tabularSine.Invoke(null, new object[] { (double)k }));
+
+			Assert.Equal(new double[] { 225, 449, 671, 890, 1105, 1315, 1520, 1719, 1910, 2093, 2267, 2431, 2585, 2728, 2859, 2978, 3084, 3177, 3256, 3321, 3372, 3409, 3431, 3438 }, table);
+		}
 	}
 }

@@ -20,7 +20,7 @@ namespace Telvozo.MyFamilyTree {
 		{
 			// The table radius is 3438 arc minutes; the correction nudges entries by 0.215 away
 			// from zero on the side of 1716, before rounding to whole minutes.
-			var arcMinutes = 3438 * MathExtensions.Sin(index * AstronomicalCalendarCalculator.Angle(0, 255, 0));
+			var arcMinutes = 3438 * MathExtensions.Sin(index * AstronomicalCalendarCalculator.Angle(0, 225, 0));
 			var correction = 0.215 * Math.Sign(arcMinutes) * Math.Sign(Math.Abs(arcMinutes) - 1716);
 			// Converts whole arc minutes back into a unit sine by dividing by the radius of 3438.
 			return 0.00029086678301337986 * MathExtensions.Round(arcMinutes + correction);
@@ -29,7 +29,7 @@ namespace Telvozo.MyFamilyTree {
 		/// <summary> Sine interpolated from the table </summary>
 		private static double Sine(double angle)
 		{
-			var index = angle / AstronomicalCalendarCalculator.Angle(0, 255, 0);
+			var index = angle / AstronomicalCalendarCalculator.Angle(0, 225, 0);
 			// The fractional part of the index weights the two neighbouring table entries; an
 			// integral index uses the floor entry alone.
 			var alpha = MathExtensions.Modulo(index, 1);
@@ -46,7 +46,7 @@ namespace Telvozo.MyFamilyTree {
 			// Negative values are mirrored, since the search above starts at zero.
 			if (value < 0)
 				return -ArcSine(-value);
-			return AstronomicalCalendarCalculator.Angle(0, 255, 0) * (index - 1 + (value - previous) / (TabularSine(index) - previous));
+			return AstronomicalCalendarCalculator.Angle(0, 225, 0) * (index - 1 + (value - previous) / (TabularSine(index) - previous));
 		}
 
 		private static double MeanPosition(double date, double period)
