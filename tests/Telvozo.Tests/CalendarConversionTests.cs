@@ -178,5 +178,15 @@ namespace Telvozo.Tests
 
 			Assert.Equal(new double[] { 225, 449, 671, 890, 1105, 1315, 1520, 1719, 1910, 2093, 2267, 2431, 2585, 2728, 2859, 2978, 3084, 3177, 3256, 3321, 3372, 3409, 3431, 3438 }, table);
 		}
+
+		// True noon in Tehran on 19 April 1943 (day 709409) came at 12:03:37 Tehran time, 0.502516
+		// of the day, some 40 seconds before the mean noon of Tehran's longitude.
+		[Fact]
+		public void TrueNoonInTehranFollowsTheEquationOfTime()
+		{
+			var tehran = new Location { Latitude = 35.68, Longitude = 51.42, Elevation = 1100, Timezone = 3.5 / 24 };
+			double noon = AstronomicalCalendarCalculator.StandardFromUniversal(AstronomicalCalendarCalculator.Midday(709409, tehran), tehran);
+			Assert.Equal(709409.502516, noon, 5);
+		}
 	}
 }

@@ -175,13 +175,13 @@ namespace Telvozo.MyFamilyTree
             double centuries = JulianCenturies(moment);
             double longitude = MathExtensions.Polynomial(centuries, 280.46645, 36000.76983, 0.0003032) * 0.017453292519943295;
             double anomaly = MathExtensions.Polynomial(centuries, 357.5291, 35999.0503, -0.0001559, -4.8E-07) * 0.017453292519943295;
-            double eccentricity = MathExtensions.Polynomial(centuries, 0.016708617, 4.2037E-05, 1.236E-07) * 0.017453292519943295;
+            double eccentricity = MathExtensions.Polynomial(centuries, 0.016708617, -4.2037E-05, -1.236E-07);
             double tanHalfObliquity = Tan(0.5 * Obliquity(centuries) * 0.017453292519943295);
             double y = tanHalfObliquity * tanHalfObliquity;
             double sinAnomaly = Sin(anomaly);
             // The sum is in radians; 0.15915494309189535 is 1/(2*pi), so the result is a fraction
             // of a day.
-            double equation = 0.15915494309189535 * (y * Sin(2.0 * longitude) - 2.0 * eccentricity * sinAnomaly + 4.0 * eccentricity * y * sinAnomaly * -0.5 * y * y * Sin(4.0 * longitude) - 1.25 * eccentricity * eccentricity * Sin(2.0 * anomaly));
+            double equation = 0.15915494309189535 * (y * Sin(2.0 * longitude) - 2.0 * eccentricity * sinAnomaly + 4.0 * eccentricity * y * sinAnomaly * Cos(2.0 * longitude) - 0.5 * y * y * Sin(4.0 * longitude) - 1.25 * eccentricity * eccentricity * Sin(2.0 * anomaly));
             int sign = Sign(equation);
             // The magnitude is capped at half a day, so the result always stays within [-0.5, 0.5]
             // and keeps its sign.
