@@ -123,12 +123,12 @@ namespace Telvozo.MyFamilyTree
             if (1900.0 <= year && year <= 1986.0)
             {
                 // These two ranges take their input as days from 1900-01-01 to July 1 of the year,
-                // scaled by 1/86400, rather than as a year count.
-                return MathExtensions.Polynomial(1.1574074074074073E-05 * GregorianCalendar.GetDaysBetween(new Date(1900.0, 1.0, 1.0), new Date(year, 7.0, 1.0)), -2E-05, 0.000297, 0.025184, -0.181133, 0.55304, -0.861938, 0.677066, -0.212591);
+                // scaled by 1/36525 into Julian centuries, rather than as a year count.
+                return MathExtensions.Polynomial(2.7378507871321012E-05 * GregorianCalendar.GetDaysBetween(new Date(1900.0, 1.0, 1.0), new Date(year, 7.0, 1.0)), -2E-05, 0.000297, 0.025184, -0.181133, 0.55304, -0.861938, 0.677066, -0.212591);
             }
             if (1800.0 <= year && year <= 1899.0)
             {
-                return MathExtensions.Polynomial(1.1574074074074073E-05 * GregorianCalendar.GetDaysBetween(new Date(1900.0, 1.0, 1.0), new Date(year, 7.0, 1.0)), -9E-06, 0.003844, 0.083563, 0.865736, 4.867575, 15.845535, 31.332267, 38.291999, 28.316289, 11.636204, 2.043794);
+                return MathExtensions.Polynomial(2.7378507871321012E-05 * GregorianCalendar.GetDaysBetween(new Date(1900.0, 1.0, 1.0), new Date(year, 7.0, 1.0)), -9E-06, 0.003844, 0.083563, 0.865736, 4.867575, 15.845535, 31.332267, 38.291999, 28.316289, 11.636204, 2.043794);
             }
             if (1700.0 <= year && year <= 1799.0)
             {
