@@ -243,7 +243,7 @@ namespace Telvozo.MyFamilyTree
         private static double Nutation(double centuries)
         {
             double num = MathExtensions.Polynomial(centuries, 124.9, -1934.134, 0.002063) * 0.017453292519943295;
-            double num2 = MathExtensions.Polynomial(centuries, 201.11, -72001.5377, 0.00057) * 0.017453292519943295;
+            double num2 = MathExtensions.Polynomial(centuries, 201.11, 72001.5377, 0.00057) * 0.017453292519943295;
             return -0.004778 * Sin(num) - 0.0003667 * Sin(num2);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
