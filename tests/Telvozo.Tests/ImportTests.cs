@@ -105,6 +105,29 @@ namespace Telvozo.Tests
 			Assert.Equal("Called Jack", Assert.Single(name.Notes.Notes).Text);
 		}
 
+		// The contact lines that follow a person's address line are each read once: the line the
+		// address text stopped on is not handled twice.
+		[Fact]
+		public void FtwTextAddressContactLineIsReadOnce()
+		{
+			ParallelOptionsHelper.Initialize();
+			string file = Path.Combine(NewFolder(), "tree.txt");
+			File.WriteAllLines(file, new[]
+			{
+				"0 HEAD",
+				"0 @I1@ " + Tag(63914),
+				"1 " + Tag(47166) + " John /Doe/",
+				"1 " + Tag(50502) + " 1 Main St",
+				"1 EMAIL john@example.com",
+				"1 " + Tag(48984),
+				"2 " + Tag(47220) + " 5 MAY 1900",
+				"0 TRLR",
+			});
+
+			DataCollection family = AssertImported(file, DatabaseFileType.FTWText, Encoding.UTF8, Tag(38822));
+			Assert.Equal("john@example.com", family.PeopleCollection.Single().ContactAddress.Email);
+		}
+
 		// A GEDCOM BLOB's text becomes the file's own bytes: the padding that fills the last group
 		// adds none.
 		[Fact]

@@ -23,6 +23,7 @@ namespace Telvozo.MyFamilyTree
 
             while (HasMoreLines() && !levelZeroReached)
             {
+                MoveToNextLine();
                 // Contact tags are exempt from the level check, so sibling PHON, FAX, WWW and
                 // EMAIL lines are still gathered into this address.
                 if (((GedcomLine)currentLine).Tag != "PHON" && ((GedcomLine)currentLine).Tag != "FAX" && ((GedcomLine)currentLine).Tag != "WWW" && ((GedcomLine)currentLine).Tag != "EMAIL"
@@ -53,7 +54,6 @@ namespace Telvozo.MyFamilyTree
                         WriteLog("", null);
                         break;
                 }
-                MoveToNextLine();
             }
         }
 
@@ -68,9 +68,9 @@ namespace Telvozo.MyFamilyTree
 
             while (HasMoreLines() && !levelZeroReached)
             {
-                // In this loop the line is read first and then tested against the level.
-                // ParseGedcomAddress reads its next line only at the end of each pass, so changing
-                // the order here changes which line the first pass sees.
+                // The line is read first and then tested against the level, as in
+                // ParseGedcomAddress: ReadText leaves the line after the address text current, so
+                // the first call keeps it and the first pass handles it once.
                 MoveToNextLine();
                 // PHON, FAX, WWW and EMAIL lines never end the block, even at or above the
                 // starting level. This lets contact lines that are siblings of the address still
