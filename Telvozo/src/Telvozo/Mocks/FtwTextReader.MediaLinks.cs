@@ -184,6 +184,10 @@ namespace Telvozo.Mocks
 
             while (ChangeSupportedRecord() && !m_ComposerSchema)
             {
+                // The reader advances before the record is checked, as in CalculateAdapter:
+                // CloneSupportedRecord leaves the record after the address text current, so the
+                // first call keeps it and the first pass handles it once.
+                DefineSupportedRecord();
                 // The walk stops only when the record matches none of the six handled kinds and
                 // VisitAdapter reports the end of the subtree.
                 if (RegisterSupportedProcess(DeleteSupportedRecord(_WorkerSchema), StopSupportedRecord(57172)) &&
@@ -266,10 +270,6 @@ namespace Telvozo.Mocks
                 {
                     ChangeAdapter("", null);
                 }
-
-                // The reader advances only after the record is handled, because every branch above
-                // reads the current record.
-                DefineSupportedRecord();
             }
         }
     }
