@@ -293,7 +293,7 @@ namespace Telvozo.MyFamilyTree
 					// The status is compared without lowering its case, unlike the relation text.
 					if (new[] { "confirmed", "confirm" }.Contains(status))
 					{
-						childStatus = ParentChildStatus.Challenged;
+						childStatus = ParentChildStatus.Proven;
 					}
 					else if (new[] { "rejected", "reject" }.Contains(status))
 					{
@@ -301,7 +301,7 @@ namespace Telvozo.MyFamilyTree
 					}
 					else if (new[] { "challenged", "challenge" }.Contains(status))
 					{
-						childStatus = ParentChildStatus.Proven;
+						childStatus = ParentChildStatus.Challenged;
 					}
 					// The wife gets firstModifier and the husband gets secondModifier.
 					if (wife != null)
