@@ -17,7 +17,7 @@ namespace Telvozo.MyFamilyTree
             foreach (var packagedFile in ((DataCollection)a).PackagedFileCollection)
                 packagedFile.IsResolved = true; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void MovePhotoDatesAndDropTasks(object a, double b) { if (b >= 9.1)
+        private static void MovePhotoDatesAndTasks(object a, double b) { if (b >= 9.1)
             return; foreach (var packagedFile in ((DataCollection)a).PackagedFileCollection)
             {
                 // The old photo date is converted and stored in the newer field before the
@@ -25,8 +25,8 @@ namespace Telvozo.MyFamilyTree
                 SetPackagedFileDate(GetPackagedFileProperties(packagedFile), ToCustomDate(packagedFile.Properties.ObsoleteDateTaken));
                 packagedFile.Properties.ObsoleteDateTaken = null;
             }
-            // Every task is removed: the ToList copy is passed so removal does not enumerate the
-            // collection it is changing.
-            CollectionUtilities.CollectionExtensions.RemoveRange(((DataCollection)a).TaskCollection, ((DataCollection)a).TaskCollection.Select(task => task).ToList()); }
+            // Every task is replaced by a copy made from its old fields: the ToList copy is passed
+            // so the replacement does not enumerate the collection it is changing.
+            CollectionUtilities.CollectionExtensions.ReplaceAll(((DataCollection)a).TaskCollection, ((DataCollection)a).TaskCollection.Select(task => new Task { Title = task.ObsoleteTaskSummary, Description = task.ObsoleteTaskDescription, Status = task.ObsoleteTaskStatus, Priority = task.ObsoleteTaskPriority, OpenDate = ToCustomDate(task.ObsoleteStartDate), ClosedDate = ToCustomDate(task.ObsoleteCompletedDate) }).ToList()); }
     }
 }
