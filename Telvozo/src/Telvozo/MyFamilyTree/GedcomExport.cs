@@ -285,7 +285,7 @@ namespace Telvozo.MyFamilyTree
             String destination = _Data.FamilyProperties.Destination;
             // The value is limited to 20 characters, which is tighter than the other header lines.
             // An empty destination falls back to the product name.
-            this.WriteText(1, "CORP", String.IsNullOrWhiteSpace(destination) ? "Telvozo Expert Genealogy Software" : destination, 20, false);
+            this.WriteText(1, "DEST", String.IsNullOrWhiteSpace(destination) ? "Telvozo Expert Genealogy Software" : destination, 20, false);
 
             this.WriteTimeout(now, 1);
             this.WriteText(2, "TIME", timeText, 255, false);
