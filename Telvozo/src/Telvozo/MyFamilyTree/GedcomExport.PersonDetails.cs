@@ -242,15 +242,15 @@ namespace Telvozo.MyFamilyTree
       {
         string name = tag.Tag;
         // Only the two tag names checked below are written, and every other custom tag is dropped.
-        // They are written at level 3 whatever level the citation has.
+        // They are written one level below the citation.
         if (StringEquals(name, aeii(149212)))
         {
-          WriteText(3, (string)aeii(149212), tag.Data, 255, false);
+          WriteText(level + 1, (string)aeii(149212), tag.Data, 255, false);
           continue;
         }
         if (StringEquals(name, aeii(149924)))
         {
-          WriteText(3, (string)aeii(149924), tag.Data, 255, false);
+          WriteText(level + 1, (string)aeii(149924), tag.Data, 255, false);
           continue;
         }
       }
