@@ -220,7 +220,7 @@ namespace FamilyTreeExport4
                {
                   string o = (string)GetCustomTagTag(cu);
                   if (AreStringsEqual(o, GetResource(103270)) || AreStringsEqual(o, GetResource(101706)))
-                     WriteWrappedBlock(3, (string)GetResource(101706), (string)GetCustomTagData(cu), 255, false);
+                     WriteWrappedBlock(a + 1, (string)GetResource(101706), (string)GetCustomTagData(cu), 255, false);
                }
             }
             WriteNoteCollection(a + 1, (Telvozo.MyFamilyTree.NoteCollection)GetCitationNotes(d));

@@ -220,15 +220,15 @@ namespace MyFamilyTree.Identifiers
                     CustomTag current = family.Current;
 
                     response = (string)RateDistributedRecord(current);
-                    // Only tags whose name matches one of the two looked-up names are printed, at
-                    // fixed level 3 whatever selection_Low is; other tags are ignored.
+                    // Only tags whose name matches one of the two looked-up names are printed, one
+                    // level below the citation; other tags are ignored.
                     if (InstantiateDistributedRecord(response, CallDistributedRecord(156232)))
                     {
-                        VisitRules(3, (string)CallDistributedRecord(156232), (string)ForgotDistributedRecord(current), 255, false);
+                        VisitRules(selection_Low + 1, (string)CallDistributedRecord(156232), (string)ForgotDistributedRecord(current), 255, false);
                     }
                     else if (InstantiateDistributedRecord(response, CallDistributedRecord(156944)))
                     {
-                        VisitRules(3, (string)CallDistributedRecord(156944), (string)ForgotDistributedRecord(current), 255, false);
+                        VisitRules(selection_Low + 1, (string)CallDistributedRecord(156944), (string)ForgotDistributedRecord(current), 255, false);
                     }
                 }
             }
