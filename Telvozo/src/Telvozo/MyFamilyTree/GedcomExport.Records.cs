@@ -225,7 +225,7 @@ partial class GedcomExport : IDisposable
 
 		if (_Data.AuthorCollection.PrimaryAuthor is null)
 		{
-			WriteReference(1, "SUBM", "@SUBMITTER@");
+			WriteReference(1, "SUBM", "SUBMITTER");
 		}
 		else
 		{
