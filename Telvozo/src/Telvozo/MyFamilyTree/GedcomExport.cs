@@ -291,7 +291,7 @@ namespace Telvozo.MyFamilyTree
             this.WriteText(2, "TIME", timeText, 255, false);
 
             // Primary user
-            String submitterId = Enumerable.Any(_Data.AuthorCollection) ? this.AuthorMap.GetId(_Data.AuthorCollection.PrimaryAuthor.Id) : "Submitter";
+            String submitterId = Enumerable.Any(_Data.AuthorCollection) ? this.AuthorMap.GetId(_Data.AuthorCollection.PrimaryAuthor.Id) : "SUBMITTER";
             this.WriteReference(1, "SUBM", submitterId);
 
             if (GedcomExport_UseDepreciatedFeatures)
