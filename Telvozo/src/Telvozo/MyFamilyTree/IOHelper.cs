@@ -632,16 +632,14 @@ namespace Telvozo.MyFamilyTree
     {
       // Ensures the Resources folder exists before any copy into it.
       Directory.CreateDirectory(FoldersManager.ResourcesDirectory);
+      // The list is built once, so a name given to one merge file is taken for the later ones.
+      List<string> theNames = currentFiles.Select(f => f.FileName).ToList();
       foreach (var mergeFile in mergeFiles)
       {
         string displayName = Path.GetFileName(mergeFile.FileName);
 
         bool createNewOriginalFile = false;
         bool createNewRelativeFile = false;
-
-        // The list is rebuilt for each merge file, so a name added to it at 611 is not seen by
-        // later merge files unless currentFiles changes meanwhile.
-        List<string> theNames = currentFiles.Select(f => f.FileName).ToList();
 
         try
         {
