@@ -600,16 +600,16 @@ namespace Telvozo.Services
             // The external files folder must exist before the copies below go into it.
             Directory.CreateDirectory(Telvozo.MyFamilyTree.FoldersManager.InstanceDirectory);
 
+            // The list of taken names is built once from currentFiles, so a name given to one
+            // merged file is taken for the later ones.
+            var allFileNames = currentFiles.Select(x => x.FileName).ToList();
+
             foreach (var file in mergeFiles)
             {
                 var repositoryName = Path.GetFileName(file.FileName);
 
                 var saveNewFileName = false;
                 var newFileNameChanged = false;
-
-                // The list of taken names is rebuilt from currentFiles for each merged file. Names
-                // added to it inside this iteration count only for this file.
-                var allFileNames = currentFiles.Select(x => x.FileName).ToList();
 
                 try
                 {
