@@ -29,8 +29,8 @@ namespace Telvozo.MyFamilyTree
 				{
 					WriteLog("", default(long?));
 				}
-				CollectionExtensions.Add<Note>(((Source)source).DataNotes.Notes, data.Notes.Notes);
 			}
+			CollectionExtensions.Add<Note>(((Source)source).DataNotes.Notes, data.Notes.Notes);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void ReadRepositoryCitation(object context, object source)
