@@ -82,10 +82,10 @@ namespace Telvozo.Dispatcher
 				{
 					ViewSetter("", null);
 				}
-				CollectionHelpers.AddItems<Note>(
-					((NoteCollection)WriteDistributedPool(second)).Notes,
-					((NoteCollection)IncludeDistributedPool(source)).Notes);
 			}
+			CollectionHelpers.AddItems<Note>(
+				((NoteCollection)WriteDistributedPool(second)).Notes,
+				((NoteCollection)IncludeDistributedPool(source)).Notes);
 		}
 		#endregion
 

@@ -139,7 +139,7 @@ namespace Telvozo.Mocks
                 DefineSupportedRecord();
                 if (VisitAdapter(startLevel))
                 {
-                    return;
+                    break;
                 }
 
                 if (((GedcomLineBase)_WorkerSchema).Level == 2)
@@ -166,12 +166,10 @@ namespace Telvozo.Mocks
                 {
                     ChangeAdapter("", default(long?));
                 }
-
-                // Notes are copied after every line, not once at the end, because the method
-                // returns from inside the loop when the record ends and would otherwise skip the
-                // copy.
-                CollectionHelpers.AddItems<Note>(((NoteCollection)PushSupportedProcess(cfg)).Notes, ((NoteCollection)InitSupportedProcess(source)).Notes);
             }
+
+            // Notes are copied once, after the record ends.
+            CollectionHelpers.AddItems<Note>(((NoteCollection)PushSupportedProcess(cfg)).Notes, ((NoteCollection)InitSupportedProcess(source)).Notes);
         }
 
         /// <summary>
