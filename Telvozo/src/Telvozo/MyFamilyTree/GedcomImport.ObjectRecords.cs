@@ -76,10 +76,10 @@ namespace Telvozo.MyFamilyTree
                         if (subObjeLevel > 1)
                         {
                             // From the second file link onward, the object built so far is set
-                            // aside and a fresh one started, so each link gets its own object.
-                            // Fields read after a link belong to that link's object.
+                            // aside and a fresh one started with the record id, so each link gets
+                            // its own object. Fields read after a link belong to that link's object.
                             currentObje.Add(iff);
-                            iff = new GedcomObje();
+                            iff = new GedcomObje { Id = iff.Id };
                         }
                         iff.SetImportId(aesd);
                         iff.Path = ReadText();
