@@ -8,9 +8,10 @@ namespace Telvozo.MyFamilyTree
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static private void ImportFactWitnessAssociation(object FactWitnessObject)
         {
-            // An association whose pointer names no person already in aero is dropped, so no
-            // witness is added to the fact.
-            if (!aero.ContainsKey(((GedcomLine)aesc).XRefPointer)) return;
+            // A pointer to a person not read yet is given an id now, as associations are, and
+            // that person's record takes it up when it is read.
+            if (!aero.ContainsKey(((GedcomLine)aesc).XRefPointer))
+                aero.Add(((GedcomLine)aesc).XRefPointer, GuidEncoder.Encode(System.Guid.NewGuid()));
 
             FactWitness ThisWitness = new FactWitness();
             ThisWitness.PersonId = aero[((GedcomLine)aesc).XRefPointer];
