@@ -268,15 +268,12 @@ namespace Telvozo.Dispatcher
                         continue;
                     case 0:
                     case 6:
-                        // Nothing is done unless the stored key is present in m_ServerThread;
-                        // otherwise the method returns before any witness exists.
-                        if (m_ServerThread.ContainsKey((string)AddDistributedExporter(_WorkerThread)))
-                        {
-                            witness = new FactWitness();
-                            m = 11;
-                        }
-                        else
-                            return;
+                        // A key not yet in m_ServerThread is given an id now, as associations
+                        // are, so a witness whose person is read later is still kept.
+                        if (!m_ServerThread.ContainsKey((string)AddDistributedExporter(_WorkerThread)))
+                            m_ServerThread.Add((string)AddDistributedExporter(_WorkerThread), (string)InsertDistributedExporter());
+                        witness = new FactWitness();
+                        m = 11;
                         continue;
                     case 11:
                         // The witness is filled from the m_ServerThread entry for the same key
