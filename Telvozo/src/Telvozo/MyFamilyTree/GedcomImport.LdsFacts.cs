@@ -50,14 +50,14 @@ namespace Telvozo.MyFamilyTree {
 				}
 				switch (aesc.Tag) {
 					case "STAT":
-						// The alternate endowment tag has no case here, so its STAT value is not
-						// stored.
+						// An alternate endowment is made an endowment fact above, so its status is read as one.
 						switch (factTag) {
 							case "BAPL":
 							case "CONL":
 								factResult.DateStatus = ParseEnum<LDSBaptismDateStatus>(aesc.Data, LDSBaptismDateStatus.Blank);
 								break;
 							case "ENDL":
+							case GedcomTags.AlternateEndowment:
 								factResult.DateStatus = ParseEnum<LDSEndowmentDateStatus>(aesc.Data, LDSEndowmentDateStatus.Blank);
 								break;
 							case "SLGS":
