@@ -60,12 +60,11 @@ namespace Telvozo.Dispatcher {
                 string tag = (string)ManageDistributedParser(_WorkerThread);
 
                 // The status enum depends on the record tag, and unparsable text falls back to
-                // Blank. The record tag 90032 has no status branch, so its status line is read but
-                // not stored.
+                // Blank. The record tag 90032 makes an endowment above, so it takes its status.
                 if (LoginDistributedParser(tag, VerifyDistributedParser(156906))) {
                     if (LoginDistributedParser(recordTag, VerifyDistributedParser(59140)) || LoginDistributedParser(recordTag, VerifyDistributedParser(59172))) {
                         SetDynamicMember<LDSBaptismDateStatus>(fact, (string)VerifyDistributedParser(59306), SortSetter<LDSBaptismDateStatus>(ConcatDistributedExporter(_WorkerThread), LDSBaptismDateStatus.Blank));
-                    } else if (LoginDistributedParser(recordTag, VerifyDistributedParser(59184))) {
+                    } else if (LoginDistributedParser(recordTag, VerifyDistributedParser(59184)) || LoginDistributedParser(recordTag, VerifyDistributedParser(90032))) {
                         SetDynamicMember<LDSEndowmentDateStatus>(fact, (string)VerifyDistributedParser(59344), SortSetter<LDSEndowmentDateStatus>(ConcatDistributedExporter(_WorkerThread), LDSEndowmentDateStatus.Blank));
                     } else if (LoginDistributedParser(recordTag, VerifyDistributedParser(29274))) {
                         SetDynamicMember<LDSSpouseSealingDateStatus>(fact, (string)VerifyDistributedParser(59386), SortSetter<LDSSpouseSealingDateStatus>(ConcatDistributedExporter(_WorkerThread), LDSSpouseSealingDateStatus.Blank));
