@@ -250,12 +250,12 @@ namespace Telvozo.MyFamilyTree
                     address.Line1 = splitMessages.Length > 0 ? splitMessages?[0] : string.Empty;
                     address.Line2 = splitMessages.Length > 1 ? splitMessages?[1] : string.Empty;
                     address.Line3 = splitMessages.Length > 2 ? splitMessages?[2] : string.Empty;
-                }
 
-                // Parts after the third are appended to Line3, so no text is dropped. For example,
-                // with five parts, Line3 ends up holding parts three, four and five.
-                for (int i = 3; i < splitMessages.Length; i++)
-                    address.Line3 = (string)Concat(address.Line3, " ", splitMessages[i]);
+                    // Parts after the third are appended to Line3, so no text is dropped. For
+                    // example, with five parts, Line3 ends up holding parts three, four and five.
+                    for (int i = 3; i < splitMessages.Length; i++)
+                        address.Line3 = (string)Concat(address.Line3, " ", splitMessages[i]);
+                }
             }
         }
 
