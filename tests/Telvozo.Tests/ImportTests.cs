@@ -128,6 +128,30 @@ namespace Telvozo.Tests
 			Assert.Equal("john@example.com", family.PeopleCollection.Single().ContactAddress.Email);
 		}
 
+		// An address whose second line is given keeps its first line whole, and no part of that
+		// line is added to the third line as well.
+		[Fact]
+		public void FtwTextAddressWithASecondLineIsNotRepeatedInTheThird()
+		{
+			ParallelOptionsHelper.Initialize();
+			string file = Path.Combine(NewFolder(), "tree.txt");
+			File.WriteAllLines(file, new[]
+			{
+				"0 HEAD",
+				"0 @I1@ " + Tag(63914),
+				"1 " + Tag(47166) + " John /Doe/",
+				"1 " + Tag(48984),
+				"2 " + Tag(47220) + " 5 MAY 1900",
+				"1 " + Tag(50558) + " 1 Main St, Springfield, IL, USA",
+				"2 ADR2 Suite 5",
+				"0 TRLR",
+			});
+
+			DataCollection family = AssertImported(file, DatabaseFileType.FTWText, Encoding.UTF8, Tag(38822));
+			Address address = family.PeopleCollection.Single().ContactAddress;
+			Assert.Equal(new[] { "1 Main St, Springfield, IL, USA", "Suite 5", "" }, new[] { address.Line1, address.Line2, address.Line3 ?? "" });
+		}
+
 		// A GEDCOM BLOB's text becomes the file's own bytes: the padding that fills the last group
 		// adds none.
 		[Fact]

@@ -139,13 +139,12 @@ namespace Telvozo.MyFamilyTree
                     ((Address)repository).Line1 = parts.Length > 0 ? parts[0] : string.Empty;
                     ((Address)repository).Line2 = parts.Length > 1 ? parts[1] : string.Empty;
                     ((Address)repository).Line3 = parts.Length > 2 ? parts[2] : string.Empty;
-                }
-                // Parts past the third are appended to Line3 even when Line2 or Line3 were already
-                // set from ADR2 or ADR3. In that case Line1 keeps the whole joined text and the
-                // overflow is added to Line3.
-                for (int i = 3; i < parts.Length; i++)
-                {
-                    ((Address)repository).Line3 += "\n" + parts[i];
+                    // Parts past the third are appended to Line3. When Line2 or Line3 were already
+                    // set from ADR2 or ADR3, Line1 keeps the whole joined text and nothing is added.
+                    for (int i = 3; i < parts.Length; i++)
+                    {
+                        ((Address)repository).Line3 += "\n" + parts[i];
+                    }
                 }
             }
 
