@@ -190,17 +190,18 @@ namespace Telvozo.Dispatcher
                 ListDistributedMessage(init, parts.Length > 0 ? parts[0] : string.Empty);
                 ExcludeDistributedMessage(init, parts.Length > 1 ? parts[1] : string.Empty);
                 CustomizeDistributedMessage(init, parts.Length > 2 ? parts[2] : string.Empty);
-            }
-            // With three parts or fewer, nothing is left to append.
-            if (parts.Length <= 3)
-            {
-                return;
-            }
-            for (index = 3; index < parts.Length; index++)
-            {
-                // Each extra part is appended to the field after the separator from
-                // VerifyDistributedParser(35294).
-                CustomizeDistributedMessage(init, DefineDistributedExporter(IncludeDistributedMessage(init), VerifyDistributedParser(35294), parts[index]));
+                // With three parts or fewer, nothing is left to append. When the fields were
+                // already filled, the text was not spread and nothing is appended either.
+                if (parts.Length <= 3)
+                {
+                    return;
+                }
+                for (index = 3; index < parts.Length; index++)
+                {
+                    // Each extra part is appended to the field after the separator from
+                    // VerifyDistributedParser(35294).
+                    CustomizeDistributedMessage(init, DefineDistributedExporter(IncludeDistributedMessage(init), VerifyDistributedParser(35294), parts[index]));
+                }
             }
         }
 

@@ -162,12 +162,12 @@ namespace Telvozo.Mocks
                     CountSupportedProcess(info, item.Length > 0 ? item[0] : String.Empty);
                     PostSupportedDescriptor(info, item.Length > 1 ? item[1] : String.Empty);
                     CompareSupportedDescriptor(info, item.Length > 2 ? item[2] : String.Empty);
-                }
-                // Parts after the third are joined one by one with the 35294 separator. For
-                // example, with five parts, parts 3 and 4 are each appended in turn.
-                for (idx = 3; idx < item.Length; idx++)
-                {
-                    CompareSupportedDescriptor(info, EnableSupportedRecord(OrderSupportedDescriptor(info), StopSupportedRecord(35294), item[idx]));
+                    // Parts after the third are joined one by one with the 35294 separator. For
+                    // example, with five parts, parts 3 and 4 are each appended in turn.
+                    for (idx = 3; idx < item.Length; idx++)
+                    {
+                        CompareSupportedDescriptor(info, EnableSupportedRecord(OrderSupportedDescriptor(info), StopSupportedRecord(35294), item[idx]));
+                    }
                 }
             }
         }
