@@ -142,13 +142,13 @@ namespace Telvozo.MyFamilyTree
                     else if (tag == GetText(48886))
                     {
                         // The first file line fills the record created at the start; a second or
-                        // later one saves the current record and starts a fresh one. For example,
-                        // three file lines give three records.
+                        // later one saves the current record and starts a fresh one with the same
+                        // id. For example, three file lines give three records.
                         fileCount++;
                         if (fileCount > 1)
                         {
                             records.Add(multimediaRecord);
-                            multimediaRecord = new GedcomObje();
+                            multimediaRecord = new GedcomObje { Id = multimediaRecord.Id };
                         }
                         multimediaRecord.Path = ReadText();
                     }
