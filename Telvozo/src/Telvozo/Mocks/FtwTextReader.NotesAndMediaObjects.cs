@@ -102,13 +102,13 @@ namespace Telvozo.Mocks
 						ManageSupportedRecord(branch, ListSupportedRecord(_WorkerSchema));
 					} else if (ConcatSupportedRecord(pId, StopSupportedRecord(55584))) {
 						// The first occurrence fills the entry created at the top. Each later one
-						// sets aside the finished entry and starts a new one. With three
+						// sets aside the finished entry and starts a new one with its id. With three
 						// occurrences, two entries are set aside here and the third is added after
 						// the loop.
 						num++;
 						if (num > 1) {
 							processList.Add(branch);
-							branch = new GedcomMediaObject();
+							branch = new GedcomMediaObject { Id = branch.Id };
 						}
 						OrderSupportedProcess(branch, CloneSupportedRecord());
 					} else if (ConcatSupportedRecord(pId, StopSupportedRecord(54000))) {
