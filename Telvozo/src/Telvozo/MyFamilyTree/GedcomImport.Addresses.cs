@@ -30,8 +30,8 @@ namespace Telvozo.MyFamilyTree
 
             // Contact tags are accepted even at the address's own level, because they may stand as
             // siblings of the address. The first line that is neither such a tag nor deeper ends
-            // the loop and is not handled here. The loop also stops as soon as intelligent parsing
-            // is on.
+            // the loop and is left for the caller to handle. The loop also stops as soon as
+            // intelligent parsing is on.
             while (GetNextLine() && !aesl &&
                    (aesc.Tag == "PHON" || aesc.Tag == "_PHON" ||
                     aesc.Tag == "FAX" || aesc.Tag == "_FAX" ||
@@ -39,7 +39,7 @@ namespace Telvozo.MyFamilyTree
                     aesc.Tag == "WWW" || aesc.Tag == "_WWW" ||
                     aesc.Tag == "EMAIL" || aesc.Tag == "_EMAIL" ||
                     aesc.Tag == "EMAI" ||
-                    (aesc.Level > level)))
+                    !LevelAtMost(level)))
             {
                 switch (aesc.Tag)
                 {
@@ -130,14 +130,14 @@ namespace Telvozo.MyFamilyTree
 
                 // This uses the same stopping rule as the continuation loop. Only contact tags or
                 // lines deeper than the address belong to it, and the first other line ends the
-                // address.
+                // address and is left for the caller.
                 if (aesc.Tag != "PHON" && aesc.Tag != "_PHON" &&
                     aesc.Tag != "FAX" && aesc.Tag != "_FAX" &&
                     aesc.Tag != "URL" && aesc.Tag != "_URL" &&
                     aesc.Tag != "WWW" && aesc.Tag != "_WWW" &&
                     aesc.Tag != "EMAIL" && aesc.Tag != "_EMAIL" &&
                     aesc.Tag != "EMAI" &&
-                    !(aesc.Level > level))
+                    LevelAtMost(level))
                     break;
 
                 switch (aesc.Tag)
