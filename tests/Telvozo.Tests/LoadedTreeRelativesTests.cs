@@ -83,5 +83,25 @@ namespace Telvozo.Tests
 			Assert.Equal(new[] { son }, couple.NaturalChildren.ToArray());
 			Assert.Equal(new[] { daughter }, couple.NonBiologicalChildren.ToArray());
 		}
+
+		// Parent links ordered by date follow the parents' births: the elder mother before the father.
+		[Fact]
+		public void LoadedTreeOrdersParentLinksByTheParentsBirth()
+		{
+			var family = new DataCollection();
+			Person father = new Person("Tom", "Smith");
+			Person mother = new Person("Ann", "Brown");
+			Person son = new Person("Bill", "Smith");
+			foreach (Person person in new[] { father, mother, son })
+				family.PeopleCollection.Add(person);
+			father.Birth.FactDate = GedcomDateHelper.GedcomToDate("1 JAN 1830");
+			mother.Birth.FactDate = GedcomDateHelper.GedcomToDate("1 JAN 1825");
+			family.RelationshipCollection.Add(new ParentChildLink(father, son, ParentChildModifier.Natural, null));
+			family.RelationshipCollection.Add(new ParentChildLink(mother, son, ParentChildModifier.Natural, null));
+
+			FamilyTreeLoader2.LoadFamilyTree(family);
+
+			Assert.Equal(new[] { mother, father }, Telvozo.FamilyTreeQueries.RelationshipQueries.GetParentLinksOrdered(son).Select(link => link.Parent).ToArray());
+		}
 	}
 }

@@ -50,7 +50,7 @@ namespace Telvozo.FamilyTreeQueries
                 return ((Person)item).ParentLinks;
             }
 
-            return ((Person)item).ParentLinks.OrderBy(rel => GetFirstOccurrence(rel.Child));
+            return ((Person)item).ParentLinks.OrderBy(rel => GetFirstOccurrence(rel.Parent));
         }
 
         /// <summary>
