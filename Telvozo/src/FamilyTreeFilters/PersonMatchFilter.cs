@@ -23,7 +23,7 @@ namespace FamilyTreeFilters
 			// An empty filter lets every entry through, and a GUID match on the key wins before
 			// any type-specific test.
 			if (IsEmpty) { return true; }
-			if (MatchesGuid(match.Match.Key.Id)) { return true; }
+			if (match.Match.Key != null && MatchesGuid(match.Match.Key.Id)) { return true; }
 			ObjectBase key = match.Match.Key;
 
 			Person person = key as Person;
