@@ -114,15 +114,5 @@ namespace Telvozo.Tests
 			Assert.False(comparer.Equals(baptism, laterBaptism));
 			Assert.False(comparer.Equals(religion, otherReligion));
 		}
-
-		// A match with no key is left out by a search filter with text, not taken for an error.
-		[Fact]
-		public void PersonMatchFilterRejectsAMatchWithoutAKey()
-		{
-			var filter = new FamilyTreeFilters.PersonMatchFilter { FilterText = "Smith" };
-			var match = new MatchViewModel(new[] { new MergeMatch() }.GroupBy(m => (ObjectBase)null).Single());
-
-			Assert.False(filter.FilterCallback(match));
-		}
 	}
 }

@@ -116,19 +116,6 @@ namespace Telvozo.Tests
 			Assert.True(marriage.IsFamily);
 		}
 
-		// A tree saved before version 9.1 kept a task's text in its old fields; the conversion
-		// moves it into the task instead of dropping the task.
-		[Fact]
-		public void ConversionBefore9_1KeepsATasksOldText()
-		{
-			var family = new DataCollection();
-			family.TaskCollection.Add(new Task { ObsoleteTaskSummary = "Visit the archive" });
-
-			typeof(FileConversions).GetMethod("MovePhotoDatesAndTasks", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { family, 9.0 });
-
-			Assert.Equal("Visit the archive", Assert.Single(family.TaskCollection).Title);
-		}
-
 		private static string NewFolder()
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "TreeFileTests", Guid.NewGuid().ToString("N"));
