@@ -85,10 +85,10 @@ namespace Telvozo.MyFamilyTree
          if (editFlags == 10)
          {
             owners.Add(currentPerson);
-            owners.AddRange(currentPerson.Facts);
-            owners.AddRange(currentPerson.Facts?.SelectMany<Fact, Citation>(CachedDelegates.ItemPredicates.FactCitations));
-            owners.AddRange(currentPerson.Names?.Names?.SelectMany<Name, Citation>(CachedDelegates.ItemPredicates.NameCitations));
-            owners.AddRange(currentPerson.Citations?.Citations);
+            owners.AddRange(currentPerson.Facts ?? Enumerable.Empty<Fact>());
+            owners.AddRange(currentPerson.Facts?.SelectMany<Fact, Citation>(CachedDelegates.ItemPredicates.FactCitations) ?? Enumerable.Empty<Citation>());
+            owners.AddRange(currentPerson.Names?.Names?.SelectMany<Name, Citation>(CachedDelegates.ItemPredicates.NameCitations) ?? Enumerable.Empty<Citation>());
+            owners.AddRange(currentPerson.Citations?.Citations ?? Enumerable.Empty<Citation>());
          }
          else
          {
