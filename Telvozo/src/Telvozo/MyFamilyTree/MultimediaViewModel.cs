@@ -229,10 +229,10 @@ namespace Telvozo.MyFamilyTree
             subscribedItem = null;
             previousItem = null;
             ClearSorting(itemSource);
-            OnPropertyChanged((string)DecodeString(158012));
-            // currentPerson is cleared after the property change is raised, so the next mode-10
-            // refresh reads the current person again.
+            // currentPerson is cleared before the property change is raised, so listeners read
+            // no person and the next mode-10 refresh reads the current person again.
             currentPerson = null;
+            OnPropertyChanged((string)DecodeString(158012));
             isResetting = false;
             EnableMagnifier = false;
             EnableCrop = false;
