@@ -264,9 +264,9 @@ namespace MyFamilyTree.Properties
                     ordinance.FactType = Telvozo.MyFamilyTree.FactType.LDS;
                     ordinance.IsPrimary = true;
                     ordinance.TempleCode = PatchItem(attribute.Place);
-                    // The place text is kept as a description only when it matches a known temple
+                    // The place text is kept as a description only when it matches no known temple
                     // code.
-                    if (ordinance.TempleCode != Telvozo.MyFamilyTree.LDSTempleCode.BLANK)
+                    if (ordinance.TempleCode == Telvozo.MyFamilyTree.LDSTempleCode.BLANK)
                     {
                         ordinance.PlaceDetails.Description = attribute.Place;
                     }

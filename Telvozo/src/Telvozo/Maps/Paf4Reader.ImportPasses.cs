@@ -186,8 +186,8 @@ namespace Telvozo.Maps {
           ldsBaptism.FactType = FactType.LDS;
           ldsBaptism.IsPrimary = true;
           ldsBaptism.TempleCode = global::MyFamilyTree.Identifiers.Paf2Reader.CheckSupportedIdentifier(fact.Place);
-          // The place description is kept only when the place resolves to a known temple code.
-          if (ldsBaptism.TempleCode != LDSTempleCode.BLANK) {
+          // The place description is kept only when the place resolves to no known temple code.
+          if (ldsBaptism.TempleCode == LDSTempleCode.BLANK) {
             ldsBaptism.PlaceDetails.Description = fact.Place;
           }
           ldsBaptism.FactDate = GetParameter(fact.Date, fact.EndDate);

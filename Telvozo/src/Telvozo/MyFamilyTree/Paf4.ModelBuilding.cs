@@ -160,9 +160,9 @@ namespace Telvozo.MyFamilyTree
                         IsPrimary = true
                     };
                     ldsFact.TempleCode = MapTempleCode(eventRecord.Place);
-                    // The place text is kept as the place description only when it mapped to a
-                    // known temple (a non-zero code).
-                    if (ldsFact.TempleCode != 0)
+                    // The place text is kept as the place description only when it mapped to no
+                    // known temple (a zero code).
+                    if (ldsFact.TempleCode == 0)
                         ldsFact.PlaceDetails.Description = eventRecord.Place;
 
                     ldsFact.FactDate = MapFactDate(eventRecord.Date, eventRecord.EndDate);

@@ -202,9 +202,9 @@ namespace Telvozo.MyFamilyTree
                                     otherEventRecord.Note == "P"
                             }
                         };
-                    // The raw place text is copied into the place description only when it
-                    // converted to a known temple code.
-                    if (newLDSBaptismFact.TempleCode != LDSTempleCode.BLANK)
+                    // The raw place text is kept as the place description only when it did not
+                    // convert to a known temple code.
+                    if (newLDSBaptismFact.TempleCode == LDSTempleCode.BLANK)
                         newLDSBaptismFact.PlaceDetails.Description = otherEventRecord.Place;
                     newLDSBaptismFact.Citations.AddRange(MapCitations(otherEventRecord.Citation));
                     newLDSBaptismFact.Details = otherEventRecord.Description;
