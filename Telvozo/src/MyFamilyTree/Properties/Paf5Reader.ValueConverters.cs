@@ -131,12 +131,12 @@ namespace MyFamilyTree.Properties
 				SearchSupportedModel(address, parts.Length != 0 ? parts[0] : string.Empty);
 				ComputeSupportedModel(address, parts.Length > 1 ? parts[1] : string.Empty);
 			}
-			if (parts.Length <= 3)
+			if (parts.Length <= 2)
 				return address;
 
-			// Parts from index 4 onward are appended to the second line. Index 3 is never
-			// appended, and nothing is appended when there are four parts or fewer.
-			for (int index = 4; index < parts.Length; index++)
+			// Parts from index 2 onward are appended to the third line, so nothing is appended
+			// when there are two parts or fewer.
+			for (int index = 2; index < parts.Length; index++)
 			{
 				ComputeSupportedModel(address, SearchSupportedTest(GetSupportedTest(address), InterruptSupportedComposer(35294), parts[index]));
 			}

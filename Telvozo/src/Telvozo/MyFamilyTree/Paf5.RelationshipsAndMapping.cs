@@ -372,9 +372,9 @@ namespace Telvozo.MyFamilyTree
 				address.Line3 = strArray.Length > 1 ? strArray[1] : string.Empty;
 			}
 
-			if (strArray.Length > 3)
+			if (strArray.Length > 2)
 			{
-				for (int index2 = 4; index2 < strArray.Length; ++index2)
+				for (int index2 = 2; index2 < strArray.Length; ++index2)
 					address.Line3 = (string)mad(address.Line3, lzh(28424), strArray[index2]);
 			}
 
