@@ -445,9 +445,6 @@ namespace Gedcom.Export
                 name.Surname = surnames;
                 name.Matronymic = matronym;
                 name.Patronymic = patronym;
-                // This assignment replaces the surname split out by SplitEventNames two lines
-                // above, so Surname ends up as the joined raw surname parts.
-                name.Surname = JoinNames(nameItem.Structured);
                 name.Nickname = JoinNames(nameItem.NickNames);
                 // The flag is set even when the source name has no translations.
                 name.ImportedTranslations = true;
