@@ -171,11 +171,12 @@ namespace Telvozo.MyFamilyTree
 		private void reportDiscrepanciesPeopleWithDuplicatelyNamedChildren(XElement parentXElement)
 		{
 			// The section is skipped entirely, heading included, when no parent has two children
-			// sharing a given name, even if the setting is on. The key joins parent ID and given
-			// name with "/", so the same name under different parents is never a duplicate.
+			// sharing a first given name (children sharing all given names share the first too),
+			// even if the setting is on. The key joins parent ID and first given name with "/", so
+			// the same name under different parents is never a duplicate.
 			if (!Data.Instance.People
-				.SelectMany(o => o.NaturalChildren.Where(p => p.PrimaryName.HasGivenName), (o, p) => new { Parent = o, Child = p })
-				.GroupBy(o => o.Parent.Id + "/" + o.Child.PrimaryName.GivenName, o => o.Child)
+				.SelectMany(o => o.NaturalChildren.Where(p => p.PrimaryName.HasFirstGivenName), (o, p) => new { Parent = o, Child = p })
+				.GroupBy(o => o.Parent.Id + "/" + o.Child.PrimaryName.FirstGivenName, o => o.Child)
 				.Where(o => o.Count() >= 2)
 				.Any()) return;
 			if (!Settings.Default.Reports_DiscrepanciesPeopleWithDuplicatelyNamedChildren) return;
