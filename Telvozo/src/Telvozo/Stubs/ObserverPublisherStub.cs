@@ -816,10 +816,10 @@ namespace Telvozo.Stubs
             switch (option)
             {
                 case MergeOption.MergeWithDuplicate:
-                    ClearPrimaryFacts(incoming, existing, comparer);
+                    ClearPrimaryFacts(existing, incoming, comparer);
                     break;
                 case MergeOption.MergeWithExisting:
-                    ClearPrimaryFacts(existing, incoming, comparer);
+                    ClearPrimaryFacts(incoming, existing, comparer);
                     break;
             }
         }
