@@ -235,15 +235,15 @@ namespace XmlConversion
 
 			isConvertTarget = IsConvertTarget (tagName);
 			hasPendingAttribute = bufferPooling.Length > 0;
-			// Split before ProcessAttributes clears the pool, so these are the tags for the
-			// current element.
-			tags = tagPooling.ToString ().Split (new [] {';'}, StringSplitOptions.RemoveEmptyEntries);
 			// The wrapper tag is written only for convert targets or when an attribute is pending,
 			// so the close below must use the same condition.
 			if (isConvertTarget || hasPendingAttribute)
 				writer.WriteStartElement (tagName);
 
 			ProcessAttributes ();
+			// Split after ProcessAttributes refills the pool, so these are the tags for the
+			// current element.
+			tags = tagPooling.ToString ().Split (new [] {';'}, StringSplitOptions.RemoveEmptyEntries);
 
 			for (iCountup = 0; iCountup < tags.Length; iCountup++)
 				writer.WriteStartElement (tags[iCountup]);
