@@ -75,15 +75,15 @@ namespace FamilyTreeExport2 {
             if (!hasSpecialSpace) {
                 WriteField(level, (string)FormatName(givenNames), (string)LookupText(46996));
             } else {
-                // The split is on an ordinary space, not on U+2005, and gives at most two parts:
-                // the first word and all the rest. For example, "Anna Maria Luise" gives "Anna"
-                // and "Maria Luise", each with its own type label.
-                string[] givenNameParts = givenNames.Trim().Split(new char[] { ' ' }, 2).Select(part => part.Trim()).ToArray();
+                // The split is on the first U+2005 and gives at most two parts. For example,
+                // "Anna Maria" U+2005 "Luise" gives "Anna Maria" and "Luise", each with its own
+                // type label.
+                string[] givenNameParts = givenNames.Trim().Split(new char[] { '\u2005' }, 2).Select(part => part.Trim()).ToArray();
                 if (givenNameParts.Length == 2) {
                     WriteField(level, (string)FormatName(givenNameParts[0]), (string)LookupText(46996), StringTable.cwao(54252));
                     WriteField(level, (string)FormatName(givenNameParts[1]), StringTable.cwao(46996), (string)LookupText(54268));
                 } else {
-                    // With no ordinary space the given names cannot be divided, so name.Names is
+                    // With no U+2005 inside, the given names cannot be divided, so name.Names is
                     // written as one field with the first part's type label.
                     WriteField(level, (string)FormatName(name.Names), (string)LookupText(46996), (string)LookupText(54252));
                 }

@@ -186,9 +186,10 @@ namespace FamilyTreeExport4
             // part fields are written.
             if (cjun && name.Names != null && ContainsChar(TrimString(name.Names), '\u2005', StringComparison.Ordinal))
             {
-                // The names are split at the first space into at most two parts. "Anna Maria
-                // Louise" gives "Anna" and "Maria Louise", which go to the two extended fields.
-                var nameParts = ((IEnumerable<string>)SplitWithLimit(TrimWhitespace(GetNameNames(name)), new[] { ' ' }, 2)).Select(DelegateCache.DelegateHost.GetDisplayText).ToArray();
+                // The names are split at the first U+2005 into at most two parts. "Anna Maria"
+                // U+2005 "Louise" gives "Anna Maria" and "Louise", which go to the two extended
+                // fields.
+                var nameParts = ((IEnumerable<string>)SplitWithLimit(TrimWhitespace(GetNameNames(name)), new[] { '\u2005' }, 2)).Select(DelegateCache.DelegateHost.GetDisplayText).ToArray();
 
                 if (nameParts.Length == 2)
                 {
