@@ -95,6 +95,13 @@ namespace Telvozo.MyFamilyTree
 			else
 			{
 				ViewNavigator.Instance.CurrentView = ViewNavigator.ViewName.Welcome;
+				// The jump list's tasks: start a new tree, open one or import a GEDCOM file.
+				if (CommandLine.HasOption(e.Args, CommandLine.New))
+					FileManager.NewFile();
+				else if (CommandLine.HasOption(e.Args, CommandLine.Open))
+					FileManager.OpenFile();
+				else if (CommandLine.HasOption(e.Args, CommandLine.Import))
+					FileManager.ImportFile();
 			}
 		}
 

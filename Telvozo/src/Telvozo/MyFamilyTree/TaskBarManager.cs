@@ -64,11 +64,11 @@ namespace Telvozo.MyFamilyTree
 
 			JumpList.SetJumpList(Application.Current, _jumpList);
 
-			// The task arguments are the executable's own path and the last number selects an icon
-			// from the entry assembly's resources.
-			AddTask(_jumpList, string.Empty, Resources.JumpList_StartANewFamilyTree, string.Empty, Assembly.GetEntryAssembly().Location, 1);
-			AddTask(_jumpList, string.Empty, Resources.JumpList_Open, string.Empty, Assembly.GetEntryAssembly().Location, 2);
-			AddTask(_jumpList, string.Empty, Resources.JumpList_ImportGedcom, string.Empty, Assembly.GetEntryAssembly().Location, 7);
+			// The task arguments are the start's options for new, open and import, and the last
+			// number selects an icon from the entry assembly's resources.
+			AddTask(_jumpList, string.Empty, Resources.JumpList_StartANewFamilyTree, string.Empty, " /" + CommandLine.New.ShortName, 1);
+			AddTask(_jumpList, string.Empty, Resources.JumpList_Open, string.Empty, " /" + CommandLine.Open.ShortName, 2);
+			AddTask(_jumpList, string.Empty, Resources.JumpList_ImportGedcom, string.Empty, " /" + CommandLine.Import.ShortName, 7);
 
 			UpdateRecentFiles();
 			AppendCustomJumpTasks();
