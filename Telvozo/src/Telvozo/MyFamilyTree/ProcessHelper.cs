@@ -47,10 +47,10 @@ namespace Telvozo.MyFamilyTree
                 if (fullPath == null)
                     fullPath = fileName;
 
-                // On Vista or later explorer.exe is always taken from Sysnative, even when a
-                // System32 copy was found.
+                // On Vista or later explorer.exe is always taken from the Windows folder, where it
+                // lives, even when a System32 copy was found.
                 if (fileName == "explorer.exe" && OSInfo.RunningOnVista)
-                    fullPath = Path.Combine(Path.Combine(windowsFolder, "Sysnative"), fileName);
+                    fullPath = Path.Combine(windowsFolder, fileName);
 
                 // Any start failure is logged, not rethrown.
                 Process.Start(fullPath);
