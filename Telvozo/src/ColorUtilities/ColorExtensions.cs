@@ -425,11 +425,11 @@ namespace ColorUtilities
 		}
 		
 		/// <summary>
-		/// The weighted sum ranges from 0 to 2040 (8*255). The result is true when the sum is at
-		/// most 1024, so black counts as true.
+		/// The weighted sum ranges from 0 to 2040 (8*255). The result is true when the sum is
+		/// above 1024, so white counts as true and black as false.
 		/// </summary>
 		internal static bool IsLight (this Color a) {
-			return 5 * a.G + 2 * a.R + a.B <= 1024;
+			return 5 * a.G + 2 * a.R + a.B > 1024;
 		}
 
 		internal static bool IsDark (this Color a) {
