@@ -110,6 +110,14 @@ namespace Telvozo.Tests
 			Assert.Equal(2, hindu.GetMonthFromDate(date));
 		}
 
+		// Chinese year 2001 has a leap fourth month, so thirteen months; 2000 has twelve.
+		[Fact]
+		public void ChineseYear2001HasALeapMonth()
+		{
+			var chinese = new ChineseLunisolarCalendarCalculator();
+			Assert.Equal(new[] { 12, 13 }, new[] { chinese.GetMonthsInYear(2000), chinese.GetMonthsInYear(2001) });
+		}
+
 		// Localizing the Icelandic calendar keeps the month tables of the "M" format and of the
 		// three-character option, so a month name is still found after it.
 		[Fact]

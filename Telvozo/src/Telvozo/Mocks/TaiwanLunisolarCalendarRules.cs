@@ -13,7 +13,7 @@ namespace Telvozo.Mocks
         static readonly Dictionary<double, int> _ErrorCode;
         static readonly Dictionary<double, int> _PrototypeCode;
         static readonly object predicateCode;
-        readonly int m_InvocationCode, processCode;
+        readonly int m_InvocationCode = 0, processCode = 9999;
         static TaiwanLunisolarCalendarRules()
         {
             // This call runs before any Text lookup in the constructor.

@@ -18,8 +18,9 @@ namespace Telvozo.MyFamilyTree
         private static readonly Dictionary<double, int> iEraMonthOffset;
         private static readonly object iData2;
 
-        private readonly int iMinYear;
-        private readonly int iMaxYear;
+        // The year table starts at year 0 and holds one row past year 9999.
+        private readonly int iMinYear = 0;
+        private readonly int iMaxYear = 9999;
 
 
         // Constructor
@@ -267,8 +268,7 @@ namespace Telvozo.MyFamilyTree
         
         internal override int GetYearInfo(int a, int b)
         {
-            // iMinYear and iMaxYear are never assigned here, so both read as zero and the offset
-            // equals the year itself.
+            // The table starts at year 0, so the offset equals the year itself.
             int num2 = a - GetMinYear();
             // An offset below zero or past the range is sent back to the first year's row instead
             // of throwing. The upper bound allows one row past max minus min, so the table must

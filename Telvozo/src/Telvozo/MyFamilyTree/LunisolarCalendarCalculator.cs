@@ -26,9 +26,9 @@ namespace Telvozo.MyFamilyTree
 
         static readonly short[] __yearInfoTable;
 
-        readonly int __yearInfoBase;
+        readonly int __yearInfoBase = 1501;
 
-        readonly int __maximumSupportedUIYear;
+        readonly int __maximumSupportedUIYear = 2400;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         static short[] __createYearInfoTable()
@@ -287,9 +287,9 @@ namespace Telvozo.MyFamilyTree
 
         static readonly short[] __yearInfoTable;
 
-        readonly int __yearInfoBase;
+        readonly int __yearInfoBase = 1501;
 
-        readonly int __maximumSupportedUIYear;
+        readonly int __maximumSupportedUIYear = 2400;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         static short[] __createYearInfoTable()

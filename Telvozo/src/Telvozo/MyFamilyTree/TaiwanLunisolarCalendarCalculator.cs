@@ -27,8 +27,8 @@ namespace Telvozo.MyFamilyTree
     {{double.MinValue, 0},
      {698026, 1},
     };
-    private readonly int	MinYear;
-    private readonly int	MaxYear;
+    private readonly int	MinYear = 0;
+    private readonly int	MaxYear = 9999;
 
 #if NET40
     #pragma warning disable 649
@@ -209,8 +209,8 @@ namespace Telvozo.MyFamilyTree
     #endregion Localize Data
     #region	Implementation
 
-    private readonly int	MinYear;
-    private readonly int	MaxYear;
+    private readonly int	MinYear = 0;
+    private readonly int	MaxYear = 9999;
 
 #if NET40
     #pragma warning disable 649

@@ -106,8 +106,8 @@ namespace Telvozo.Records
             return m_LastStatus;
         }
 
-        private readonly int m_FirstStatus;
-        private readonly int m_LastStatus;
+        private readonly int m_FirstStatus = 1501;
+        private readonly int m_LastStatus = 2400;
         private static readonly object s_Descriptors;
         /// <summary>
         /// Returns one cell of the descriptor table. The table has four shorts per status, and

@@ -20,8 +20,8 @@ namespace Telvozo.Watchers
         private static readonly Dictionary<double, int> m_ImporterCode;
         private static readonly Dictionary<double, int> authenticationCode;
         private static readonly object m_IssuerCode;
-        private readonly int _GetterCode;
-        private readonly int _FactoryCode;
+        private readonly int _GetterCode = 0;
+        private readonly int _FactoryCode = 9999;
 
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -15,8 +15,8 @@ namespace Telvozo.Watchers {
         private static readonly Dictionary<double, int> _YearOffsets;
         private static readonly Dictionary<double, int> _EraIndexes;
         private static readonly object _YearTable;
-        private readonly int _FirstYear;
-        private readonly int _LastYear;
+        private readonly int _FirstYear = 1501;
+        private readonly int _LastYear = 2400;
         private static short[] IncludeBridge() {
             byte[] _BufferCode = (byte[])SetSupportedAuthentication();
             // Each pair of resource bytes becomes one short, so an odd trailing byte is never

@@ -19,8 +19,8 @@ namespace Telvozo.Watchers
         static readonly Dictionary<Double, Int32> m_CollectionCode;
         static readonly Dictionary<Double, Int32> _BroadcasterCode;
         static readonly Object _ThreadCode;
-        readonly Int32 connectionCode;
-        readonly Int32 m_ProxyCode;
+        readonly Int32 connectionCode = 0;
+        readonly Int32 m_ProxyCode = 9999;
 
         #endregion
 
