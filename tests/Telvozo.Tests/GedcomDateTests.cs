@@ -23,6 +23,16 @@ namespace Telvozo.Tests
 			Assert.Equal(DateDescriptor.TextOnly, text.DateDescriptor);
 		}
 
+		// The keyword TO inside OCTOBER is no keyword, and the qualifier and day after a calendar
+		// escape are still read.
+		[Fact]
+		public void ReadsAnApproximateJulianDayOfOctober()
+		{
+			CustomDate date = GedcomDateHelper.GedcomToDate("@#DJULIAN@ ABT 5 OCTOBER 1700");
+			Assert.Equal(DateDescriptor.About, date.DateDescriptor);
+			Assert.Equal(new int?[] { 1700, 10, 5 }, new int?[] { date.StartYear, date.StartMonth, date.StartDay });
+		}
+
 		// A date stored as a version 4 record: the end's dual-year flag follows its leap-day and
 		// leap-month flags at 42, as the start's follows them at 21.
 		[Fact]

@@ -724,7 +724,7 @@ namespace Telvozo.MyFamilyTree
                 // match.
                 string patternSplit = "(" + this.YearRegex + ")";
 
-                this.Descriptor = new Regex("^(ABT|ABOUT|CAL|CALCULATED|EST|ESTIMATED|BEF|BEFORE|AFT|AFTER|BET|FROM|TO|INT)\\s+", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+                this.Descriptor = new Regex("(?<=^(" + this.Anchor + ")?\\s*)(ABT|ABOUT|CAL|CALCULATED|EST|ESTIMATED|BEF|BEFORE|AFT|AFTER|BET|FROM|TO|INT)\\s+", RegexOptions.IgnoreCase | RegexOptions.Compiled);
                 this.PatternRegex = new Regex(patternRegexString, RegexOptions.IgnoreCase | RegexOptions.Compiled);
                 this.BetweenRegex = new Regex(patternBetween, RegexOptions.IgnoreCase | RegexOptions.Compiled);
                 this.ApproxRegex = new Regex(patternApprox, RegexOptions.IgnoreCase | RegexOptions.Compiled);
@@ -740,7 +740,7 @@ namespace Telvozo.MyFamilyTree
                 // MAY" counts but a year's digits do not.
                 this.Days = new Regex("\\b\\d{1,2}(?=\\s+\\p{L})", RegexOptions.IgnoreCase | RegexOptions.Compiled);
                 this.YearPartRegex = new Regex(this.DualYearRegex, RegexOptions.IgnoreCase | RegexOptions.Compiled);
-                this.DayPartRegex = new Regex("^\\s*\\d{1,2}\\s", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+                this.DayPartRegex = new Regex("(?<=^(" + this.Anchor + ")?\\s*)\\d{1,2}(?=\\s)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
             }
 
             /// <summary>
@@ -951,8 +951,8 @@ namespace Telvozo.MyFamilyTree
             {
                 toParse = this.StripOut(toParse);
                 string dayString = this.DayPartRegex.Match(toParse).Value;
-                // DayPartRegex anchors at the start, so a leading number counts as a day only when
-                // whitespace follows it.
+                // DayPartRegex anchors at the start, after any calendar escape, so a leading number
+                // counts as a day only when whitespace follows it.
                 int.TryParse(dayString != null ? dayString.Trim() : null, NumberStyles.None, CultureInfo.InvariantCulture, out day);
                 month = this.ParseMonth(this.Months.Match(toParse).Value);
                 string yearString = this.YearPartRegex.Match(toParse).Value;
@@ -981,19 +981,18 @@ namespace Telvozo.MyFamilyTree
             }
 
             /// <summary>
-            /// A plain substring replace in list order, so these keywords are removed wherever they
-            /// appear in the text, including inside other words.
+            /// Removes these keywords where they stand as whole words, so a keyword inside another
+            /// word, such as TO in OCTOBER, stays.
             /// </summary>
             internal string StripOut(string toParse)
             {
-                var sb = new StringBuilder(toParse);
                 var stripouts = StripOuts;
                 for (int i = 0; i < stripouts.Length; i++)
                 {
-                    sb.Replace(stripouts[i], string.Empty);
+                    toParse = Regex.Replace(toParse, "\\b" + stripouts[i] + "\\b", string.Empty);
                 }
 
-                return StripParentheses(sb.ToString().Trim());
+                return StripParentheses(toParse.Trim());
             }
 
             internal virtual bool TryDualYear(string toParse, string yearText, bool isBC, out int year)
