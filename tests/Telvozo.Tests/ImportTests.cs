@@ -152,6 +152,38 @@ namespace Telvozo.Tests
 			Assert.Equal(new[] { "1 Main St, Springfield, IL, USA", "Suite 5", "" }, new[] { address.Line1, address.Line2, address.Line3 ?? "" });
 		}
 
+		// A child adopted by the mother alone is adopted on the wife's link and natural on the
+		// husband's.
+		[Fact]
+		public void FtwTextChildAdoptedByTheMotherIsAdoptedOnTheWifesLink()
+		{
+			ParallelOptionsHelper.Initialize();
+			string file = Path.Combine(NewFolder(), "tree.txt");
+			File.WriteAllLines(file, new[]
+			{
+				"0 HEAD",
+				"0 @I1@ " + Tag(63914),
+				"1 " + Tag(47166) + " John /Doe/",
+				"1 " + Tag(48984),
+				"2 " + Tag(47220) + " 5 MAY 1900",
+				"0 @I2@ " + Tag(63914),
+				"1 " + Tag(47166) + " Jane /Roe/",
+				"0 @I3@ " + Tag(63914),
+				"1 " + Tag(47166) + " Ann /Doe/",
+				"0 @F1@ " + Tag(48712),
+				"1 " + Tag(50914) + " @I1@",
+				"1 " + Tag(46880) + " @I2@",
+				"1 " + Tag(50932) + " @I3@",
+				"2 _MREL adopted",
+				"0 TRLR",
+			});
+
+			DataCollection family = AssertImported(file, DatabaseFileType.FTWText, Encoding.UTF8, Tag(38822));
+			var links = family.RelationshipCollection.OfType<ParentChildLink>().ToDictionary(l => l.Parent.PrimaryName.Names, l => l.ParentChildModifier);
+			Assert.Equal(ParentChildModifier.Adopted, links["Jane"]);
+			Assert.Equal(ParentChildModifier.Natural, links["John"]);
+		}
+
 		// A GEDCOM BLOB's text becomes the file's own bytes: the padding that fills the last group
 		// adds none.
 		[Fact]

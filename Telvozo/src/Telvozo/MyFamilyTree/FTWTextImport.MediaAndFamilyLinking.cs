@@ -303,14 +303,14 @@ namespace Telvozo.MyFamilyTree
 					{
 						childStatus = ParentChildStatus.Challenged;
 					}
-					// The wife gets firstModifier and the husband gets secondModifier.
+					// The husband gets firstModifier and the wife gets secondModifier.
 					if (wife != null)
 					{
-						AddParentChildRelationship(wife, child, firstModifier, scope.f, childStatus, notes);
+						AddParentChildRelationship(wife, child, secondModifier, scope.f, childStatus, notes);
 					}
 					if (husband != null)
 					{
-						AddParentChildRelationship(husband, child, secondModifier, scope.f, childStatus, notes);
+						AddParentChildRelationship(husband, child, firstModifier, scope.f, childStatus, notes);
 					}
 				}
 			}
