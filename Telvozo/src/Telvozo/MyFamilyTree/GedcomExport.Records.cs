@@ -42,7 +42,7 @@ partial class GedcomExport : IDisposable
 			WriteFacts(person);
 			WriteLdsFacts(person);
 
-			if (person.IsEndOfTree)
+			if (person.IsLiving)
 			{
 				WriteText(1, "_LIVING", "1", 255);
 			}
