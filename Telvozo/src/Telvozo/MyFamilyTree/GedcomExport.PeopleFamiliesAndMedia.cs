@@ -67,10 +67,11 @@ namespace Telvozo.MyFamilyTree
 			res.Citations.Citations.Add(file.Citations.Citations);
 			var fileName = Path.GetFileName(file.FileName);
 			// The file is copied into the export folder only when a file name can be taken from
-			// the path. The record is returned either way.
+			// the path. The record is returned either way. With no media folder it is copied
+			// beside the GEDCOM file.
 			if (!string.IsNullOrEmpty(fileName))
 			{
-				IOHelper.Copy(file.FullyQualifiedPath, (string)Path.Combine(_MultimediaDirectory, Path.GetFileName(fileName)), false);
+				IOHelper.Copy(file.FullyQualifiedPath, (string)Path.Combine(Path.GetDirectoryName(filepath), _MultimediaDirectory, Path.GetFileName(fileName)), false);
 			}
 
 			return res;

@@ -322,9 +322,9 @@ namespace Telvozo.MyFamilyTree
                 {
                     // The crest is copied into the media folder and its path there is written.
                     // When multimedia copying is off, the folder is empty, so the path is just the
-                    // crest's file name.
+                    // crest's file name and the crest is copied beside the GEDCOM file.
                     string tempRelativeFilePath = Path.Combine(_MultimediaDirectory, Path.GetFileName(familyCrest.FileName));
-                    IOHelper.Copy(familyCrest.FullyQualifiedPath, tempRelativeFilePath, false);
+                    IOHelper.Copy(familyCrest.FullyQualifiedPath, Path.Combine(Path.GetDirectoryName(filepath), tempRelativeFilePath), false);
                     this.WriteText(1, "PLAC", tempRelativeFilePath, 255, false); // tag PLAC
                 }
             }
