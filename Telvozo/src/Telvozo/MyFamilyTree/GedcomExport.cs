@@ -79,7 +79,7 @@ namespace Telvozo.MyFamilyTree
                     // When no folder name is given, the media folder is named after the GEDCOM
                     // file, placed in the same directory.
                     String crestfilename = multimediaFolderName ?? Path.GetFileNameWithoutExtension(gedcomFilePath);
-                    _MultimediaDirectory = IOHelper.Combine(directory, crestfilename, false);
+                    _MultimediaDirectory = IOHelper.Combine(directory, crestfilename, true);
                 }
                 OneDriveFilesOnDemandHelper.TryRemoveOneDriveFilesOnDemandAttribute(filepath);
                 TextWriter textWriter;
