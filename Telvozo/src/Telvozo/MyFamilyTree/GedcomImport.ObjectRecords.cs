@@ -169,12 +169,13 @@ namespace Telvozo.MyFamilyTree
             }
 
             // Shared details are copied from the final object onto every entry, including the
-            // final object itself. So values read after the last file link are the ones all
-            // entries get.
+            // final object itself, whose own custom ids and notes are not added to it again. So
+            // values read after the last file link are the ones all entries get.
             foreach (var s in currentObje)
             {
                 s.Id = iff.Id;
-                CollectionExtensions.Add(s.CustomIds, iff.CustomIds);
+                if (s != iff)
+                    CollectionExtensions.Add(s.CustomIds, iff.CustomIds);
                 s.Description = iff.Description;
                 s.Title = iff.Title;
                 s.RecordIdentifier = iff.RecordIdentifier;
@@ -182,7 +183,8 @@ namespace Telvozo.MyFamilyTree
                 s.Date = iff.Date;
                 s.LastSaved = iff.LastSaved;
                 s.FileName = iff.FileName;
-                CollectionExtensions.Add(s.Notes.Notes, iff.Notes.Notes);
+                if (s != iff)
+                    CollectionExtensions.Add(s.Notes.Notes, iff.Notes.Notes);
                 s.SetImportId(iff.GetImportId());
                 HandleMediaObject((DataCollection)reader, null, s);
             }
