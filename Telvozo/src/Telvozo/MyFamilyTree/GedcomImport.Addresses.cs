@@ -143,9 +143,9 @@ namespace Telvozo.MyFamilyTree
                 switch (aesc.Tag)
                 {
                     case "CONT":
-                        // A continuation adds to Line1 rather than starting a new line. Any later
-                        // line breaks are recovered by the split below.
-                        address.Line1 = (string)Concat(address.Line1, " ", aesc.Data);
+                        // A continuation is added to Line1 after a line break, which the split
+                        // below turns back into the next address line.
+                        address.Line1 = (string)Concat(address.Line1, Environment.NewLine, aesc.Data);
 
                         break;
                     case "ADR1":

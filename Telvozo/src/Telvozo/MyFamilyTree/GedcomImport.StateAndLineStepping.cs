@@ -134,7 +134,7 @@ namespace Telvozo.MyFamilyTree
         }
 
         // The separators of the parts of an address given as one long line.
-        private static readonly string[] Delimiter = { " ", Environment.NewLine };
+        private static readonly string[] Delimiter = { ", ", Environment.NewLine };
 
         /// <summary>
         /// Reads the next line; false at the end of the file.
