@@ -53,5 +53,24 @@ namespace Telvozo.Tests
 			FamilyTreeStatistics2.TreeStatistics.RecalculateStatistics();
 			Assert.Equal("3", FamilyTreeStatistics2.TreeStatistics.Instance.FactAndNameCount);
 		}
+
+		[Fact]
+		public void EachKnownNameCountsOnceInTheSummaryCounts()
+		{
+			var people = FamilyTreeContext.Instance.People;
+			people.Clear();
+			FamilyTreeContext.Instance.Relationships.Clear();
+			foreach (var (given, surname) in new[] { ("John", "Smith"), ("Mary", "Brown") })
+			{
+				var person = new Person();
+				person.Names.Add(new Name(given, surname, true));
+				people.Add(person);
+			}
+
+			global::MyFamilyTree.Workers.ParallelLoopOptions.Initialize();
+			global::MyFamilyTree.Configurations.SummaryCountStatistics.CalculateStatistics();
+
+			Assert.Equal("2", global::MyFamilyTree.Configurations.SummaryCountStatistics.Instance.GetNamesCount());
+		}
 	}
 }

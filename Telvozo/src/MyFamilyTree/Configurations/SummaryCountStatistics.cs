@@ -831,7 +831,6 @@ namespace MyFamilyTree.Configurations
 					// the number of people.
 					dispatcherProxy += ForgotDistributedBase(person) ? 1 : 0;
 					iteratorProxy += ForgotDistributedBase(person) ? 0 : 1;
-					creatorProxy += ((NameCollection)CalculateDistributedBase(person)).Names.Count(ProductDic._StatusDic ?? (ProductDic._StatusDic = ProductDic._ManagerDic.MoveGenericField));
 					using (IEnumerator<Name> names = ((NameCollection)CalculateDistributedBase(person)).Names.GetEnumerator())
 					{
 						while (DefineDistributedReg(names))
