@@ -300,9 +300,11 @@ namespace Telvozo.MyFamilyTree
 			var photo = this.CurrentItem.PackagedFile as Photo;
 			if (photo != null)
 			{
-				// point the photo back to the original file //
+				// point the photo back to the original file; a photo never edited has none
+				// recorded and keeps the file it points to //
 
-				photo.RelativePath = photo.OriginalFileName;
+				if (!string.IsNullOrEmpty(photo.OriginalFileName))
+					photo.RelativePath = photo.OriginalFileName;
 
 				ResetItemAdjustments();
 			}
