@@ -100,6 +100,31 @@ namespace Telvozo.Tests
 			Assert.Equal(5, match.Rank);
 		}
 
+		// Merging a pair as the duplicate applies the existing person's links to the duplicate:
+		// a child link that both already have takes the existing person's modifier on both ends.
+		[Fact]
+		public void MergeWithDuplicateTakesTheModifierOfAChildLinkBothHave()
+		{
+			var family = global::FamilyTree.Persistence.FamilyTreeContext.Instance.Family;
+			family.Reset();
+			Person existing = new Person("John", "Smith");
+			Person duplicate = new Person("John", "Smith");
+			Person child = new Person("Bill", "Smith");
+			foreach (Person person in new[] { existing, duplicate, child })
+				family.PeopleCollection.Add(person);
+			foreach (var (parent, modifier) in new[] { (existing, ParentChildModifier.Natural), (duplicate, ParentChildModifier.Adopted) })
+			{
+				parent.Relationships.Add(new ChildRelationship(child, modifier));
+				child.Relationships.Add(new ParentRelationship(parent, modifier));
+			}
+
+			var pair = new MatchViewModel(new[] { new MergeMatch { NewItem = duplicate, ExistingItem = existing, Rank = 1 } }.GroupBy(m => m.NewItem).Single()) { Option = MergeOption.MergeWithDuplicate };
+			Stubs.ObserverPublisherStub.OrderDispatcher(pair, new Dictionary<string, string>());
+
+			Assert.Equal(ParentChildModifier.Natural, duplicate.GetChildRelationship(child).ParentChildModifier);
+			Assert.Equal(ParentChildModifier.Natural, child.GetParentRelationship(duplicate).ParentChildModifier);
+		}
+
 		// Facts of a person to merge are told apart by every member their hash reads, so a changed
 		// ordinance status date or religion is not taken for an unchanged fact.
 		[Fact]

@@ -965,9 +965,9 @@ namespace Telvozo.Stubs
                     if (relativeLink != null && personLink != null)
                     {
                         MergeCollection<Note>(((ObjectBaseWithNote)relativeLink).Notes.Notes, ((ObjectBaseWithNote)childRelationship).Notes.Notes, noteComparer, option);
-                        MergeValue(relativeLink.ParentChildModifier, childRelationship.ParentChildModifier, option);
+                        relativeLink.ParentChildModifier = MergeValue(relativeLink.ParentChildModifier, childRelationship.ParentChildModifier, option);
                         MergeCollection<Note>(((ObjectBaseWithNote)personLink).Notes.Notes, ((ObjectBaseWithNote)childRelationship).Notes.Notes, noteComparer, option);
-                        MergeValue(personLink.ParentChildModifier, childRelationship.ParentChildModifier, option);
+                        personLink.ParentChildModifier = MergeValue(personLink.ParentChildModifier, childRelationship.ParentChildModifier, option);
                     }
                     else
                     {
@@ -987,11 +987,11 @@ namespace Telvozo.Stubs
                     if (relativeLink != null && personLink != null)
                     {
                         MergeCollection<Note>(((ObjectBaseWithNote)relativeLink).Notes.Notes, ((ObjectBaseWithNote)parentRelationship).Notes.Notes, noteComparer, option);
-                        MergeValue(relativeLink.ParentChildModifier, parentRelationship.ParentChildModifier, option);
+                        relativeLink.ParentChildModifier = MergeValue(relativeLink.ParentChildModifier, parentRelationship.ParentChildModifier, option);
                         MergeCollection<Note>(((ObjectBaseWithNote)personLink).Notes.Notes, ((ObjectBaseWithNote)parentRelationship).Notes.Notes, noteComparer, option);
-                        MergeValue(personLink.ParentChildModifier, parentRelationship.ParentChildModifier, option);
+                        personLink.ParentChildModifier = MergeValue(personLink.ParentChildModifier, parentRelationship.ParentChildModifier, option);
                         MergeCollection<Note>(personLink.LinkNotes.Notes, parentRelationship.LinkNotes.Notes, noteComparer, option);
-                        MergeValue(personLink.Status, parentRelationship.Status, option);
+                        personLink.Status = MergeValue(personLink.Status, parentRelationship.Status, option);
                     }
                     else
                     {
