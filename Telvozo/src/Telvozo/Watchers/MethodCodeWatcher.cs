@@ -558,9 +558,9 @@ namespace Telvozo.Watchers
 
             if (lt.Length > 3)
             {
-                // Pieces from index 4 onward are appended one by one, in order, through
+                // Pieces from index 3 onward are appended one by one, in order, through
                 // PrintSupportedPool.
-                for (num = 4; num < lt.Length; num++)
+                for (num = 3; num < lt.Length; num++)
                     PrintSupportedPool(wm, DisableSupportedPool(FillSupportedPool(wm), MapSupportedExporter(35294), lt[num]));
             }
 
