@@ -89,7 +89,7 @@ namespace FamilyTree.Filters
                 { return true; }
             }
 
-            if (MatchPlaces)
+            if (MatchCauses)
             {
                 if (MatchesSimple(fact.Cause))
                 { return true; }
