@@ -882,7 +882,7 @@ namespace FamilyTree.Import
 
         internal static object GetFlatNoteText(object target)
         {
-            return ((Telvozo.MyFamilyTree.FlatNote)target).Text;
+            return ((Telvozo.MyFamilyTree.IFormattedText)target).Text;
         }
 
         internal static void SetPackagedFilePropertiesDescription(object target, object value)
@@ -1268,7 +1268,7 @@ namespace FamilyTree.Import
 
         internal static void SetFlatNoteText(object target, object value)
         {
-            ((Telvozo.MyFamilyTree.FlatNote)target).Text = (string)value;
+            ((Telvozo.MyFamilyTree.IFormattedText)target).Text = (string)value;
         }
 
         internal static object GetPersonStory(object target)
