@@ -225,6 +225,41 @@ namespace Telvozo.Tests
 			Assert.True(date.IsEndYearDual);
 		}
 
+		// A family record's note and citation are imported onto the couple: they are not built and
+		// then dropped.
+		[Fact]
+		public void FamilyTreeImporterFamilyKeepsItsNoteAndCitation()
+		{
+			var importer = typeof(global::FamilyTree.Import.FamilyTreeImporter);
+			var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+			var family = new DataCollection();
+			var john = new Person("John", "Doe");
+			family.PeopleCollection.Add(john);
+			var text = new Genealogy7.GedcomFile.LinkRecord();
+			text.SetLinkText("Married in secret");
+			importer.GetField("dataCollection", flags).SetValue(null, family);
+			((System.Collections.Generic.Dictionary<int, string>)importer.GetField("PersonIds", flags).GetValue(null)).Add(1, john.Id);
+			((System.Collections.Generic.List<Genealogy7.GedcomFile.LinkRecord>)importer.GetField("linkRecords", flags).GetValue(null)).Add(text);
+			((System.Collections.Generic.List<Genealogy7.GedcomFile.CitationRecord>)importer.GetField("citationRecords", flags).GetValue(null)).Add(new Genealogy7.GedcomFile.CitationRecord());
+			((System.Collections.Generic.List<Genealogy7.GedcomFile.Family2>)importer.GetField("familyRecords", flags).GetValue(null)).Add(new Genealogy7.GedcomFile.Family2 { Husband = 1, Note = 1, Citation = 1 });
+			try
+			{
+				importer.GetMethod("ImportFamilies", flags).Invoke(null, null);
+			}
+			finally
+			{
+				((System.Collections.Generic.Dictionary<int, string>)importer.GetField("PersonIds", flags).GetValue(null)).Clear();
+				((System.Collections.Generic.List<Genealogy7.GedcomFile.LinkRecord>)importer.GetField("linkRecords", flags).GetValue(null)).Clear();
+				((System.Collections.Generic.List<Genealogy7.GedcomFile.CitationRecord>)importer.GetField("citationRecords", flags).GetValue(null)).Clear();
+				((System.Collections.Generic.List<Genealogy7.GedcomFile.Family2>)importer.GetField("familyRecords", flags).GetValue(null)).Clear();
+				importer.GetField("dataCollection", flags).SetValue(null, null);
+			}
+
+			SpouseLink couple = Assert.Single(family.RelationshipCollection.OfType<SpouseLink>());
+			Assert.Equal("Married in secret", Assert.Single(couple.Notes.Notes).Text);
+			Assert.Single(couple.Citations.Citations);
+		}
+
 		private static DataCollection AssertImported(string file, DatabaseFileType type, Encoding encoding, string birthTag)
 		{
 			var family = new DataCollection();

@@ -79,9 +79,8 @@ namespace FamilyTree.Import
                 }
 
                 facts.AddRange(BuildFacts(family.Event, true));
-                // These results are discarded; only the calls themselves take effect.
-                BuildCitations(family.Citation);
-                CreateNoteCollection(GetFamilyNote(family));
+                IEnumerable<Citation> citations = BuildCitations(family.Citation);
+                Note note = (Note) CreateNoteCollection(GetFamilyNote(family));
 
                 // Both spouses must exist before the family is added, so a missing one becomes an
                 // unnamed person of the expected sex.
@@ -108,7 +107,7 @@ namespace FamilyTree.Import
                 FileIo2.FamilyTreeWriter.GetSpouseStatus(facts,
                     TextEquals(GetFamilyStatus(family), GetConstantText(38602)),
                     TextEquals(GetFamilyStatus(family), GetConstantText(79008)), null, out status);
-                familyId = FileIo2.FamilyTreeWriter.AddFamily(dataCollection, husband, wife, status, facts, null, null, null, null,
+                familyId = FileIo2.FamilyTreeWriter.AddFamily(dataCollection, husband, wife, status, facts, null, new[] {note}, citations, null,
                     null, privacy, default(DateTime?), null, default(DateTime?), null, null, null, null).Id;
 
                 // The match predicate is built once and reused for every family in this import
