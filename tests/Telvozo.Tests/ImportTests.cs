@@ -260,6 +260,37 @@ namespace Telvozo.Tests
 			Assert.Single(couple.Citations.Citations);
 		}
 
+		// A project database's note connection names its note by note id, which need not be the
+		// connection's own row id: the note named is attached, not dropped.
+		[Fact]
+		public void DatabaseNoteConnectionAttachesTheNoteItNames()
+		{
+			var importer = typeof(global::Importer.DatabaseImporter);
+			var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+			var notes = new System.Collections.Generic.Dictionary<long, Genealogy.Records.RecordContainer.Note2>
+			{
+				{ 2, new Genealogy.Records.RecordContainer.Note2 { Id = 2 } },
+			};
+			var connections = new System.Collections.Generic.Dictionary<long, Genealogy.Records.RecordContainer.NoteToItemConnection>
+			{
+				{ 1, new Genealogy.Records.RecordContainer.NoteToItemConnection { Id = 1, NoteId = 2, ExternalTokenOnItemId = 7 } },
+			};
+			importer.GetField("noteTable", flags).SetValue(null, notes);
+			importer.GetField("noteToItemConnectionTable", flags).SetValue(null, connections);
+			var attached = new NoteCollection();
+			try
+			{
+				importer.GetMethod("AddNotes", flags).Invoke(null, new object[] { 7L, attached });
+			}
+			finally
+			{
+				notes.Clear();
+				connections.Clear();
+			}
+
+			Assert.Single(attached.Notes);
+		}
+
 		private static DataCollection AssertImported(string file, DatabaseFileType type, Encoding encoding, string birthTag)
 		{
 			var family = new DataCollection();

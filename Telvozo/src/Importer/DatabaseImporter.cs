@@ -1033,7 +1033,7 @@ namespace Importer
             foreach (Records.NoteToItemConnection connection in connections)
             {
                 // A connection whose note row is missing is skipped.
-                Records.Note2 record = noteTable.Values.FirstOrDefault(x => x.Id == connection.Id);
+                Records.Note2 record = noteTable.Values.FirstOrDefault(x => x.Id == connection.NoteId);
                 if (record != null)
                 {
                     Note note = ConvertNote(record);
