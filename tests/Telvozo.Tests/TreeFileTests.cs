@@ -116,6 +116,28 @@ namespace Telvozo.Tests
 			Assert.True(marriage.IsFamily);
 		}
 
+		// A person of a tree older than version 6 may have no biology; the upgrade to 6 still
+		// moves the person's old note into the notes.
+		[Fact]
+		public void UpgradeTo6MovesTheNoteOfAPersonWithNoBiology()
+		{
+			var family = new DataCollection();
+			var anna = new Person("Anna", "Berg") { Biology = null, Note = "Born at sea" };
+			family.PeopleCollection.Add(anna);
+
+			FileConversions.ApplyConversion09(family, new NoRecords(), 5.1);
+
+			Assert.Equal("Born at sea", Assert.Single(anna.Notes.Notes).Text);
+		}
+
+		private sealed class NoRecords : IMyConverter
+		{
+			public System.Collections.Generic.IEnumerable<ObjectWithMultimediaItemBase> GetAllMultimediaOwnersEnumerable() => new ObjectWithMultimediaItemBase[0];
+			public System.Collections.Generic.IEnumerable<ObjectWithMultimediaItemBase> GetAllTaggableItemsEnumerable() => new ObjectWithMultimediaItemBase[0];
+			public System.Collections.Generic.IEnumerable<Citation> GetAllSourcesEnumerable() => new Citation[0];
+			public System.Collections.Generic.IEnumerable<Fact> GetAllFactsEnumerable() => new Fact[0];
+		}
+
 		private static string NewFolder()
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "TreeFileTests", Guid.NewGuid().ToString("N"));

@@ -108,7 +108,7 @@ namespace Telvozo.MyFamilyTree
 			withNotes.AddRange(dataCollection.RepositoryCollection);
 			withNotes.AddRange(dataCollection.PeopleCollection.SelectMany(p => p.SpouseRelationships));
 			withNotes.AddRange(dataCollection.PeopleCollection.SelectMany(p => p.Names.Names));
-			withNotes.AddRange(dataCollection.PeopleCollection.Select(p => p.Biology));
+			withNotes.AddRange(dataCollection.PeopleCollection.Select(p => p.Biology).Where(b => b != null));
 
 			foreach (ObjectBaseWithNote item in withNotes)
 			{
