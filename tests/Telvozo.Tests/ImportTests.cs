@@ -291,6 +291,51 @@ namespace Telvozo.Tests
 			Assert.Single(attached.Notes);
 		}
 
+		// A project database's family finds its notes by its own token id, as every other record
+		// does, not by its family id.
+		[Fact]
+		public void DatabaseFamilyKeepsTheNoteOnItsToken()
+		{
+			var importer = typeof(global::Importer.DatabaseImporter);
+			var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+			var family = new DataCollection();
+			var members = new System.Collections.Generic.Dictionary<long, Genealogy.Records.RecordContainer.FamilyIndividualConnection>
+			{
+				{ 1, new Genealogy.Records.RecordContainer.FamilyIndividualConnection { Id = 1, FamilyId = 1, IndividualRoleType = 2 } },
+			};
+			var families = new System.Collections.Generic.Dictionary<long, Genealogy.Records.RecordContainer.Family2>
+			{
+				{ 1, new Genealogy.Records.RecordContainer.Family2 { Id = 1, TokenOnItemId = 9 } },
+			};
+			var notes = new System.Collections.Generic.Dictionary<long, Genealogy.Records.RecordContainer.Note2>
+			{
+				{ 2, new Genealogy.Records.RecordContainer.Note2 { Id = 2 } },
+			};
+			var connections = new System.Collections.Generic.Dictionary<long, Genealogy.Records.RecordContainer.NoteToItemConnection>
+			{
+				{ 1, new Genealogy.Records.RecordContainer.NoteToItemConnection { Id = 1, NoteId = 2, ExternalTokenOnItemId = 9 } },
+			};
+			importer.GetField("dataCollection", flags).SetValue(null, family);
+			importer.GetField("familyIndividualConnectionTable", flags).SetValue(null, members);
+			importer.GetField("familyTable", flags).SetValue(null, families);
+			importer.GetField("noteTable", flags).SetValue(null, notes);
+			importer.GetField("noteToItemConnectionTable", flags).SetValue(null, connections);
+			try
+			{
+				importer.GetMethod("ImportFamilies", flags).Invoke(null, null);
+			}
+			finally
+			{
+				importer.GetField("dataCollection", flags).SetValue(null, null);
+				members.Clear();
+				families.Clear();
+				notes.Clear();
+				connections.Clear();
+			}
+
+			Assert.Single(Assert.Single(family.RelationshipCollection.OfType<SpouseLink>()).Notes.Notes);
+		}
+
 		private static DataCollection AssertImported(string file, DatabaseFileType type, Encoding encoding, string birthTag)
 		{
 			var family = new DataCollection();

@@ -332,14 +332,14 @@ namespace Importer
                 Records.FamilyIndividualConnection fatherConnection = group.FirstOrDefault(x => x.IndividualRoleType == 2);
                 Records.FamilyIndividualConnection motherConnection = group.FirstOrDefault(x => x.IndividualRoleType == 3);
 
+                // If the connection rows point to a family id that has no family row, this is
+                // null, and reading its token id below throws on it.
+                Records.Family2 family = familyTable.Values.FirstOrDefault(x => x.Id == familyId);
                 SpouseLink link = new SpouseLink();
                 AddFamilyFacts(familyId, (IList<Fact>)link.Facts);
-                AddMultimedia(familyId, link);
-                AddNotes(familyId, link.Notes);
-                AddCitations(familyId, link.Citations);
-                // If the connection rows point to a family id that has no family row, this is
-                // null, and the next line throws on it.
-                Records.Family2 family = familyTable.Values.FirstOrDefault(x => x.Id == familyId);
+                AddMultimedia(family.TokenOnItemId, link);
+                AddNotes(family.TokenOnItemId, link.Notes);
+                AddCitations(family.TokenOnItemId, link.Citations);
                 link.Created = FromUnixMilliseconds(family.CreateTimestamp);
 
                 Person father = FindPerson(fatherConnection);
