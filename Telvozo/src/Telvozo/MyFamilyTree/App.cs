@@ -64,6 +64,7 @@ namespace Telvozo.MyFamilyTree
 			DispatcherUnhandledException += OnDispatcherUnhandledException;
 
 			ParallelOptionsHelper.Initialize();
+			global::MyFamilyTree.Workers.ParallelLoopOptions.Initialize();
 			SettingsManager.LoadSettings();
 
 			// A tree that another process holds open is handed to that process, which comes to
