@@ -116,6 +116,8 @@ namespace Telvozo.Tests
 		{
 			var chinese = new ChineseLunisolarCalendarCalculator();
 			Assert.Equal(new[] { 12, 13 }, new[] { chinese.GetMonthsInYear(2000), chinese.GetMonthsInYear(2001) });
+			// Its new year fell on 24 January 2001.
+			Assert.Equal(new GregorianCalendarCalculator().GetJulianDayNumberFrom(new Date(2001, 1, 24, null, null, null)), chinese.GetJulianDayNumberFrom(new Date(2001, 1, 1, null, null, null)));
 		}
 
 		// Localizing the Icelandic calendar keeps the month tables of the "M" format and of the

@@ -6,9 +6,9 @@ namespace Telvozo.MyFamilyTree
 {
 	internal abstract class LunisolarCalendarCalculator : CalendarBase
 	{
-		private static CalendarBase gregorianCalendar;
-		private static readonly int[] monthStartDays;
-		private static readonly int[] leapYearMonthStartDays;
+		private static CalendarBase gregorianCalendar = new GregorianCalendarCalculator();
+		private static readonly int[] monthStartDays = { 0, 31, 59, 90, 120, 151, 181, 212, 243, 273, 304, 334 };
+		private static readonly int[] leapYearMonthStartDays = { 0, 31, 60, 91, 121, 152, 182, 213, 244, 274, 305, 335 };
 
 		internal int MinYear { get { return GetMinYear(); } }
 
