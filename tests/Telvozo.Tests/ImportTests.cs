@@ -33,15 +33,22 @@ namespace Telvozo.Tests
 				"2 " + Tag(47220) + " 5 MAY 1900",
 				"0 @I2@ " + Tag(63914),
 				"1 " + Tag(47166) + " Jane /Roe/",
+				"0 @I3@ " + Tag(63914),
+				"1 " + Tag(47166) + " Ann /Doe/",
 				"0 @F1@ " + Tag(48712),
 				"1 " + Tag(50914) + " @I1@",
 				"1 " + Tag(46880) + " @I2@",
+				"1 " + Tag(50932) + " @I3@",
+				"2 _MREL adopted",
 				"0 TRLR",
 			});
 
 			DataCollection family = AssertImported(file, DatabaseFileType.FTWText, encoding == null ? null : Encoding.GetEncoding(encoding), Tag(38822));
 			SpouseLink couple = Assert.Single(family.RelationshipCollection.OfType<SpouseLink>());
 			Assert.Equal(new[] { "Jane", "John" }, new[] { couple.Person1, couple.Person2 }.Select(p => p.PrimaryName.Names).OrderBy(n => n));
+			// A child adopted by the mother alone is adopted on the wife's link and natural on the husband's.
+			var links = family.RelationshipCollection.OfType<ParentChildLink>().ToDictionary(l => l.Parent.PrimaryName.Names, l => l.ParentChildModifier);
+			Assert.Equal(new[] { ParentChildModifier.Adopted, ParentChildModifier.Natural }, new[] { links["Jane"], links["John"] });
 
 			string work = Path.Combine(Path.GetDirectoryName(file), "saved");
 			var loader = new FileLoader(work);
@@ -152,38 +159,6 @@ namespace Telvozo.Tests
 			Assert.Equal(new[] { "1 Main St, Springfield, IL, USA", "Suite 5", "" }, new[] { address.Line1, address.Line2, address.Line3 ?? "" });
 		}
 
-		// A child adopted by the mother alone is adopted on the wife's link and natural on the
-		// husband's.
-		[Fact]
-		public void FtwTextChildAdoptedByTheMotherIsAdoptedOnTheWifesLink()
-		{
-			ParallelOptionsHelper.Initialize();
-			string file = Path.Combine(NewFolder(), "tree.txt");
-			File.WriteAllLines(file, new[]
-			{
-				"0 HEAD",
-				"0 @I1@ " + Tag(63914),
-				"1 " + Tag(47166) + " John /Doe/",
-				"1 " + Tag(48984),
-				"2 " + Tag(47220) + " 5 MAY 1900",
-				"0 @I2@ " + Tag(63914),
-				"1 " + Tag(47166) + " Jane /Roe/",
-				"0 @I3@ " + Tag(63914),
-				"1 " + Tag(47166) + " Ann /Doe/",
-				"0 @F1@ " + Tag(48712),
-				"1 " + Tag(50914) + " @I1@",
-				"1 " + Tag(46880) + " @I2@",
-				"1 " + Tag(50932) + " @I3@",
-				"2 _MREL adopted",
-				"0 TRLR",
-			});
-
-			DataCollection family = AssertImported(file, DatabaseFileType.FTWText, Encoding.UTF8, Tag(38822));
-			var links = family.RelationshipCollection.OfType<ParentChildLink>().ToDictionary(l => l.Parent.PrimaryName.Names, l => l.ParentChildModifier);
-			Assert.Equal(ParentChildModifier.Adopted, links["Jane"]);
-			Assert.Equal(ParentChildModifier.Natural, links["John"]);
-		}
-
 		// A GEDCOM BLOB's text becomes the file's own bytes: the padding that fills the last group
 		// adds none.
 		[Fact]
@@ -260,39 +235,9 @@ namespace Telvozo.Tests
 			Assert.Single(couple.Citations.Citations);
 		}
 
-		// A project database's note connection names its note by note id, which need not be the
-		// connection's own row id: the note named is attached, not dropped.
-		[Fact]
-		public void DatabaseNoteConnectionAttachesTheNoteItNames()
-		{
-			var importer = typeof(global::Importer.DatabaseImporter);
-			var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
-			var notes = new System.Collections.Generic.Dictionary<long, Genealogy.Records.RecordContainer.Note2>
-			{
-				{ 2, new Genealogy.Records.RecordContainer.Note2 { Id = 2 } },
-			};
-			var connections = new System.Collections.Generic.Dictionary<long, Genealogy.Records.RecordContainer.NoteToItemConnection>
-			{
-				{ 1, new Genealogy.Records.RecordContainer.NoteToItemConnection { Id = 1, NoteId = 2, ExternalTokenOnItemId = 7 } },
-			};
-			importer.GetField("noteTable", flags).SetValue(null, notes);
-			importer.GetField("noteToItemConnectionTable", flags).SetValue(null, connections);
-			var attached = new NoteCollection();
-			try
-			{
-				importer.GetMethod("AddNotes", flags).Invoke(null, new object[] { 7L, attached });
-			}
-			finally
-			{
-				notes.Clear();
-				connections.Clear();
-			}
-
-			Assert.Single(attached.Notes);
-		}
-
 		// A project database's family finds its notes by its own token id, as every other record
-		// does, not by its family id.
+		// does, not by its family id; a note connection names its note by note id, which need not
+		// be the connection's own row id.
 		[Fact]
 		public void DatabaseFamilyKeepsTheNoteOnItsToken()
 		{

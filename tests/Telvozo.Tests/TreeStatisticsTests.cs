@@ -47,30 +47,15 @@ namespace Telvozo.Tests
 
 			FamilyTreeStatistics2.TreeStatistics.RecalculateStatistics();
 			Assert.Equal("2", FamilyTreeStatistics2.TreeStatistics.Instance.FactAndNameCount);
+			// The summary counts count each name once too.
+			global::MyFamilyTree.Workers.ParallelLoopOptions.Initialize();
+			global::MyFamilyTree.Configurations.SummaryCountStatistics.CalculateStatistics();
+			Assert.Equal("2", global::MyFamilyTree.Configurations.SummaryCountStatistics.Instance.GetNamesCount());
 
 			// A fact beyond birth and death counts once too.
 			people[0].Facts.Add(new Fact());
 			FamilyTreeStatistics2.TreeStatistics.RecalculateStatistics();
 			Assert.Equal("3", FamilyTreeStatistics2.TreeStatistics.Instance.FactAndNameCount);
-		}
-
-		[Fact]
-		public void EachKnownNameCountsOnceInTheSummaryCounts()
-		{
-			var people = FamilyTreeContext.Instance.People;
-			people.Clear();
-			FamilyTreeContext.Instance.Relationships.Clear();
-			foreach (var (given, surname) in new[] { ("John", "Smith"), ("Mary", "Brown") })
-			{
-				var person = new Person();
-				person.Names.Add(new Name(given, surname, true));
-				people.Add(person);
-			}
-
-			global::MyFamilyTree.Workers.ParallelLoopOptions.Initialize();
-			global::MyFamilyTree.Configurations.SummaryCountStatistics.CalculateStatistics();
-
-			Assert.Equal("2", global::MyFamilyTree.Configurations.SummaryCountStatistics.Instance.GetNamesCount());
 		}
 	}
 }
